@@ -1,0 +1,13 @@
+using System.ComponentModel;
+using System.Drawing;
+
+namespace DorvoLor.Lib
+{
+    class MyTypeConverter : ColorConverter
+    {
+        public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+        {
+            return false;
+        }
+    }
+}

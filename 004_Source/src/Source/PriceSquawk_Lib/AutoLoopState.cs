@@ -1,0 +1,10 @@
+namespace DorvoLor.Lib
+{
+    public enum AutoLoopState
+    {
+        NoLoop,
+        VolumeDropped,
+        VolumeIncreased,
+        VolumeSteady
+    }
+}
