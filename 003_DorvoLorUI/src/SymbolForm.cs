@@ -1,7 +1,7 @@
 namespace DorvoLor.UI {
     using System;
     using System.Windows.Forms;
-    using Core.Logging;
+    using Logger.Logging;
     using Core;
     using System.Reflection;
     using System.Collections.Generic;

@@ -8,10 +8,10 @@ using System.Linq ;
 using System.Reflection ;
 using System.Windows.Forms ;
 using Midi ;
-using L = PriceSquawk . Logger . Logging ;
+using L = DorvoLor . Logger . Logging ;
 using F = System . Windows . Forms ;
 
-namespace PriceSquawk . Lib
+namespace DorvoLor . Lib
 {
   public partial class MainForm : Form
   {

@@ -10,7 +10,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using DorvoLor.Core;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using System.Text;
 using ZeroMQ;
 using DorvoLor.Lib;

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 
 namespace DorvoLor.Core

@@ -1,6 +1,6 @@
 using System;
 using System.Reflection;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 using ZeroMQ;
 

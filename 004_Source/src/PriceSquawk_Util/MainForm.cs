@@ -616,56 +616,5 @@ namespace DorvoLor.Lib
                 logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
             }
         }
-
-        /// <summary>
-        /// Provides the animation cell to find in the price grid.
-        /// </summary>
-        private partial struct AnimationCellMatch
-        {
-            /// <summary>The animation cell.</summary>
-            public AnimationCell Cell;
-        }
-
-        /// <summary>
-        /// Provides the price shared by several animation cells.
-        /// </summary>
-        private partial struct AnimationPriceMatcher
-        {
-            /// <summary>The price.</summary>
-            public double Price3;
-        }
-
-        /// <summary>
-        /// Provides the price to find in the price grid.
-        /// </summary>
-        private partial struct GridRowPriceMatcher
-        {
-            /// <summary>The form that owns the grid.</summary>
-            public MainForm Form;
-
-            /// <summary>The price.</summary>
-            public double Price4;
-        }
-
-        /// <summary>
-        /// Provides all the information needed to update the scroll position.
-        /// </summary>
-        private partial struct RowSearchState
-        {
-            /// <summary>The price matcher.</summary>
-            public GridRowPriceMatcher Source;
-
-            /// <summary>The row index to scroll to.</summary>
-            public int RowIndex;
-        }
-
-        /// <summary>
-        /// Provides the price level of the latest completed sound.
-        /// </summary>
-        private partial struct PriceLevelChecker
-        {
-            /// <summary>The price level.</summary>
-            public double Level;
-        }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using DorvoLor.Core;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using DorvoLor.UI;
 using StructureMap;
 using ZeroMQ;

@@ -9,7 +9,7 @@ namespace AdapterIqFeed
     using System.Threading.Tasks;
     using DorvoLor.Core;
     using DorvoLor.Core.Interfaces;
-    using DorvoLor.Core.Logging;
+    using DorvoLor.Logger.Logging;
     using StructureMap;
     using ZeroMQ;
 

@@ -11,7 +11,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 
 #endregion
@@ -60,7 +60,7 @@ namespace DorvoLor.Core
         {
             try
             {
-                var path = bag.GetString(SettingsKeys.PsFolderPath) + "\\Instruments.xml";
+                var path = Path.Combine(bag.GetString(SettingsKeys.PsFolderPath), "Instruments.xml");
                 if (!File.Exists(path))
                 {
                     File.WriteAllText(path, "<settings><instruments></instruments><setups><setup name=\"IQFEED\"> </setup></setups></settings>");

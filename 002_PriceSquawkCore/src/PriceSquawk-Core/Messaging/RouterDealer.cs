@@ -2,7 +2,7 @@
 
 using System;
 using System.Reflection;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 using ZeroMQ;
 

@@ -4,7 +4,7 @@ using System;
 using System.Configuration;
 using System.Reflection;
 using System.Threading;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 using ZeroMQ;
 

@@ -3,7 +3,7 @@ using System.Configuration;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 using ZeroMQ;
 using Encoding = System.Text.Encoding;

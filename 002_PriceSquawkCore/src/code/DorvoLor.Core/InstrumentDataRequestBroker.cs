@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Timers;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 using ZeroMQ;
 using Timer = System.Timers.Timer;

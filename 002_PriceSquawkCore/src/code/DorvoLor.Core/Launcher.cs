@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 
 namespace DorvoLor.Core

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using PriceSquawk_Logger;
+using DorvoLor.Logger.Logging;
 using System.ComponentModel;
 using Midi;
 

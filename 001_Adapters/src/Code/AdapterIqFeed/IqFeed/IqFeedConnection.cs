@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using DorvoLor.Core;
 using DorvoLor.Core.Interfaces;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using Microsoft.Win32;
 using MessageItem = DorvoLor.Core.MessageItem;
 using StructureMap;

@@ -5,7 +5,7 @@ using System.Configuration;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using StructureMap;
 using ZeroMQ;
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace DorvoLor.Logger.Logging
 {
-    interface ILogger
+    public interface ILogger
     {
         IList<LogEvent> LogEvents { get; }
         LogEntryType LogLevel { get; set; }
@@ -106,9 +106,21 @@ namespace DorvoLor.Logger.Logging
 
     public enum LogEntryType
     {
+        Error_Critical,
+        Terminating,
+        Exception,
         Error,
         Warning,
+        Notify,
         Info,
+        Information,
+        Informational,
+        Normal,
+        Event,
+        Message,
+        Status,
+        Production,
+        RunTime,
         TradeInfo,
         ReportInfo,
         Debug,
