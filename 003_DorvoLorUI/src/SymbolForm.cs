@@ -160,7 +160,7 @@ namespace DorvoLor.UI {
         private void LoadData(SettingsBag settingsBag) {
             try {
                 var config = new InstrumentLoader(Utils.GetInstrumentFilePath(settingsBag));
-                var setting = settingsBag.GetObject(SettingsKeys.ConnSetting) as ConnectionSetting;
+                var setting = settingsBag.GetObject(SettingsKeys.ConnectionSetting) as ConnectionSetting;
                 if (setting != null) {
                     StructureMap.ObjectFactory.GetInstance<InstrumentManager>()
                                                     .SetInstruments(config.GetInstruments(setting.Mapping,
@@ -176,7 +176,7 @@ namespace DorvoLor.UI {
         private static void SetDefaultSettings(SettingsBag settingsBag) {
             try {
                 settingsBag.SetValue(SettingsKeys.PortNumber, ConfigurationManager.AppSettings["PortNumber"]);
-                settingsBag.SetValue(SettingsKeys.ConfigPath, ConfigurationManager.AppSettings["ConfigPath"] != string.Empty
+                settingsBag.SetValue(SettingsKeys.PsFolderPath, ConfigurationManager.AppSettings["ConfigPath"] != string.Empty
                                                                 ? ConfigurationManager.AppSettings["ConfigPath"]
                                                                 : Environment.GetFolderPath(
                                                                     System.Environment.SpecialFolder.Personal) +
@@ -419,8 +419,8 @@ namespace DorvoLor.UI {
             try {
                 if (ToggleForm() >= 1) {
                     var contract = bContract;
-                    var matching = loader.Config.Descendants("instrument")
-                                        .Where(x => (x.Attribute("symbol").Value.ToUpper().Equals(contract.GenericSymbol.ToUpper()) ||
+                    var matching = loader.Config.Descendants("dom")
+                                        .Where(x => (x.Attribute("genericSymbol").Value.ToUpper().Equals(contract.GenericSymbol.ToUpper()) ||
                                                      contract.GenericSymbol.Equals("*")) &&
                                                     (x.Attribute("expiryCode").Value.Equals(contract.ExpiryCode) || contract.ExpiryCode.Equals("*")) &&
                                                     (x.Attribute("expiryDate").Value.Equals(contract.ExpiryDate) || contract.ExpiryDate.Equals("*")) &&
@@ -727,6 +727,7 @@ namespace DorvoLor.UI {
             detailsGridView.AllowUserToDeleteRows = false;
             detailsGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             detailsGridView.Columns.AddRange(new DataGridViewColumn[] { mappingColumn, symbolColumn, exchangeColumn, multiplierColumn });
+            detailsGridView.Rows.Add();
             detailsGridView.Location = new Point(15, 25);
             detailsGridView.Margin = new Padding(4);
             detailsGridView.Name = ResourceLoader.LookupString(1585400846);

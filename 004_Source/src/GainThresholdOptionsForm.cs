@@ -72,7 +72,7 @@ namespace DorvoLor.Lib
                 int ind =
                     userOpts.SettingsList.FindIndex(
                         delegate(SettingsHandler.SettingsCollection p)
-                        { return p.SettingsTitle.Equals(comboBoxSettings.SelectedItem.ToString()); });
+                        { return p.SettingsName.Equals(comboBoxSettings.SelectedItem.ToString()); });
 
                 saveSettingsButton.Enabled = !comboBoxSettings.SelectedItem.ToString().Equals("Live Mode");
                 deleteSettingsButton.Enabled = !comboBoxSettings.SelectedItem.ToString().Equals("Live Mode");
@@ -322,7 +322,7 @@ namespace DorvoLor.Lib
                     Math.Min(127, (int)(s.MaximumSoundLevelAdj * 127 / options.GlobalVolume));
 
                 tradeSoundsCheckBox.Checked = s.EnableTradeSounds;
-                volumeAlertCheckBox.Checked = s.VolumeAlertMode != VolumeAlertMode.None;
+                volumeAlertCheckBox.Checked = s.VolumeAlertMode != VolumeAlertMode.Off;
 
                 alertIntervalBox.Validated += new EventHandler(this.MinVolValidated);
                 alertCountBox.Validated += new EventHandler(this.MidVolumeChanged);
@@ -388,14 +388,14 @@ namespace DorvoLor.Lib
                         options.AutoVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked) ? (int)
-                            VolumeAlertMode.SingleTime : (int) VolumeAlertMode.None);
+                            VolumeAlertMode.OneOff : (int) VolumeAlertMode.Off);
                         break;
 
                     case VolumeControlMode.SmartVolume:
                         options.SmartVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                            ? (int)VolumeAlertMode.Repeating : (int)VolumeAlertMode.None);
+                            ? (int)VolumeAlertMode.AlertSequence : (int)VolumeAlertMode.Off);
                         
                         this.ResetTradeState();
                         break;
@@ -404,43 +404,43 @@ namespace DorvoLor.Lib
                         options.TimeSalesVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                                 ? (int) VolumeAlertMode.Repeating
-                                 : (int) VolumeAlertMode.None);
+                                 ? (int) VolumeAlertMode.AlertSequence
+                                 : (int) VolumeAlertMode.Off);
                         break;
 
                     case VolumeControlMode.VolumeAtPrice:
                         options.VolAtPriceVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                            ? (int)VolumeAlertMode.Repeating : (int)VolumeAlertMode.None);
+                            ? (int)VolumeAlertMode.AlertSequence : (int)VolumeAlertMode.Off);
                         break;
 
                     case VolumeControlMode.VolumeInTime:
                         options.VolInTimeVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                            ? (int)VolumeAlertMode.Repeating : (int)VolumeAlertMode.None);
+                            ? (int)VolumeAlertMode.AlertSequence : (int)VolumeAlertMode.Off);
                         break;
 
                     case VolumeControlMode.VolumeProfileFixed:
                         options.VpVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                            ? (int)VolumeAlertMode.Repeating : (int)VolumeAlertMode.None);
+                            ? (int)VolumeAlertMode.AlertSequence : (int)VolumeAlertMode.Off);
                         break;
 
                     case VolumeControlMode.VolumeProfileRelative:
                         options.RelativeVpVolumeSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                            ? (int)VolumeAlertMode.Repeating : (int)VolumeAlertMode.None);
+                            ? (int)VolumeAlertMode.AlertSequence : (int)VolumeAlertMode.Off);
                         break;
 
                     case VolumeControlMode.BidOfferVolume:
                         options.BidOfferAlertSettings.VolumeAlertMode =
                             (VolumeAlertMode)
                             ((this.volumeAlertCheckBox.Checked)
-                            ? (int)VolumeAlertMode.Repeating : (int)VolumeAlertMode.None);
+                            ? (int)VolumeAlertMode.AlertSequence : (int)VolumeAlertMode.Off);
                         break;
 
                     default:

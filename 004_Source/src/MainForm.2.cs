@@ -171,19 +171,19 @@ namespace DorvoLor.Lib
         {
             try
             {
-                equalizerMode = EqualizerMode.None;
+                equalizerMode = EqualizerMode.Disabled;
 
                 if (options.VolumeProfileTextEnabled)
                 {
                     equalizerMode =
                         (EqualizerMode) (equalizerMode |
-                                         EqualizerMode.VolumeProfileText);
+                                         EqualizerMode.VpText);
                 }
                 if (options.VolumeProfileEnabled)
                 {
                     equalizerMode =
                         (EqualizerMode) (equalizerMode |
-                                         EqualizerMode.VolumeProfile);
+                                         EqualizerMode.VpBar);
                 }
                 if (options.EqualizerEnabled)
                 {
@@ -432,7 +432,7 @@ namespace DorvoLor.Lib
                     else
                     {
                         AlertsList.Remove(price);
-                        alerts.RemoveAll(a => a.Price == price);
+                        alerts.RemoveAll(a => a.GetThreshold() == price);
                         OnSettingsChanged
                             (new SettingsChangedEventArgs(
                             StringResolver.ResolveString(-1267772861)));
@@ -688,7 +688,7 @@ namespace DorvoLor.Lib
                                 {
                                     sb.Append(StringResolver.ResolveString(-1267772791));
                                 }
-                                while (sb.ToString().Split('.')[1].Length < decimalPlaces)
+                                while (sb.ToString().Split('.')[1].Length < decimalDigits)
                                 {
                                     sb.Append('0');
                                 }
@@ -699,7 +699,7 @@ namespace DorvoLor.Lib
                                 {
                                     sb.Append(StringResolver.ResolveString(-1267772800));
                                 }
-                                while (sb.ToString().Split(',')[1].Length < decimalPlaces)
+                                while (sb.ToString().Split(',')[1].Length < decimalDigits)
                                 {
                                     sb.Append('0');
                                 }

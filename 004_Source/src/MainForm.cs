@@ -246,6 +246,22 @@ namespace DorvoLor . Lib
       { logger . AddLog ( L . LogEntryType . Error , MethodInfo . GetCurrentMethod ( ) , ex ) ; }
     }
 
+    private void OnTabSelecting ( Object sender , TabControlCancelEventArgs args )
+    {
+      try
+      { if ( args . TabPage == helpTab ) recenterPending = true ; }
+      catch ( Exception ex )
+      { logger . AddLog ( L . LogEntryType . Error , MethodInfo . GetCurrentMethod ( ) , ex ) ; }
+    }
+
+    private void OpenWizard ( Object sender , EventArgs args )
+    {
+      try
+      { setupWizard = new Wizard ( this ) ; setupWizard . Initialize ( ) ; setupWizard . Show ( this ) ; }
+      catch ( Exception ex )
+      { logger . AddLog ( L . LogEntryType . Error , MethodInfo . GetCurrentMethod ( ) , ex ) ; }
+    }
+
     private void ShowHotkeyForm ( Object sender , EventArgs args )
     {
       try

@@ -90,7 +90,7 @@ namespace DorvoLor.Lib
         private VolumeAlerts _smartVolumeAlerts = new VolumeAlerts();
         private VolumeSettings _smartVolumeSettings = new VolumeSettings();
         private string _soundDevice = string.Empty;
-        private Soundfont _soundMode = Soundfont.DorvoLor;
+        private Soundfont _soundMode = Soundfont.PriceSquawk;
         private string _soundPath = string.Empty;
         private int _textSize = 12;
 

@@ -100,7 +100,7 @@ namespace DorvoLor.Lib
 		private bool checkPriceAlerts;
 		private bool IsRebuilding;
 		private Wizard setupWizard;
-		private SplashScreenController alertHandler;
+		private Splash alertHandler;
 		private int bidRowIndex;
 		private int lastMarkedRow;
 		private EventHandler<SettingsChangedEventArgs> settingsChangedHandler;
@@ -116,6 +116,15 @@ namespace DorvoLor.Lib
 		private bool smartVolumeFlag;
 		private bool autoCenterFlag;
 		private bool alwaysOnTopFlag;
+		private int act;
+		private int currentVolumeLevel { get { return act; } }
+		private int decimalDigits;
+		private long TotalVolume;
+		private long m_TradeEventVolume;
+		private long m_LastTradeSeconds;
+		private bool m_AboveOfferSoundRan;
+		private bool m_BelowBidSoundRan;
+		private const string VpLowTradeName = "VpLowTrade";
 		private IContainer components;
 		private ToolStripContainer toolStripContainer;
 		private StatusStrip statusStrip;
@@ -334,19 +343,19 @@ namespace DorvoLor.Lib
 			{
 				Dictionary<string, string> info = new Dictionary<string, string>
 				{
-					{ StringResolver.ResolveString(-1267788002), LicenseManager.GetInstallKey() },
-					{ StringResolver.ResolveString(-1267788027), LicenseManager.GetCustomerName() },
-					{ StringResolver.ResolveString(-1267788016), LicenseManager.GetExpiryText() },
-					{ StringResolver.ResolveString(-1267787929), LicenseManager.GetLicenseType() }
+					{ StringResolver.ResolveString(-1267788002), LicenseManager.Key },
+					{ StringResolver.ResolveString(-1267788027), LicenseManager.LicenseName },
+					{ StringResolver.ResolveString(-1267788016), LicenseManager.Expires },
+					{ StringResolver.ResolveString(-1267787929), LicenseManager.TrialActive }
 				};
 				info.Add(StringResolver.ResolveString(-1267787957),
-					LicenseManager.GetIsProfessional() && LicenseManager.GetIsLicensed()
+					LicenseManager.Professional && LicenseManager.Licensed
 						? StringResolver.ResolveString(-1267778950)
-						: LicenseManager.GetIsLicensed()
+						: LicenseManager.Licensed
 							? StringResolver.ResolveString(-1267787940)
 							: StringResolver.ResolveString(-1267784313));
-				info.Add(StringResolver.ResolveString(-1267790453), LicenseManager.GetContactEmail());
-				info.Add(StringResolver.ResolveString(-1267784296), LicenseManager.IsRegistered().ToString());
+				info.Add(StringResolver.ResolveString(-1267790453), LicenseManager.ContactEmail);
+				info.Add(StringResolver.ResolveString(-1267784296), LicenseManager.IsRegistered.ToString());
 				return info;
 			}
 			catch (Exception e)
@@ -569,6 +578,54 @@ namespace DorvoLor.Lib
 				logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), exception);
 			}
 		}
+		private void ShowPanel(int x, int y, Size size, string text, string msg)
+		{
+			try
+			{
+				alertHandler = new Splash();
+				alertHandler.ShowSplashScreen(x, y, size, text, msg);
+			}
+			catch (Exception e)
+			{
+				logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
+			}
+		}
+		internal void ShowTooltip(string text, Point location)
+		{
+			try
+			{
+				var toolTip = new ToolTip { IsBalloon = true, ToolTipIcon = ToolTipIcon.None, ShowAlways = true };
+				Focus();
+				toolTip.Show(string.Empty, this, location);
+				toolTip.Show(text, this, location);
+			}
+			catch (Exception e)
+			{
+				logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
+			}
+		}
+		internal void ShowTooltip(string text, System.Windows.Forms.Control control)
+		{
+			try
+			{
+				ShowTooltip(text, PointToClient(control.Parent.PointToScreen(control.Location)));
+			}
+			catch (Exception e)
+			{
+				logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
+			}
+		}
+		private void UpdateUIVolumeSettings()
+		{
+			try
+			{
+				ApplyVolumeControlMode();
+			}
+			catch (Exception e)
+			{
+				logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
+			}
+		}
 		/// <summary>
 		///     Initilize the Main Squawk Window.
 		/// </summary>
@@ -601,7 +658,7 @@ namespace DorvoLor.Lib
 
 				if (alertHandler != null)
 				{
-					alertHandler.CloseSplash();
+					alertHandler.CloseForm();
 				}
 
 			}

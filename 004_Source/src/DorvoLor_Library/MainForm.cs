@@ -60,7 +60,7 @@ namespace DorvoLor.Lib {
 
         void DispatchVolumeAlert(PendingAlert alert, UserOptions.VolumeSettings volumeSettings) {
             try {
-                if ((int) volumeSettings.VolumeAlertMode > 2 || options.SoundMode != Soundfont.DorvoLor)
+                if ((int) volumeSettings.VolumeAlertMode > 2 || options.SoundMode != Soundfont.PriceSquawk)
                     DispatchVolumeAlert(alert, volumeSettings, 0f);
                 else
                     RouteVolumeAlert(alert, volumeSettings);
@@ -92,7 +92,7 @@ namespace DorvoLor.Lib {
                     time = midiClock.Time;
 
                 // Voice and soundfont mode
-                if (options.SoundMode == Soundfont.DorvoLor && options.EnableBidAskVoice)
+                if (options.SoundMode == Soundfont.PriceSquawk && options.EnableBidAskVoice)
                 {
                     SpeakMarketEvent(type);
                     return;
@@ -403,7 +403,7 @@ namespace DorvoLor.Lib {
             try {
                 switch (alert.GetMode()) {
                     case VolumeControlMode.TimeAndSales:
-                        if ((int) options.TimeSalesVolumeSettings.VolumeAlertMode <= 2 && options.SoundMode == Soundfont.DorvoLor) {
+                        if ((int) options.TimeSalesVolumeSettings.VolumeAlertMode <= 2 && options.SoundMode == Soundfont.PriceSquawk) {
                             bool enableVolumeMaleVoice = options.TimeSalesVolumeSettings.EnableVolumeMaleVoice;
 
                             PlayTimeSalesAlert(alert, enableVolumeMaleVoice);
@@ -448,7 +448,7 @@ namespace DorvoLor.Lib {
         }
         private void HandleAutoVolume(PendingAlert alert, UserOptions.VolumeSettings volumeSettings) {
             try {
-                if (autoLoopState == AutoLoopState.None) {
+                if (autoLoopState == AutoLoopState.NoLoop) {
                     DispatchVolumeAlert(alert, volumeSettings);
 
                     if ((int) alert.GetAskAlert() >= 10) {

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using static DorvoLor.Lib.MainForm;
 
 namespace DorvoLor.Lib
 {

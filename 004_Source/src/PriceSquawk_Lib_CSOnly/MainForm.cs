@@ -219,7 +219,7 @@ namespace DorvoLor.Lib
 				this.CallbackFlag = false;
 				// Stop clock synchronization
 				this.StopClocks();
-				this.autoLoopState = AutoLoopState.None;
+				this.autoLoopState = AutoLoopState.NoLoop;
 				// Open Audio Device
 				SoundOutputDevice.Instance.Initialize(this.options.SoundMode, this.options.SoundDevice, this.options.SoundFont);
 				this.midiOutput = SoundOutputDevice.Instance.MidiOutputDevice;

@@ -512,7 +512,7 @@ namespace DorvoLor.Lib
                             if (update.GetMarketEvent() == InsideMarketEvent.BidUpdate)
                             {
                                 int bidLevel;
-                                this.GetSoundLevel(update.GetIndex(), this.options.BidOfferAlertSettings, out bidLevel);
+                                GetSoundLevel(update.GetIndex(), this.options.BidOfferAlertSettings, out bidLevel);
                                 if (bidLevel >= 0)
                                 {
                                     this.RaiseDirectionalVolumeAlert(bidLevel, this.lastBidLevel, VolumeControlMode.BidOfferVolume, true);
@@ -524,7 +524,7 @@ namespace DorvoLor.Lib
                             if (update.GetMarketEvent() == InsideMarketEvent.OfferUpdate)
                             {
                                 int offerLevel;
-                                this.GetSoundLevel(update.GetIndex(), this.options.BidOfferAlertSettings, out offerLevel);
+                                GetSoundLevel(update.GetIndex(), this.options.BidOfferAlertSettings, out offerLevel);
                                 if (offerLevel >= 0)
                                 {
                                     this.RaiseDirectionalVolumeAlert(offerLevel, this.lastOfferLevel, VolumeControlMode.BidOfferVolume, false);

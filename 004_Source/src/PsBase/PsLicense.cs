@@ -6,7 +6,7 @@ using System.Threading;
 
 namespace DorvoLor.Lib
 {
-    sealed class PsLicense
+    sealed class LicenseManager
     {
         readonly SimpleLogger _logger = new SimpleLogger();
         private static DateTime _lastChecked = new DateTime(1, 1, 1);
@@ -29,6 +29,7 @@ namespace DorvoLor.Lib
         public static string LicenseName { get { return _licenseName; } }
         public static string TrialActive { get { return _trialActive; } }
         public static DateTime LastChecked { get { return _lastChecked; } }
+        public static string ContactEmail { get { return "help@vendor.example"; } }
 
         internal void UpdateLicenseInfo() 
         {
@@ -48,7 +49,7 @@ namespace DorvoLor.Lib
             try
             {
                 var license = new License();
-                var clientLicense = license.GetClientLicense();
+                var clientLicense = license.LoadClientLicense();
 
                 _status = license.CheckLicenseStatus(clientLicense, mainForm, platform);
                 _isLicensed = _status == 1;
@@ -80,7 +81,7 @@ namespace DorvoLor.Lib
                 // Unavailable - cannot reach license server - calculate locally
 
                 License license = new License();
-                var clientLicense = license.GetClientLicense();
+                var clientLicense = license.LoadClientLicense();
                 _isLicensed = false;
 
                 if (clientLicense.IsLicensed)
@@ -125,7 +126,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                var clicense = licenseManager.GetClientLicense();
+                var clicense = licenseManager.LoadClientLicense();
 
                 if (clicense != null)
                 {

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace DorvoLor.Lib
 {
-    class MyTypeConverter : ColorConverter
+    class NoStandardValuesColorConverter : ColorConverter
     {
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
         {

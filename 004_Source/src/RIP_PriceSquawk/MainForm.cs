@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DorvoLor.Logger;
+using Logging = DorvoLor.Logger.Logging;
 using System.Reflection;
 using System.Linq;
 using Timer = System.Windows.Forms.Timer;
@@ -20,7 +20,110 @@ namespace DorvoLor.Lib
             Disabled = 0,
             VpText = 1,
             VpBar = 2,
-            Equalizer = 4
+            Equalizer = 4,
+            PlaySparse = VpText | VpBar
+        }
+
+        public enum VolumeControlMode
+        {
+            Auto,
+            SmartVolume,
+            TimeAndSales,
+            VolumeAtPrice,
+            VolumeInTime,
+            VolumeProfileFixed,
+            VolumeProfileRelative,
+            BidOfferVolume
+        }
+
+        // Decreasing: 3 - alert = level left (0..2); increasing: alert - 9 = level reached (1..3);
+        // size alerts away from the inside market (below bid / above offer) are 40 and up.
+        public enum VolumeAlert
+        {
+            None = 0,
+            MaximumDecreasing = 1,
+            MiddleDecreasing = 2,
+            MinimumDecreasing = 3,
+            MinimumIncreasing = 10,
+            MiddleIncreasing = 11,
+            MaximumIncreasing = 12,
+            BelowMinimumVolAtBid = 20,
+            MinimumVolAtBid = 21,
+            MediumVolAtBid = 22,
+            MaximumVolAtBid = 23,
+            BelowMinimumVolAtOffer = 24,
+            MinimumVolAtOffer = 25,
+            MediumVolAtOffer = 26,
+            MaximumVolAtOffer = 27,
+            // Bid/offer size level reached (RaiseDirectionalVolumeAlert): the same alerts by level.
+            MinimumBid = BelowMinimumVolAtBid,
+            LowBid = MinimumVolAtBid,
+            HighBid = MediumVolAtBid,
+            MaximumBid = MaximumVolAtBid,
+            MinimumAsk = BelowMinimumVolAtOffer,
+            LowAsk = MinimumVolAtOffer,
+            HighAsk = MediumVolAtOffer,
+            MaximumAsk = MaximumVolAtOffer,
+            BelowMinimumSizeAtBid = 30,
+            MinimumSizeAtBid = 31,
+            MediumSizeAtBid = 32,
+            MaximumSizeAtBid = 33,
+            BelowMinimumSizeAtOffer = 34,
+            MinimumSizeAtOffer = 35,
+            MediumSizeAtOffer = 36,
+            MaximumSizeAtOffer = 37,
+            BelowMinimumSizeBelowBid = 40,
+            MinimumSizeBelowBid = 41,
+            MediumSizeBelowBid = 42,
+            MaximumSizeBelowBid = 43,
+            BelowMinimumSizeAboveOffer = 44,
+            MinimumSizeAboveOffer = 45,
+            MediumSizeAboveOffer = 46,
+            MaximumSizeAboveOffer = 47
+        }
+
+        // Values sent by Host.GetMoveOffset: bid 1 up / 2 down / 30 same, offer 3 down / 4 up / 31 same.
+        public enum InsideMarketEvent
+        {
+            None = 0,
+            NewHigherBid = 1,
+            NewLowerBid = 2,
+            NewLowerOffer = 3,
+            NewHigherOffer = 4,
+            LevelOneBid = NewHigherBid,
+            Bid = NewLowerBid,
+            LevelOneOffer = NewLowerOffer,
+            Offer = NewHigherOffer,
+            Unknown = 5,
+            NewBid = 10,
+            BidPulled = 11,
+            BidTaken = 12,
+            NewOffer = 15,
+            OfferPulled = 16,
+            OfferLifted = 17,
+            BidUpdate = 30,
+            OfferUpdate = 31,
+            BidPriceAnnounce = 32,
+            AskPriceAnnounce = 33
+        }
+
+        public enum BidAskMode
+        {
+            None,
+            PitchOff,
+            BidPitch,
+            AskPitch,
+            BidAsk,
+            Fractional,
+            Chromatic,
+            Journalist,
+            MajorKey
+        }
+
+        public enum Platform
+        {
+            Shrew = 10,
+            SierraChart = 11
         }
 
         #endregion
@@ -145,6 +248,12 @@ namespace DorvoLor.Lib
             private bool isTriggered;
             private DateTime createdTime;
             private DateTime triggeredTime;
+
+            public Alert(double threshold, bool isEnabled)
+            {
+                this.threshold = threshold;
+                this.isEnabled = isEnabled;
+            }
 
             public double GetThreshold()
             {

@@ -42,7 +42,7 @@ namespace DorvoLor.Lib {
                             Midi.OutputDevice.InstalledDevices.FirstOrDefault(e => e.Name.ToLower().Equals("microsoft gs wavetable synth"));
                         break;
 
-                    case Soundfont.DorvoLor :
+                    case Soundfont.PriceSquawk :
                         this.outputDevice =
                             Midi.OutputDevice.InstalledDevices.FirstOrDefault(e => e.Name.ToLower().Equals("microsoft gs wavetable synth"));
                         break;
@@ -74,7 +74,7 @@ namespace DorvoLor.Lib {
 
                     if(option == Soundfont.Custom) {
                         this.outputDevice.ChangeSoundFont(sfontPath);
-                    } else if(option == Soundfont.DorvoLor) {
+                    } else if(option == Soundfont.PriceSquawk) {
                         this.outputDevice.ChangeSoundFont(string.Empty);
                     }
                 }

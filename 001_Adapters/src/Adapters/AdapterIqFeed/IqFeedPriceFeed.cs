@@ -156,7 +156,7 @@ namespace AdapterIqFeed
                                         expiryCode = expiryCode[0] + "," + expiryCode[1];
                                     }
                                     
-                                    this.connection.SendRequestToIQFeed("w", $"{handlerFactory.Contract.Symbol + expiryCode}");
+                                    this.connection.SendRequestToIQFeed("w", $"w{handlerFactory.Contract.Symbol + expiryCode}\r\n");
 
                                     var sub = new Subscription
                                                     {

@@ -36,7 +36,9 @@ namespace DorvoLor.Core
             {
                 ZContext zmqContext = ObjectFactory.GetInstance<ZContext>();
                 _maxSize = ConfigurationManager.AppSettings["QueueMaximumSize"].ToInt();
-                Task.Factory.StartNew(() => SendQuotes(zmqContext));
+                ZSocket backend = new ZSocket(zmqContext, ZSocketType.PUB) { SendHighWatermark = _maxSize*10 };
+                backend.Bind("inproc://psInternalRawMessageQueue");
+                Task.Factory.StartNew(() => SendQuotes(backend));
             }
             catch (Exception e)
             {
@@ -57,17 +59,12 @@ namespace DorvoLor.Core
         }
 
 
-        private void SendQuotes(ZContext context)
+        private void SendQuotes(ZSocket backend)
         {
-            ZSocket backend  = null;
-
             try
             {
-                using (backend = new ZSocket(context, ZSocketType.PUB))
+                using (backend)
                 {
-                    backend.SendHighWatermark = _maxSize*10;
-                    backend.Bind("inproc://psInternalRawMessageQueue");
-
                     while (true)
                     {
                         var isBunching = false;

@@ -102,18 +102,18 @@ namespace DorvoLor.Core
             try
             {
                 string msg = string.Empty;
-                msg = AddValuePair(msg, item.Contract.Local, "2");
+                msg = AddValuePair(msg, item.Contract.Local, "Local");
                 msg = AddValuePair(msg, item.Contract.Local, "1");
-                msg = AddValuePair(msg, item.Contract.Exchange.Replace(" ", ""), "57");
-                msg = AddValuePair(msg, item.Contract.ExpiryCode, "26");
-                msg = AddValuePair(msg, item.Contract.ExpiryDate, "27");
-                msg = AddValuePair(msg, item.Contract.Increment.ToString(), "22");
-                msg = AddValuePair(msg, item.Contract.Multiplier.ToString(), "23");
-                msg = AddValuePair(msg, item.Contract.PriceCorrection.ToString(), "24");
-                msg = AddValuePair(msg, item.Contract.Digits.ToString(), "25");
-                msg = AddValuePair(msg, item.Contract.GenericSymbol, "44");
-                msg = AddValuePair(msg, item.Contract.RthOpen, "77");
-                msg = AddValuePair(msg, item.Contract.RthClose, "78");
+                msg = AddValuePair(msg, item.Contract.Exchange.Replace(" ", ""), "Exchange");
+                msg = AddValuePair(msg, item.Contract.ExpiryCode, "ExpiryCode");
+                msg = AddValuePair(msg, item.Contract.ExpiryDate, "ExpiryDate");
+                msg = AddValuePair(msg, item.Contract.Increment.ToString(), "Increment");
+                msg = AddValuePair(msg, item.Contract.Multiplier.ToString(), "Multiplier");
+                msg = AddValuePair(msg, item.Contract.PriceCorrection.ToString(), "PriceCorrection");
+                msg = AddValuePair(msg, item.Contract.Digits.ToString(), "Digits");
+                msg = AddValuePair(msg, item.Contract.GenericSymbol, "GenericSymbol");
+                msg = AddValuePair(msg, item.Contract.RthOpen, "RthOpen");
+                msg = AddValuePair(msg, item.Contract.RthClose, "RthClose");
 
                 msg = msg.Trim().Replace(" ", "|");
 

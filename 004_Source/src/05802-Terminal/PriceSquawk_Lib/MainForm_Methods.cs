@@ -149,7 +149,7 @@ namespace DorvoLor.Lib
 
             internal void PushVolumeUpdate()
             {
-                Form.ShowVolumeTotals((long)Form.volumeAnalysis.bgr(), (long)Form.volumeAnalysis.bgt(), (long)Volume2);
+                Form.ShowVolumeTotals((long)Form.volumeAnalysis.LowerQuartile, (long)Form.volumeAnalysis.UpperQuartile, (long)Volume2);
             }
         }
 

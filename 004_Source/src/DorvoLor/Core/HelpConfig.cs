@@ -48,6 +48,11 @@ namespace DorvoLor.Lib
         private System.Windows.Forms.Label descriptionLabel5;
         private System.Windows.Forms.Label descriptionLabel6;
 
+        public HelpConfig()
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null)) components.Dispose();

@@ -102,7 +102,7 @@ namespace DorvoLor.Lib
 
                 if (alertHandler != null)
                 {
-                    alertHandler.UpdateSplashMessage(string.Format(@"DorvoLor: HandleNewPrice:"));
+                    alertHandler.SetMsg(string.Format(@"DorvoLor: HandleNewPrice:"));
                 }
 
                 RefreshHotkeys();
@@ -110,14 +110,14 @@ namespace DorvoLor.Lib
 
                 if (alertHandler != null)
                 {
-                    alertHandler.UpdateSplashMessage(string.Format(@"DorvoLor: HandleVolumeUpdate:"));
+                    alertHandler.SetMsg(string.Format(@"DorvoLor: HandleVolumeUpdate:"));
                 }
 
                 ShowPrices(basePrice, priceStepSize);
 
                 if (alertHandler != null)
                 {
-                    alertHandler.UpdateSplashMessage(string.Format(@"DorvoLor: ConnectToSQ4:"));
+                    alertHandler.SetMsg(string.Format(@"DorvoLor: ConnectToSQ4:"));
                 }
 
                 ApplySettings();
@@ -125,7 +125,7 @@ namespace DorvoLor.Lib
 
                 if (alertHandler != null)
                 {
-                    alertHandler.UpdateSplashMessage(string.Format(@"DorvoLor: ResumeUpload:"));
+                    alertHandler.SetMsg(string.Format(@"DorvoLor: ResumeUpload:"));
                 }
 
                 InitializeSound();
@@ -184,13 +184,13 @@ namespace DorvoLor.Lib
                 lock (workerLock)
                 {
                     var currentTime = DateTime.UtcNow;
-                    if (currentTime.Subtract(LicenseManager.GetExpiryDate()) > TimeSpan.FromHours(24) || LicenseManager.GetResultCode() == -1)
+                    if (currentTime.Subtract(LicenseManager.LastChecked) > TimeSpan.FromHours(24) || LicenseManager.Status == -1)
                     {
                         var client = new LicenseManager();
-                        var result = client.Validate(this, (int) e.Argument, PsVersion);
+                        var result = client.Check(this, (int) e.Argument, PsVersion);
                         e.Result = result;
 
-                        if (LicenseManager.GetIsFirstTimeRun())
+                        if (LicenseManager.IsFirstTime)
                         {
                             BeginInvoke(new MethodInvoker(() =>
                             {
@@ -209,7 +209,7 @@ namespace DorvoLor.Lib
                     }
                     else
                     {
-                        e.Result = LicenseManager.GetResultCode();
+                        e.Result = LicenseManager.Status;
                     }
                 }
             }
@@ -282,7 +282,7 @@ namespace DorvoLor.Lib
             {
                 isLoaded = true;
                 var licenseManager = new LicenseManager();
-                licenseManager.Refresh();
+                licenseManager.UpdateLicenseInfo();
 
                 var oldtitle = Text;
 
@@ -345,7 +345,7 @@ namespace DorvoLor.Lib
                     licenseMenuItem.Enabled = true;
                     licenseMenuItem.Text = @"Enter License";
 
-                    if (!LicenseManager.GetIsFirstTimeRun())
+                    if (!LicenseManager.IsFirstTime)
                     {
                         ShowTooltip("For time & sales volume meter\nplease enter your license key.", new Point(280, 65));
                     }
@@ -353,7 +353,7 @@ namespace DorvoLor.Lib
                     if (alertLookups.ContainsKey("FREE"))
                     {
                         midiClock.Schedule(new ProgramChangeMessage(midiOutput, alertChannel, (Instrument)alertLookups["FREE"].Program, 0f));
-                        midiClock.Schedule(new NoteOnMessage(midiOutput, alertChannel, alertLookups["FREE"].Note, 127, 80f));
+                        midiClock.Schedule(new NoteOnMessage(midiOutput, alertChannel, (Pitch)alertLookups["FREE"].Note, 127, 80f));
                     }
                 }
 
@@ -376,7 +376,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                SettingsHandler.DorvoLorSettingsClass settings = SettingsHandler.InitializeSettingsXml();
+                SettingsHandler.PriceSquawkSettingsClass settings = SettingsHandler.InitializeSettingsXml();
 
                 var index = settings.SettingsList.FindIndex(e => e.SettingsName == StringResolver.ResolveString(-1267783982));
 
@@ -469,7 +469,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                SettingsHandler.DorvoLorSettingsClass settings = SettingsHandler.InitializeSettingsXml();
+                SettingsHandler.PriceSquawkSettingsClass settings = SettingsHandler.InitializeSettingsXml();
 
                 foreach (SettingsHandler.SettingsCollection setting in settings.SettingsList)
                 {
@@ -520,7 +520,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                SettingsHandler.DorvoLorSettingsClass settings = SettingsHandler.XmlSettings;
+                SettingsHandler.PriceSquawkSettingsClass settings = SettingsHandler.XmlSettings;
                 comboBoxSettings.Items.Clear();
 
                 foreach (SettingsHandler.SettingsCollection setting in settings.SettingsList)
@@ -582,7 +582,7 @@ namespace DorvoLor.Lib
                 leftSpeakerRadio.Checked = !LeftSpeakerSelected;
                 aggregateVolumeCheckBox.Checked = AggregateVolumeEnabled;
                 BidAskPitchCheckBox.Checked = BidAskPitchEnabled;
-                autoCenterCheckBox.Checked = AutoCenterEnabled;
+                checkBoxAutoCenterActive.Checked = AutoCenterEnabled;
                 aggregateVolumeBox.Text = Convert.ToString(AggregateVolume);
                 noteDurationUpDown.Value = NoteDuration != 0 
                     ? Convert.ToDecimal(NoteDuration) 

@@ -432,7 +432,7 @@ namespace DorvoLor.Lib
             // 
             // dorvoLorSettingsClassBindingSource
             // 
-            this.dorvoLorSettingsClassBindingSource.DataSource = typeof(SettingsHandler.DorvoLorSettingsClass);
+            this.dorvoLorSettingsClassBindingSource.DataSource = typeof(SettingsHandler.PriceSquawkSettingsClass);
             // 
             // btnSettingsDelete
             // 
@@ -478,20 +478,20 @@ namespace DorvoLor.Lib
             {
                 try
                 {
-                    SettingsHandler.DorvoLorSettingsClass settings =
-                        SettingsHandler.GetDorvoLorSavedXmlSettings();
+                    SettingsHandler.PriceSquawkSettingsClass settings =
+                        SettingsHandler.GetPriceSquawkSavedXmlSettings();
                     object selectedSettings = comboBoxSettings.SelectedItem;
                     if (RemoveSettings(ref settings, selectedSettings))
                     {
                         SettingsHandler.SaveSettingsToXml(settings);
-                        SettingsHandler.DorvoLorSettingsClass xmlSettings = SettingsHandler.XmlSettings;
+                        SettingsHandler.PriceSquawkSettingsClass xmlSettings = SettingsHandler.XmlSettings;
                         if (RemoveSettings(ref xmlSettings, selectedSettings))
                         {
                             SettingsHandler.XmlSettings = xmlSettings;
                         }
 
                         int settingsIndex = xmlSettings.SettingsList.FindIndex((SettingsHandler.SettingsCollection i) => i.SettingsName ==
-                            SettingsHandler.XmlSettings.DefaultSettingName);
+                            StringResolver.ResolveString(-1267783982));
 
                         SelectSettingsIndex(settingsIndex >= 0 ? settingsIndex : 0);
                     }
@@ -516,7 +516,7 @@ namespace DorvoLor.Lib
             {
                 try
                 {
-                    SettingsHandler.DorvoLorSettingsClass settings = SettingsHandler.GetDorvoLorSavedXmlSettings();
+                    SettingsHandler.PriceSquawkSettingsClass settings = SettingsHandler.GetPriceSquawkSavedXmlSettings();
                     string settingsName = Prompt.ShowDialog("Enter a name for these settings:", "Update", true);
                     if (string.IsNullOrEmpty(settingsName))
                     {
@@ -552,7 +552,7 @@ namespace DorvoLor.Lib
             {
                 try
                 {
-                    SettingsHandler.DorvoLorSettingsClass settings = SettingsHandler.GetDorvoLorSavedXmlSettings();
+                    SettingsHandler.PriceSquawkSettingsClass settings = SettingsHandler.GetPriceSquawkSavedXmlSettings();
                     SettingsHandler.SettingsCollection settingsCollection = SettingsHandler.GetSettingsCollection(this);
                     if (!UpdateSettingsEntry(ref settings, settingsCollection))
                     {
@@ -566,7 +566,7 @@ namespace DorvoLor.Lib
 
 
                     SettingsHandler.SaveSettingsToXml(settings);
-                    SettingsHandler.DorvoLorSettingsClass xmlSettings = SettingsHandler.XmlSettings;
+                    SettingsHandler.PriceSquawkSettingsClass xmlSettings = SettingsHandler.XmlSettings;
                     if (UpdateSettingsEntry(ref xmlSettings, settingsCollection))
                     {
                         SettingsHandler.XmlSettings = xmlSettings;

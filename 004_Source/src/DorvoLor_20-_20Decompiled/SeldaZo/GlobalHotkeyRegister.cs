@@ -55,7 +55,7 @@ namespace DorvoLor.Lib
 			try
 			{
 				_firstForm = formHandle;
-				SettingsHandler.DorvoLorSettingsClass dorvoLorSavedXmlSettings = SettingsHandler.GetDorvoLorSavedXmlSettings();
+				SettingsHandler.PriceSquawkSettingsClass dorvoLorSavedXmlSettings = SettingsHandler.GetPriceSquawkSavedXmlSettings();
 				Control control = Control.FromHandle(formHandle);
 				if (control != null)
 				{
@@ -78,7 +78,7 @@ namespace DorvoLor.Lib
 			}
 		}
 
-		private static void RegisterHotkeyExtracted(IntPtr sourcePtr, SettingsHandler.DorvoLorSettingsClass settings)
+		private static void RegisterHotkeyExtracted(IntPtr sourcePtr, SettingsHandler.PriceSquawkSettingsClass settings)
 		{
 			try
 			{

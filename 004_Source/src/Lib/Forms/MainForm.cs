@@ -126,7 +126,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                if (!this.options.SmartVolumeSettings.EnableTradeSounds && (this.options.SmartVolumeSettings.VolumeAlertMode == VolumeAlertTypeEnum.None))
+                if (!this.options.SmartVolumeSettings.EnableTradeSounds && (this.options.SmartVolumeSettings.VolumeAlertMode == VolumeAlertMode.Off))
                 {
                     if (this.volumeProfiles.Count > 0)
                     {
@@ -491,7 +491,7 @@ namespace DorvoLor.Lib
                 }
                 if (this.alertHandler != null)
                 {
-                    this.alertHandler.CloseSplash();
+                    this.alertHandler.CloseForm();
                     this.alertHandler = null;
                 }
                 if (this.setupWizard != null)
@@ -501,10 +501,6 @@ namespace DorvoLor.Lib
                         this.setupWizard.Close();
                     }
                     this.setupWizard = null;
-                }
-                if (this.actionButton != null)
-                {
-                    this.actionButton.VisibleChanged -= new EventHandler(this.OnActionButtonVisibleChanged);
                 }
                 this.CloseChannels(this.LastDeviceName);
             }
@@ -599,7 +595,7 @@ namespace DorvoLor.Lib
                 this.offerLockCount = 2;
             }
         }
-        private bool UpdateSettingsEntry(ref SettingsHandler.DorvoLorSettingsClass psClass, SettingsHandler.SettingsCollection settings)
+        private bool UpdateSettingsEntry(ref SettingsHandler.PriceSquawkSettingsClass psClass, SettingsHandler.SettingsCollection settings)
         {
             SettingsMatcher matcher = new SettingsMatcher
             {

@@ -196,7 +196,7 @@ namespace DorvoLor.Lib
                     UpdateVolumeProfileEqualizers();
                 if (!options.DisplaySmartVolume)
                     return;
-                if (!options.SmartVolumeSettings.EnableTradeSounds && options.SmartVolumeSettings.VolumeAlertMode == UserOptions.VolumeAlertType.AlertModeOff)
+                if (!options.SmartVolumeSettings.EnableTradeSounds && options.SmartVolumeSettings.VolumeAlertMode == VolumeAlertMode.Off)
                     return;
                 UpdateSmartVolumeEqualizers();
             }
@@ -461,7 +461,7 @@ namespace DorvoLor.Lib
                 }
                 if (!g.EnableTradeSounds)
                     x = -1;
-                if (g.VolumeAlertMode == UserOptions.VolumeAlertType.AlertModeOff)
+                if (g.VolumeAlertMode == VolumeAlertMode.Off)
                     m = -1;
                 return x;
             }

@@ -16,6 +16,7 @@ using DorvoLor.Core.Interfaces;
 using DorvoLor.Logger.Logging;
 using Microsoft.Win32;
 using MessageItem = DorvoLor.Core.MessageItem;
+using Registry = Microsoft.Win32.Registry;
 using StructureMap;
 
 namespace AdapterIqFeed
@@ -351,7 +352,7 @@ namespace AdapterIqFeed
                     if (!sent)
                     {
                         logger.AddLog(LogEntryType.Normal, "Send IQFeed SELECTUPDATEFIELDNAMES");
-                        SendRequestToIQFeed("IqFeedLevel2", "S,SELECT UPDATE FIELDS," + "Symbol" + "," + "Bid" + "," + "Ask" + "," + "Change" + "," + "Percent Change" + "," + "Most Recent Trade" + "," + "Most Recent Trade Size" + "," + "Most Recent Trade Time" + "," + "Open interest" + "\r\n");
+                        SendRequestToIQFeed("IqFeedLevel2", "S,SELECT UPDATE FIELDS," + "Symbol" + "," + "Bid" + "," + "Ask" + "," + "Change" + "," + "Percent Change" + "," + "Most Recent Trade" + "," + "Most Recent Trade Size" + "," + "Most Recent Trade Time" + "," + "Most Recent Trade Date" + "," + "Open" + "," + "Open interest" + "\r\n");
                         SendRequestToIQFeed("IqFeedLevel2", "S,WATCH," + "BP.FX12" + "," + "\r\n");
                         sent = true;
                     }
@@ -377,7 +378,7 @@ namespace AdapterIqFeed
                     }
                 }
 
-                if (l.Contains("NAME,FIELD"))
+                if (l.Contains("FIELDNAMES,"))
                 {
                     var colTest = l.Split(',').ToList();
 
@@ -412,12 +413,12 @@ namespace AdapterIqFeed
                 WaitForData("IqFeedLevel1");
                 SendRequestToIQFeed("IqFeedLevel1", StringLookup.ba(-653284159));
 
-                Task.Factory.StartNew(StartClient);
-
                 if (QueueHandler == null)
                 {
                     QueueHandler = new MessageQueueHandler();
                 }
+
+                Task.Factory.StartNew(StartClient);
 
                 logger.AddLog(LogEntryType.Normal, "IQFeed established ");
             }
@@ -479,37 +480,39 @@ namespace AdapterIqFeed
 
                 var header = string.Empty;
 
-                header = AppendHeader(header, eventSymbol, "EventSymbol");
+                header = AppendHeader(header, eventSymbol, "2");
                 header = AppendHeader(header, name, "MarketSymbol");
                 header = AppendHeader(header, open, "MarketOpen");
-                header = AppendHeader(header, "-1", "MarketClose");
-                header = AppendHeader(header, "0", "MarketTowardClose");
+                header = AppendHeader(header, tradeTime.ToString(), "5");
+                header = AppendHeader(header, "{0}", "7");
+                header = AppendHeader(header, "-1", "86");
+                header = AppendHeader(header, "0", "10");
 
                 foreach (var c in operations.ToCharArray())
                 {
                     if (c == 'C')
                     {
-                        var operationName = AppendHeader(header, "EventSymbol", "OperationIndex");
-                        operationName = AppendHeader(operationName, price.ToString(CultureInfo.InvariantCulture), "OperationData");
-                        operationName = AppendHeader(operationName, bid, "MarketPrice_L");
-                        operationName = AppendHeader(operationName, ask, "MarketPrice_S");
+                        var operationName = AppendHeader(header, "2", "4");
+                        operationName = AppendHeader(operationName, price.ToString(CultureInfo.InvariantCulture), "6");
+                        operationName = AppendHeader(operationName, bid, "87");
+                        operationName = AppendHeader(operationName, ask, "88");
                         FeedLevel1Queue(price, volume, eventSymbol, operationName);
                     }
                     if (c == 'b')
                     {
-                        var operationName = AppendHeader(header, "0", "OperationIndex");
-                        operationName = AppendHeader(operationName, bid, "OperationData");
-                        operationName = AppendHeader(operationName, bid, "MarketPrice_L");
-                        operationName = AppendHeader(operationName, ask, "MarketPrice_S");
+                        var operationName = AppendHeader(header, "0", "4");
+                        operationName = AppendHeader(operationName, bid, "6");
+                        operationName = AppendHeader(operationName, bid, "87");
+                        operationName = AppendHeader(operationName, ask, "88");
                         strBid = bid;
                         FeedLevel1Queue(price, tradeDate, eventSymbol, operationName);
                     }
                     if (c == 'a')
                     {
-                        var operationName = AppendHeader(header, "MarketSymbol", "OperationIndex");
-                        operationName = AppendHeader(operationName, ask, "OperationData");
-                        operationName = AppendHeader(operationName, bid, "MarketPrice_L");
-                        operationName = AppendHeader(operationName, ask, "MarketPrice_S");
+                        var operationName = AppendHeader(header, "1", "4");
+                        operationName = AppendHeader(operationName, ask, "6");
+                        operationName = AppendHeader(operationName, bid, "87");
+                        operationName = AppendHeader(operationName, ask, "88");
                         strAsk = ask;
                         FeedLevel1Queue(price, tradeTime, eventSymbol, operationName);
                     }
@@ -540,7 +543,7 @@ namespace AdapterIqFeed
 
         private string AppendHeader(string header, string value, string key)
         {
-            header += string.Format("{0}{1}={2}{0}{0}", "|", value, key);
+            header += string.Format("{2}={1}{0}", " ", value, key);
             return header;
         }
 

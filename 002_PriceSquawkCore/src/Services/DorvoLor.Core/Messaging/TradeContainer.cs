@@ -54,7 +54,7 @@ namespace DorvoLor.Core
                 msg = AddValuePair(msg, volume.ToString(), "7");
                 msg = AddValuePair(msg, bid.ToString(CultureInfo.InvariantCulture), "87");
                 msg = AddValuePair(msg, ask.ToString(CultureInfo.InvariantCulture), "88");
-                msg = AddValuePair(msg, type.ToString(), "4");
+                msg = AddValuePair(msg, type.ToString(), "MoveOffset");
                 msg = AddValuePair(msg, direction.ToString(), "86");
                 msg = msg.Trim().Replace(" ", "|");
 

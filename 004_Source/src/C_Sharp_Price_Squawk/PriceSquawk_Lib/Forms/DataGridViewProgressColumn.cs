@@ -12,6 +12,11 @@ namespace DorvoLor.Lib
         public static Color _ProgressBarColor;
         private static readonly SimpleLogger logger = new SimpleLogger();
 
+        public DataGridViewProgressColumn()
+        {
+            this.CellTemplate = new DataGridViewProgressCell();
+        }
+
         [Browsable(true)]
         public Color ProgressBarColor
         {

@@ -188,7 +188,7 @@ namespace DorvoLor.Lib
                     }
                     else
                     {
-                        volumeProfiles.Add(new VolumeProfile(eventPrice, eventVolume));
+                        volumeProfiles.Add(new VolumeProfile { Price = eventPrice, Vol = eventVolume });
                         lastTradeVolume = eventVolume;
                         lastBidIndex = volumeProfiles.Count - 1;
                     }
@@ -287,7 +287,7 @@ namespace DorvoLor.Lib
                             pitchNumber = 0;
                             break;
                     }
-                    midiOutput.SendControlChange(primaryChannel, Control.Pan, pitchNumber);
+                    midiOutput.SendControlChange(primaryChannel, Midi.Control.Pan, pitchNumber);
                 }
                 else
                 {
@@ -309,7 +309,7 @@ namespace DorvoLor.Lib
                             pitchNumber = 127;
                             break;
                     }
-                    midiOutput.SendControlChange(secondaryChannel, Control.Pan, pitchNumber);
+                    midiOutput.SendControlChange(secondaryChannel, Midi.Control.Pan, pitchNumber);
                 }
             }
             catch (Exception ex)
@@ -368,7 +368,7 @@ namespace DorvoLor.Lib
         {
             if(alert)
             {
-                var alertIndex = alerts.FindIndex(m => Math.Abs(m.Message - price) < 0.00000001);
+                var alertIndex = alerts.FindIndex(m => Math.Abs(m.GetThreshold() - price) < 0.00000001);
                 if(alertIndex >= 0)
                 {
                     return !alerts[alertIndex].GetIsEnabled();

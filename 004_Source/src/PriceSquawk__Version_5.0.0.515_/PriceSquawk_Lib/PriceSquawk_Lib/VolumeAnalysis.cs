@@ -149,6 +149,19 @@ namespace DorvoLor.Lib
             }
         }
 
+        /// <summary>
+        /// Sound levels (minimum, middle, maximum) for volume thresholds topping out at totalVolume:
+        /// three even steps up to full MIDI velocity; a range under three cannot be split, so all play at full level.
+        /// </summary>
+        public static int[] GetSoundLevels(long totalVolume)
+        {
+            if (totalVolume < 3)
+            {
+                return new[] { 127, 127, 127 };
+            }
+            return new[] { 127 / 3, 127 * 2 / 3, 127 };
+        }
+
         public void CalculateInterquartileMean()
         {
             try
