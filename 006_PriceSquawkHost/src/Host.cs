@@ -221,7 +221,7 @@ namespace DorvoLor.UI
             try
             {
                   // Respond to requests for Details
-                  if (message.StartsWith(string.Format("{0}{1}", ResourceStringLoader.GetString(956720543), "GETDETAILS")))
+                  if (message.StartsWith(string.Format("{0}={1}", ResourceStringLoader.GetString(956720543), "GETDETAILS")))
                   {
                       var settingsOutput = BuildSettingsMessage();
 
@@ -389,7 +389,7 @@ namespace DorvoLor.UI
                 bag.SetValue(SettingsKeys.LoggingLevel, settingsValue.GetElementValue(ResourceStringLoader.GetString(956720965)));
 
                 // Logging data
-                bag.SetValue(SettingsKeys.BasePath,
+                bag.SetValue(SettingsKeys.LogPath,
                              settingsValue.GetElementValue("PricingLogPath") != string.Empty
                                  ? settingsValue.GetElementValue("PricingLogPath")
                                  : Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\PriceSquawk Logs\\");

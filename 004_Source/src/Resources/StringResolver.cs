@@ -245,7 +245,7 @@ namespace DorvoLor.Lib
 
             // HelpConfig: texts, top to bottom.
             { -1267792461, "Named Settings" },
-            { -1267792632, "Pick a name in the settings list to load its saved window and sound settings." },
+            { -1267792632, "Pick a name in the settings list to load its saved window and sounds." },
             { -1267792222, "Save, Save As, Update, Delete and Import manage the saved settings." },
             { -1267792559, "Options" },
             { -1267792154, "The Options window holds every setting, grouped by category; the setting" },

@@ -32,6 +32,7 @@ static class Program
                                              registry.For<ZContext>().Singleton().Use(context);
                                              registry.For<SettingsBag>().Singleton().Use<SettingsBag>();
                                              registry.For<ILogger>().Singleton().Use<SimpleLogger>();
+                                             registry.For<InstrumentManager>().Singleton().Use<InstrumentManager>();
 
                                          });
 
