@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -91,7 +92,7 @@ namespace DorvoLor.Core
             {
                 Task.Factory.StartNew( () =>
                 {
-                    var psToolPath =  "PriceSquawk_SA.exe";
+                    var psToolPath =  Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PriceSquawk_SA.exe");
 
                     var startInfo = new ProcessStartInfo
                     {
