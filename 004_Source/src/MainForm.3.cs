@@ -45,7 +45,7 @@ namespace DorvoLor.Lib
             try
             {
                 var folderPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Squawkbox\PriceSquawk\";
-                var fullPath = Path.Combine(folderPath, "ApplicationSettings.XML");
+                var fullPath = folderPath + "ApplicationSettings.XML";
                 XmlSerializer serializer = new XmlSerializer(typeof(PriceSquawkSettingsClass));
                 PriceSquawkSettingsClass xmlSettings;
 

@@ -34,9 +34,8 @@ namespace DorvoLor.Lib
 
                 _openSeconds = DateTime.Now.TimeOfDay.TotalSeconds;
 
-                Thread newWindowThread = new Thread(() => ShowForm(x, y, size, text, msg)) { IsBackground = true };
-                newWindowThread.SetApartmentState(ApartmentState.STA);
-                newWindowThread.Start();
+                // Shown on the calling UI thread: a second UI thread deadlocks Mono's X11 driver while the ladder scrolls.
+                ShowForm(x, y, size, text, msg);
             }
             catch (Exception ex)
             {
@@ -63,7 +62,7 @@ namespace DorvoLor.Lib
 
                 _splashForm.Msg = msg;
 
-                Application.Run(_splashForm);
+                _splashForm.Show();
             }
             catch (Exception ex)
             {

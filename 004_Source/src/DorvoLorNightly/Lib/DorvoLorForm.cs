@@ -324,14 +324,14 @@ namespace DorvoLor.Lib
             // ColumnSymbol
             // 
             this.ColumnSymbol.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
-            this.ColumnSymbol.DataPropertyName = "sym";
+            this.ColumnSymbol.DataPropertyName = "Price";
             this.ColumnSymbol.HeaderText = "sym";
-            this.ColumnSymbol.Name = "ColumnSymbol";
+            this.ColumnSymbol.Name = "ColumnPrice";
             this.ColumnSymbol.ReadOnly = true;
             // 
             // ColumnID
             // 
-            this.ColumnID.DataPropertyName = "key";
+            this.ColumnID.DataPropertyName = "Equalizer";
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle2.NullValue = null;
             this.ColumnID.DefaultCellStyle = dataGridViewCellStyle2;
@@ -343,13 +343,13 @@ namespace DorvoLor.Lib
             // ColumnActive
             // 
             this.ColumnActive.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
-            this.ColumnActive.DataPropertyName = "Active";
+            this.ColumnActive.DataPropertyName = "Alert";
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle3.NullValue = false;
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.Color.OrangeRed;
             this.ColumnActive.DefaultCellStyle = dataGridViewCellStyle3;
             this.ColumnActive.HeaderText = "";
-            this.ColumnActive.Name = "ColumnActive";
+            this.ColumnActive.Name = "ColumnAlert";
             this.ColumnActive.ToolTipText = "Enable or disable alerts per column";
             this.ColumnActive.Width = 5;
             // 
