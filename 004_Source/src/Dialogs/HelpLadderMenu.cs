@@ -16,7 +16,7 @@ namespace DorvoLor.Lib
             {
                 new[] { "Price Ladder", "", "" },
                 new[] { "", "Alert box", "Tick a row's alert box to set a price alert at that price; untick it to clear the alert." },
-                new[] { "", "Select all box", "Click the header box (or press Space on it) to set or clear the alerts of every row." },
+                new[] { "", "Select all box", "The header box (or Space on it) sets or clears the alerts of every row." },
                 new[] { "", "Scroll to the end", "Scrolling to the first or last row adds 100 more price rows in that direction." },
                 new[] { "", "Drag a column header", "Moves the column; the column order and widths are kept with the settings." },
                 new[] { "", "Drag a row border", "Sets the height of every row of the ladder." },

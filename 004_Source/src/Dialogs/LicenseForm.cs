@@ -27,6 +27,7 @@ namespace DorvoLor.Lib
 
         private System.ComponentModel.IContainer components = null;
         private LicensedControl licensedControl;
+        private Panel buttonPanel;
         private Label statusLabel;
         private Button validateButton;
         private Button closeButton;
@@ -110,48 +111,61 @@ namespace DorvoLor.Lib
 
         private void InitializeComponent()
         {
+            this.buttonPanel = new System.Windows.Forms.Panel();
             this.statusLabel = new System.Windows.Forms.Label();
             this.validateButton = new System.Windows.Forms.Button();
             this.closeButton = new System.Windows.Forms.Button();
+            this.buttonPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // licensedControl (only with a loaded client licence: it shows its details)
+            // licensedControl (only with a loaded client licence: it shows its details and has the OK button)
             // 
             if (clientLicense != null)
             {
                 this.licensedControl = new LicensedControl(clientLicense);
-                this.licensedControl.Location = new System.Drawing.Point(0, 0);
+                this.licensedControl.Dock = System.Windows.Forms.DockStyle.Fill;
                 this.licensedControl.Name = "licensedControl";
-                this.licensedControl.Size = new System.Drawing.Size(536, 160);
                 this.licensedControl.TabIndex = 0;
                 this.Controls.Add(this.licensedControl);
             }
             // 
+            // buttonPanel
+            // 
+            this.buttonPanel.Controls.Add(this.statusLabel);
+            this.buttonPanel.Controls.Add(this.validateButton);
+            this.buttonPanel.Controls.Add(this.closeButton);
+            this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.buttonPanel.Name = "buttonPanel";
+            this.buttonPanel.Padding = new System.Windows.Forms.Padding(0, 4, 40, 4);
+            this.buttonPanel.Size = new System.Drawing.Size(536, 36);
+            this.buttonPanel.TabIndex = 1;
+            // 
             // statusLabel
             // 
+            this.statusLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.statusLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.statusLabel.ForeColor = System.Drawing.Color.DarkRed;
-            this.statusLabel.Location = new System.Drawing.Point(5, 170);
             this.statusLabel.Name = "statusLabel";
-            this.statusLabel.Size = new System.Drawing.Size(420, 20);
-            this.statusLabel.TabIndex = 1;
+            this.statusLabel.Padding = new System.Windows.Forms.Padding(5, 0, 0, 0);
+            this.statusLabel.TabIndex = 0;
+            this.statusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // validateButton
             // 
-            this.validateButton.Location = new System.Drawing.Point(431, 168);
+            this.validateButton.Dock = System.Windows.Forms.DockStyle.Right;
             this.validateButton.Name = "validateButton";
-            this.validateButton.Size = new System.Drawing.Size(65, 23);
-            this.validateButton.TabIndex = 2;
+            this.validateButton.Size = new System.Drawing.Size(75, 36);
+            this.validateButton.TabIndex = 1;
             this.validateButton.Text = "Validate";
             this.validateButton.UseVisualStyleBackColor = true;
             this.validateButton.Click += new System.EventHandler(this.ValidateButtonClick);
             // 
-            // closeButton (the LicensedControl has its own OK button)
+            // closeButton (without a LicensedControl there is no OK button)
             // 
-            this.closeButton.Location = new System.Drawing.Point(431, 127);
+            this.closeButton.Dock = System.Windows.Forms.DockStyle.Right;
             this.closeButton.Name = "closeButton";
-            this.closeButton.Size = new System.Drawing.Size(65, 23);
-            this.closeButton.TabIndex = 3;
+            this.closeButton.Size = new System.Drawing.Size(75, 36);
+            this.closeButton.TabIndex = 2;
             this.closeButton.Text = "Close";
             this.closeButton.UseVisualStyleBackColor = true;
             this.closeButton.Visible = clientLicense == null;
@@ -161,15 +175,14 @@ namespace DorvoLor.Lib
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(510, 200);
-            this.Controls.Add(this.statusLabel);
-            this.Controls.Add(this.validateButton);
-            this.Controls.Add(this.closeButton);
+            this.ClientSize = new System.Drawing.Size(536, 196);
+            this.Controls.Add(this.buttonPanel);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "LicenseForm";
             this.ShowInTaskbar = false;
             this.Text = "PriceSquawk License";
+            this.buttonPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
