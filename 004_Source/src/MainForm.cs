@@ -362,7 +362,7 @@ namespace DorvoLor . Lib
             args . ChangedItem . PropertyDescriptor . SetValue ( ( ( OptionsForm ) sender ) . propertyGrid . SelectedObject , args . OldValue ) ;
           }
         }
-        var parentLabel = args . ChangedItem . Parent . ToString ( ) . Trim ( ) ;
+        var parentLabel = args . ChangedItem . Parent . Label . Trim ( ) ;
         if ( parentLabel == StringResolver . ResolveString ( -1267772238 ) )
         if ( ! options . AutoVolumeSettings . EnableTradeSounds && options . AutoVolumeSettings . VolumeAlertMode == 0 )
         { volumeAnalysis . Reset ( ) ; volumeAnalysis . ControlMode = options . VolumeMode ; }

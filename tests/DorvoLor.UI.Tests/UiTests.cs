@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +12,7 @@ using DorvoLor.Logger.Logging;
 using DorvoLor.UI;
 using StructureMap;
 using Xunit;
+using ZeroMQ;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -134,35 +136,20 @@ namespace DorvoLor.UI.Tests
         }
 
         [Fact]
-        public void LauncherPassesTheSettingsHostReads()
+        public void LauncherStartsPriceSquawkForTheChosenInstrument()
         {
             UseNewInstrumentFile();
-            var folder = ObjectFactory.GetInstance<SettingsBag>().GetString(SettingsKeys.PsFolderPath);
-            var received = Path.Combine(folder, "args.txt");
-            // stands in for PriceSquawk_SA.exe in the working folder: records the argument it is started with
-            File.WriteAllText(Path.Combine(folder, "PriceSquawk_SA.exe"), "#!/bin/sh\nprintf %s \"$1\" > args.txt.tmp && mv args.txt.tmp args.txt\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, "PriceSquawk_SA.exe")).WaitForExit();
-            var cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = folder;
-            try
+            // plays the control centre's instrument registry (BasePort + subMetaPort of PriceSquawk_SA.exe.config)
+            var context = new ZContext();
+            using (var registry = new ZSocket(context, ZSocketType.REP))
             {
+                registry.Bind("tcp://127.0.0.1:15701");
                 new Launcher().LaunchNewPriceSquawk("ES", "03/2026");
-                for (int i = 0; i < 100 && !File.Exists(received); i++) Thread.Sleep(100);
+                ZError error;
+                var request = registry.PollIn(new ZPollItem { Timeout = TimeSpan.FromSeconds(30) }, out var message, out error) ? message[0].ReadString() : null;
+                Process.Start("pkill", "-f PriceSquawk_SA.exe.*15700").WaitForExit();
+                Assert.Equal("Ticker=ES|GenericSymbol=ES|ExpiryDate=03/2026", request);
             }
-            finally
-            {
-                Environment.CurrentDirectory = cwd;
-            }
-
-            var argument = File.ReadAllText(received).Trim();
-            Assert.DoesNotContain(" ", argument);
-            var settings = XElement.Parse(argument.DecodeMessageValue().Replace('\'', '"'));
-            Assert.Equal("ES", settings.GetElementValue("Symbol"));
-            Assert.Equal("03/2026", settings.GetElementValue("ExpiryDate"));
-            Assert.Equal("127.0.0.1", settings.GetElementValue("BaseIp"));
-            Assert.Equal(5000, settings.GetElementValue("BasePort").ToInt());
-            Assert.Equal("1000", settings.GetElementValue("HeartBeat"));
-            Assert.Equal("/tmp/PriceSquawk Logs", settings.GetElementValue("LogPath"));
         }
     }
 }
