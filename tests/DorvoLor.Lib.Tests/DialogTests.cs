@@ -33,6 +33,33 @@ namespace DorvoLor.Lib.Tests
             owner.GetType().GetMethod(handler, Private).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
 
+        private static bool PumpUntil(Func<bool> done, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        // The options' properties, under their categories.
+        private static IEnumerable<GridItem> Properties(PropertyGrid grid)
+        {
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+            {
+                root = root.Parent;
+            }
+            return root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>());
+        }
+
+        private static Dictionary<string, string> AppInfo()
+        {
+            return (Dictionary<string, string>)typeof(MainForm).GetField("appInfo", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
         // Runs body while a timer drives each dialog of type T (drive, then close) and closes any other window but the main
         // form (message boxes, e.g. from the start-up licence check).
         private static void WithDialogs<T>(MainForm form, Action<T> drive, Action body) where T : Form
@@ -155,13 +182,7 @@ namespace DorvoLor.Lib.Tests
                 WithDialogs<OptionsForm>(form, dialog =>
                 {
                     PropertyGrid grid = dialog.propertyGrid;
-                    GridItem root = grid.SelectedGridItem;
-                    while (root.Parent != null)
-                    {
-                        root = root.Parent;
-                    }
-                    GridItem volume = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>())
-                        .Single(i => i.Label.Trim() == "Global Volume Level");
+                    GridItem volume = Properties(grid).Single(i => i.Label.Trim() == "Global Volume Level");
                     int old = form.Options.GlobalVolume;
                     volume.PropertyDescriptor.SetValue(grid.SelectedObject, old == 30 ? 40 : 30);
                     typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", Private)
@@ -170,6 +191,32 @@ namespace DorvoLor.Lib.Tests
                 }, () => Call(form, "ShowOptions"));
                 Assert.Equal(form.Options.GlobalVolume, trackBarValue);
             });
+        }
+
+        [Fact]
+        public void Options_AutoVolumeChangeHandsTheVolumeModeToTheAnalysis()
+        {
+            object controlMode = null, volumeMode = null;
+            OnUiThread(form =>
+            {
+                Get<ComboBox>(form, "volumeColorCombo").SelectedItem = MainForm.VolumeControlMode.VolumeInTime; // config tab
+                form.Options.AutoVolumeSettings.EnableTradeSounds = false;
+                form.Options.AutoVolumeSettings.VolumeAlertMode = VolumeAlertMode.FullSpeech;
+                WithDialogs<OptionsForm>(form, dialog =>
+                {
+                    PropertyGrid grid = dialog.propertyGrid;
+                    GridItem auto = Properties(grid).Single(i => i.Label.Trim() == "Auto Volume Settings");
+                    GridItem alertMode = auto.GridItems.Cast<GridItem>().Single(i => i.Label.Trim() == "Volume Alert Mode");
+                    alertMode.PropertyDescriptor.SetValue(form.Options.AutoVolumeSettings, VolumeAlertMode.Off);
+                    volumeMode = form.Options.VolumeMode; // the trial's restrictions may have changed it since
+                    typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", Private)
+                        .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(alertMode, VolumeAlertMode.FullSpeech) });
+                    object analysis = form.GetType().GetField("volumeAnalysis", Private).GetValue(form);
+                    controlMode = analysis.GetType().GetProperty("ControlMode").GetValue(analysis);
+                }, () => Call(form, "ShowOptions"));
+            });
+            Assert.NotEqual(MainForm.VolumeControlMode.Auto, volumeMode); // the analysis starts in Auto
+            Assert.Equal(volumeMode, controlMode);
         }
 
         [Fact]
@@ -221,6 +268,98 @@ namespace DorvoLor.Lib.Tests
                 }, () => form.GetType().GetMethod("ShowHelpWindow", Private).Invoke(form, new object[] { 0 }));
             });
             Assert.True(ladderShown);
+        }
+
+        [Fact]
+        public void Help_WizardPagesChangeTheWindowAndCancelPutsItBack()
+        {
+            OnUiThread(form =>
+            {
+                form.Options.InsideMarketEnabled = false;
+                MainForm.VolumeControlMode mode = form.Options.VolumeMode;
+                Call(form, "OpenWizard"); // the Help menu item
+                Wizard wizard = Application.OpenForms.OfType<Wizard>().Single();
+                for (int page = 1; page <= 3; page++)
+                {
+                    Get<Button>(wizard, "_btnApply").PerformClick(); // Next, up to the Misc page
+                }
+                Get<Button>(wizard, "_groupBox18_CheckBox2").PerformClick(); // Inside Market Squawk: Continue
+                Assert.True(form.Options.InsideMarketEnabled);
+                Assert.Equal(MainForm.VolumeControlMode.VolumeAtPrice, form.Options.VolumeMode);
+
+                Get<Button>(wizard, "_btnCancel").PerformClick(); // the settings from before the wizard are applied again
+                Assert.False(form.Options.InsideMarketEnabled);
+                Assert.Equal(mode, form.Options.VolumeMode);
+            });
+        }
+
+        [Fact]
+        public void Help_AboutShowsTheApplicationInfo()
+        {
+            string software = null, patch = null;
+            Dictionary<string, string> info = null;
+            OnUiThread(form =>
+            {
+                WithDialogs<About>(form, about =>
+                {
+                    software = Get<Label>(about, "labelSoftware").Text;
+                    patch = Get<Label>(about, "labelPatch").Text;
+                }, () =>
+                {
+                    info = AppInfo(); // as the box is made (the licence answer rebuilds it)
+                    Call(form, "OnAboutClicked");
+                });
+            });
+            Assert.Equal(info["Release_"], software);
+            Assert.Equal(info["Major"], patch); // the install key, which the help link also reads
+        }
+
+        [Fact]
+        public void Help_LinkWithoutABrowserGivesTheKeyToPaste()
+        {
+            var captions = new List<string>();
+            string copied = null, key = null;
+            OnUiThread(form =>
+            {
+                WithDialogs<Form>(form, box => captions.Add(box.Text), () => Call(form, "OpenHelpLink")); // no browser under Xvfb
+                copied = Clipboard.GetText();
+                key = AppInfo()["Major"];
+            });
+            Assert.Contains("Need Help?", captions);
+            Assert.Equal(key, copied);
+        }
+
+        [Fact]
+        public void Splash_ShownWhileInitializingClosesAfterwards()
+        {
+            OnUiThread(form =>
+            {
+                SplashForm splash = Application.OpenForms.OfType<SplashForm>().Last(); // shown by Initialize through ShowPanel
+                Assert.Equal(form.Location, splash.Location);
+                Assert.True(PumpUntil(() => splash.IsDisposed || !splash.Visible, 5000), "splash closed");
+            });
+        }
+
+        [Fact]
+        public void ProgressColumn_PaintsTheRowsBar()
+        {
+            Color painted = Color.Empty;
+            OnUiThread(form =>
+            {
+                var grid = Get<DataGridView>(form, "priceGrid");
+                DataGridViewColumn column = grid.Columns["ColumnID"];
+                PumpUntil(() => false, 300); // the grid laid out
+                int row = Enumerable.Range(0, grid.RowCount).First(r => grid.GetRowDisplayRectangle(r, true).Height > 0);
+                ((IList<MainForm.PriceData>)grid.DataSource)[row].Equalizer =
+                    new MainForm.AnimationCell { Mode = MainForm.EqualizerMode.VpBar, VpMultiplier = 1, VpBarColor = Color.Lime };
+                Rectangle cell = grid.GetCellDisplayRectangle(column.Index, row, false);
+                using (var bitmap = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                    painted = bitmap.GetPixel(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+                }
+            });
+            Assert.Equal(Color.Lime.ToArgb(), painted.ToArgb());
         }
 
         [Fact]

@@ -35,8 +35,8 @@ namespace DorvoLor.Lib
 
             #region Licence (application info keys and levels)
 
-            // Keys of the application info; About reads Patch_, Release_, RemainingDays_, LicenseType_.
-            { -1267788002, "Patch_" },
+            // Keys of the application info; About reads Major, Release_, RemainingDays_, LicenseType_; OpenHelpLink reads Major (the install key).
+            { -1267788002, "Major" },
             { -1267788027, "Release_" },
             { -1267788016, "RemainingDays_" },
             { -1267787929, "LicenseType_" },

@@ -43,7 +43,7 @@ namespace DorvoLor.Lib
             {
                 this.labelSoftware.Text = release;
             }
-            if (info.TryGetValue("Patch_", out patch))
+            if (info.TryGetValue("Major", out patch))
             {
                 this.labelPatch.Text = patch;
             }
