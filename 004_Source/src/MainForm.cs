@@ -129,7 +129,7 @@ namespace DorvoLor . Lib
     #region .  Event Handlers  .
     private void RaiseSettingsChanged ( Object sender , EventArgs args )
     {
-      this . OnSettingsChanged ( new SettingsChangedEventArgs ( "AutoFeedVolume_Click" ) ) ;
+      this . OnSettingsChanged ( new SettingsChangedEventArgs ( "Win_Size" ) ) ;
     }
 
     private void ClearPriceVolumes ( Object sender , EventArgs args )

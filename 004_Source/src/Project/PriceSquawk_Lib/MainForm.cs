@@ -17,6 +17,7 @@ namespace DorvoLor.Lib
             try
             {
                 Options = setting.Options;
+                if (setting.Options == null) return; // no window settings given (a new launch): keep the window's own
                 SettingsName = setting.SettingsName;
                 MinVol = setting.MinVol;
                 MidVol = setting.MidVol;

@@ -71,8 +71,8 @@ namespace DorvoLor.Lib
             try
             {
                 leftSpeakerComboBox.Items.Add("Off");
-                leftSpeakerComboBox.Items.Add("Tremolo");
-                leftSpeakerComboBox.Items.Add("Vibrato");
+                leftSpeakerComboBox.Items.Add("Bid");
+                leftSpeakerComboBox.Items.Add("Ask");
                 if (selectName != null)
                 {
                     leftSpeakerComboBox.SelectedItem = selectName;
@@ -95,8 +95,8 @@ namespace DorvoLor.Lib
             try
             {
                 rightSpeakerComboBox.Items.Add("Off");
-                rightSpeakerComboBox.Items.Add("Tremolo");
-                rightSpeakerComboBox.Items.Add("Vibrato");
+                rightSpeakerComboBox.Items.Add("Bid");
+                rightSpeakerComboBox.Items.Add("Ask");
                 if (selectName != null)
                 {
                     rightSpeakerComboBox.SelectedItem = selectName;
