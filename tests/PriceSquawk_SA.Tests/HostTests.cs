@@ -150,7 +150,6 @@ namespace PriceSquawk_SA.Tests
             _stopped = true;
             _context.Dispose();
             ObjectFactory.GetInstance<ZContext>().Dispose();
-            NetMQ.NetMQConfig.Cleanup(false);
         }
     }
 
