@@ -147,6 +147,7 @@ namespace PriceSquawk_SA.Tests
 
         public void Dispose()
         {
+            Window.Invoke((MethodInvoker)(() => Application.OpenForms.Cast<Form>().ToList().ForEach(form => form.Dispose())));
             _stopped = true;
             _context.Dispose();
             ObjectFactory.GetInstance<ZContext>().Dispose();
