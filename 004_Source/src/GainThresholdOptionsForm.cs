@@ -74,8 +74,8 @@ namespace DorvoLor.Lib
                         delegate(SettingsHandler.SettingsCollection p)
                         { return p.SettingsName.Equals(comboBoxSettings.SelectedItem.ToString()); });
 
-                saveSettingsButton.Enabled = !comboBoxSettings.SelectedItem.ToString().Equals("Live Mode");
-                deleteSettingsButton.Enabled = !comboBoxSettings.SelectedItem.ToString().Equals("Live Mode");
+                saveSettingsButton.Enabled = !comboBoxSettings.SelectedItem.ToString().Equals(StringResolver.ResolveString(-1267783982));
+                deleteSettingsButton.Enabled = !comboBoxSettings.SelectedItem.ToString().Equals(StringResolver.ResolveString(-1267783982));
 
                 this.CallbackFlag = false;
 

@@ -9,7 +9,8 @@
 //  - the ticks come from the file named on the command line, one a line: time,symbol,last,size,bid,ask,flags
 //    (time HH:mm:ss[.fff]; flags: C trade, b bid, a ask, combined e.g. Cb; lines starting with # are comments).
 //    "Change" carries the flags (that is where IqFeedConnection reads them), "Open" is the symbol's first trade
-//    in the file, "Most Recent Trade Time" is HHmmss and "Most Recent Trade Date" is today (yyyyMMdd).
+//    in the file, "Most Recent Trade Time" is HHmmss, "Most Recent Trade Date" is today (yyyyMMdd), and "Bid Size" and
+//    "Ask Size" both send the line's size column.
 //    The file is replayed once, paced by its times, from the first watch; when it is done the feed reports
 //    "Not Connected" (the data source is lost) and the sockets stay open.
 // Usage: iqconnect <tickfile> [level1Port level2Port]   (defaults 5300 9100; 0 takes any free port)
@@ -79,7 +80,7 @@ namespace IqConnect
         private static readonly string[] KnownFields =
         {
             "Most Recent Trade", "Most Recent Trade Size", "Most Recent Trade Time", "Most Recent Trade Date",
-            "Bid", "Ask", "Change", "Percent Change", "Open"
+            "Bid", "Ask", "Bid Size", "Ask Size", "Change", "Percent Change", "Open"
         };
         private static readonly DateTime Started = DateTime.Now;
         private static List<Tick> _ticks;
@@ -281,6 +282,8 @@ namespace IqConnect
                 case "Most Recent Trade Date": return DateTime.Today.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                 case "Bid": return tick.Bid;
                 case "Ask": return tick.Ask;
+                case "Bid Size":
+                case "Ask Size": return tick.Size;
                 case "Change": return tick.Flags;
                 case "Open": return _open[tick.Symbol];
                 case "Percent Change":

@@ -192,6 +192,8 @@ namespace AdapterIqFeed.Tests
             Assert.Equal(5000.75m, decimal.Parse(trade["88"], CultureInfo.InvariantCulture));
             var ask = _centre.Updates.First(u => u["MoveOffset"] == "1"); // the "a" tick: an ask update at the new ask
             Assert.Equal(5000.75m, decimal.Parse(ask["6"], CultureInfo.InvariantCulture));
+            var bid = _centre.Updates.First(u => u["MoveOffset"] == "0"); // the "b" of "Cb": a bid update with the bid size
+            Assert.Equal("7", bid["7"]);
         }
 
         [Fact]

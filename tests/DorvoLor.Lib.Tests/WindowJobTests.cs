@@ -292,6 +292,7 @@ namespace DorvoLor.Lib.Tests
                 Get<Button>(form, "deleteSettingsButton").PerformClick(); // "RESET": delete the selected settings
                 Assert.Null(saved());
                 Assert.DoesNotContain(name, settings.Items.Cast<string>());
+                Assert.False(Get<Button>(form, "deleteSettingsButton").Enabled); // back on "Default Settings", which stays
             });
         }
 

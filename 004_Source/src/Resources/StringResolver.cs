@@ -278,8 +278,8 @@ namespace DorvoLor.Lib
             { -1267786632, "Alert Times in Options play the alert sound at those times (HH:mm)," },
             { -1267786285, "with a warning sound the set number of minutes before." },
             { -1267787380, "Sound Device" },
-            { -1267787130, "Sound Mode and Device Name in Options choose the MIDI output; rescan" },
-            { -1267787137, "the MIDI devices after connecting a new one." },
+            { -1267787130, "Sound Mode and Device Name in Options choose the MIDI output" },
+            { -1267787137, "that the notes and alerts are played on." },
 
             #endregion
 

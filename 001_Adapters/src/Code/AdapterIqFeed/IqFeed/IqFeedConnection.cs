@@ -352,7 +352,7 @@ namespace AdapterIqFeed
                     if (!sent)
                     {
                         logger.AddLog(LogEntryType.Normal, "Send IQFeed SELECTUPDATEFIELDNAMES");
-                        SendRequestToIQFeed("IqFeedLevel2", "S,SELECT UPDATE FIELDS," + "Symbol" + "," + "Bid" + "," + "Ask" + "," + "Change" + "," + "Percent Change" + "," + "Most Recent Trade" + "," + "Most Recent Trade Size" + "," + "Most Recent Trade Time" + "," + "Most Recent Trade Date" + "," + "Open" + "," + "Open interest" + "\r\n");
+                        SendRequestToIQFeed("IqFeedLevel2", "S,SELECT UPDATE FIELDS," + "Symbol" + "," + "Bid" + "," + "Ask" + "," + "Change" + "," + "Percent Change" + "," + "Most Recent Trade" + "," + "Most Recent Trade Size" + "," + "Most Recent Trade Time" + "," + "Most Recent Trade Date" + "," + "Open" + "," + "Bid Size" + "," + "Ask Size" + "," + "Open interest" + "\r\n");
                         SendRequestToIQFeed("IqFeedLevel2", "S,WATCH," + "BP.FX12" + "," + "\r\n");
                         sent = true;
                     }
@@ -451,6 +451,8 @@ namespace AdapterIqFeed
                 var operations = sTmp[Indicies.First(a => a.Value == "Change").Key];
                 var tradeDate = sTmp[Indicies.First(a => a.Value == "Most Recent Trade Date").Key].ToInt();
                 var tradeTime = sTmp[Indicies.First(a => a.Value == "Most Recent Trade Time").Key].ToInt();
+                var bidSize = sTmp[Indicies.First(a => a.Value == "Bid Size").Key].ToInt();
+                var askSize = sTmp[Indicies.First(a => a.Value == "Ask Size").Key].ToInt();
 
                 IContract contract;
                 try
@@ -505,7 +507,7 @@ namespace AdapterIqFeed
                         operationName = AppendHeader(operationName, bid, "87");
                         operationName = AppendHeader(operationName, ask, "88");
                         strBid = bid;
-                        FeedLevel1Queue(price, tradeDate, eventSymbol, operationName);
+                        FeedLevel1Queue(price, bidSize, eventSymbol, operationName);
                     }
                     if (c == 'a')
                     {
@@ -514,7 +516,7 @@ namespace AdapterIqFeed
                         operationName = AppendHeader(operationName, bid, "87");
                         operationName = AppendHeader(operationName, ask, "88");
                         strAsk = ask;
-                        FeedLevel1Queue(price, tradeTime, eventSymbol, operationName);
+                        FeedLevel1Queue(price, askSize, eventSymbol, operationName);
                     }
                 }
             }
