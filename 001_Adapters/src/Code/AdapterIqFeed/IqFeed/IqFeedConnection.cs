@@ -449,7 +449,6 @@ namespace AdapterIqFeed
                 var bid = sTmp[Indicies.First(a => a.Value == StringLookup.ba(-653285355)).Key];
                 var ask = sTmp[Indicies.First(a => a.Value == StringLookup.ba(-653285345)).Key];
                 var operations = sTmp[Indicies.First(a => a.Value == "Change").Key];
-                var tradeDate = sTmp[Indicies.First(a => a.Value == "Most Recent Trade Date").Key].ToInt();
                 var tradeTime = sTmp[Indicies.First(a => a.Value == "Most Recent Trade Time").Key].ToInt();
                 var bidSize = sTmp[Indicies.First(a => a.Value == "Bid Size").Key].ToInt();
                 var askSize = sTmp[Indicies.First(a => a.Value == "Ask Size").Key].ToInt();
