@@ -397,5 +397,23 @@ namespace DorvoLor.Lib.Tests
             Assert.NotEqual(1, dialogStatus);
             Assert.True(hostsLicensedControl);
         }
+
+        [Fact]
+        public void Settings_UpdatePromptCancelledSavesNothing()
+        {
+            string name = "Cancelled " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            OnUiThread(form =>
+            {
+                Get<TabControl>(form, "mainTabControl").SelectedTab = Get<TabPage>(form, "settingsTab");
+                WithDialogs<Form>(form, prompt =>
+                {
+                    if (prompt.Text != "Update") return;
+                    prompt.Controls.OfType<TextBox>().Single().Text = name;
+                    prompt.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+                }, () => Get<Button>(form, "hotkeyButton").PerformClick()); // "Update": save as a new name
+                Assert.DoesNotContain(name, form.comboBoxSettings.Items.Cast<string>());
+            });
+            Assert.DoesNotContain(SettingsHandler.GetPriceSquawkSavedXmlSettings().SettingsList, s => s.SettingsName == name);
+        }
     }
 }

@@ -204,7 +204,7 @@ namespace DorvoLor.Lib
                 set
                 {
                     animationCell = value;
-                    NotifyPropertyChanged("Volume");
+                    NotifyPropertyChanged("Equalizer");
                 }
             }
 
@@ -503,7 +503,7 @@ namespace DorvoLor.Lib
                         };
                     }
                     TextBox textBox = new TextBox() { Left = 80, Top = 10, Width = 140 };
-                    Button confirmation = new Button() { Text = "Ok", Left = 10, Width = 50, Top = 40 };
+                    Button confirmation = new Button() { Text = "Ok", Left = 10, Width = 50, Top = 40, DialogResult = DialogResult.OK };
                     confirmation.Click += (sender, e) =>
                     {
                         if (prompt != null)
@@ -531,8 +531,7 @@ namespace DorvoLor.Lib
                     prompt.FormBorderStyle = FormBorderStyle.FixedDialog;
                     prompt.SizeGripStyle = SizeGripStyle.Hide;
                     prompt.StartPosition = FormStartPosition.CenterScreen;
-                    prompt.ShowDialog();
-                    return textBox.Text;
+                    return prompt.ShowDialog() == DialogResult.OK ? textBox.Text : string.Empty;
                 }
             }
         }
