@@ -44,8 +44,8 @@ namespace DorvoLor.Lib
             {
                 cell = value as MainForm.AnimationCell;
             }
-            new SolidBrush(cellStyle.BackColor);
-            new SolidBrush(cellStyle.ForeColor);
+            new SolidBrush(cellStyle.BackColor).Dispose();
+            new SolidBrush(cellStyle.ForeColor).Dispose();
             base.Paint(g, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ErrorIcon);
             if ((cell.Mode & MainForm.EqualizerMode.VpBar) == MainForm.EqualizerMode.VpBar)
             {
@@ -63,17 +63,36 @@ namespace DorvoLor.Lib
                 {
                     barWidth = cellBounds.Width - 5;
                 }
-                g.FillRectangle(new SolidBrush(cell.VpBarColor), cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32(barWidth), cellBounds.Height);
+                using (SolidBrush barBrush = new SolidBrush(cell.VpBarColor))
+                {
+                    g.FillRectangle(barBrush, cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32(barWidth), cellBounds.Height);
+                }
             }
             if ((cell.Mode & MainForm.EqualizerMode.VpText) == MainForm.EqualizerMode.VpText)
             {
                 Color vpTextColor = cell.VpTextColor;
                 if ((cell.VolumeText > 0L) || (cell.TradeText > 0L))
                 {
+                    string text = string.Empty;
+                    if (cell.TradeText > 0x0L)
+                    {
+                        if (cell.VolumeText > 0x0L)
+                        {
+                            text = cell.VolumeText + "@" + cell.TradeText;
+                        }
+                        else
+                        {
+                            text = cell.TradeText.ToString();
+                        }
+                    }
+                    else
+                    {
+                        text = cell.VolumeText.ToString();
+                    }
                     float x = cellBounds.X;
                     float y = cellBounds.Y;
-                    float textWidth = TextRenderer.MeasureText(level.ToString(), cellStyle.Font).Width;
-                    float textHeight = TextRenderer.MeasureText(level.ToString(), cellStyle.Font).Height;
+                    float textWidth = TextRenderer.MeasureText(text, cellStyle.Font).Width;
+                    float textHeight = TextRenderer.MeasureText(text, cellStyle.Font).Height;
                     switch (cellStyle.Alignment)
                     {
                         case DataGridViewContentAlignment.TopLeft:
@@ -121,23 +140,10 @@ namespace DorvoLor.Lib
                             y = (cellBounds.Y + cellBounds.Height) - textHeight;
                             break;
                     }
-                    string text = string.Empty;
-                    if (cell.TradeText > 0x0L)
+                    using (SolidBrush textBrush = new SolidBrush(vpTextColor))
                     {
-                        if (cell.VolumeText > 0x0L)
-                        {
-                            text = cell.VolumeText + "@" + cell.TradeText;
-                        }
-                        else
-                        {
-                            text = cell.TradeText.ToString();
-                        }
+                        g.DrawString(text, cellStyle.Font, textBrush, x, y);
                     }
-                    else
-                    {
-                        text = cell.VolumeText.ToString();
-                    }
-                    g.DrawString(text, cellStyle.Font, new SolidBrush(vpTextColor), x, y);
                 }
             }
             if ((cell.Mode & MainForm.EqualizerMode.Equalizer) == MainForm.EqualizerMode.Equalizer)
@@ -153,7 +159,10 @@ namespace DorvoLor.Lib
                 {
                     ratio = ((float)(100 - (level % 100))) / 100f;
                 }
-                g.FillRectangle(new SolidBrush(animationBarColor), cellBounds.X + 2, cellBounds.Y + 4, Convert.ToInt32(((double)(ratio * cellBounds.Width)) * 0.8), (int)((cellBounds.Height / 1) - 5));
+                using (SolidBrush animationBrush = new SolidBrush(animationBarColor))
+                {
+                    g.FillRectangle(animationBrush, cellBounds.X + 2, cellBounds.Y + 4, Convert.ToInt32(((double)(ratio * cellBounds.Width)) * 0.8), (int)((cellBounds.Height / 1) - 5));
+                }
             }
         }
 
