@@ -281,6 +281,7 @@ namespace DorvoLor . Lib
         optionsForm . PropertyEventHandler += new EventHandler < PropertyValueChangedEventArgs > ( HandlePropertyChanged ) ;
         optionsForm . StartPosition = FormStartPosition . CenterParent ;
         optionsForm . ShowDialog ( this ) ;
+        optionsForm . Dispose ( ) ;
         ApplySettings ( ) ;
         OnSettingsChanged ( new SettingsChangedEventArgs ( "Settings Saved" ) ) ;
       }
@@ -298,7 +299,7 @@ namespace DorvoLor . Lib
         var label = args . ChangedItem . Label != null ? args . ChangedItem . Label . Trim ( ) : default ( String ) ;
         if ( label == null ) return ;
         if ( deviceMatcher . DeviceName . Equals ( "SoundDevice" ) )
-        if ( options . SoundDevice . ToLower ( ) . Equals ( "no sound" ) || String . IsNullOrEmpty ( options . SoundDevice ) )
+        if ( String . IsNullOrEmpty ( options . SoundDevice ) || options . SoundDevice . ToLower ( ) . Equals ( "no sound" ) )
         { logger . AddLog ( L . LogEntryType . Warning , "Cannot set sound mode to PriceSquawk soundfont while audio device is disabled!" ) ; return ; }
         if ( label == StringResolver . ResolveString ( -1267771528 ) )
         {

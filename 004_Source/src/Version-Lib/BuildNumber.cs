@@ -66,6 +66,7 @@ namespace DorvoLor.Lib {
                             this.maintenanceLogger.AddLog(Logger.Logging.LogEntryType.Error, string.Format("Midi output device {0} failed to open." +
                                 "Adaptive Feed will use the first device found.", this.outputDevice.Name));
                             this.outputDevice = Midi.OutputDevice.InstalledDevices[0];
+                            if(!this.outputDevice.IsOpen) { this.outputDevice.Open(); }
                         }
                     } else {
                         this.maintenanceLogger.AddLog(Logger.Logging.LogEntryType.RunTime, string.Format("Midi output device {0} was already open.",

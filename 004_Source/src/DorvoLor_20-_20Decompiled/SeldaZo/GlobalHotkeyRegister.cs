@@ -121,11 +121,14 @@ namespace DorvoLor.Lib
 		{
 			try
 			{
-				_forms.Remove(formHandle);
-				UnregisterSingleForm(formHandle);
-				if (formHandle == _firstForm && _forms.Count > 0)
+				lock (_syncRoot)
 				{
-					RegisterHotkeyExtracted(_forms[0]);
+					_forms.Remove(formHandle);
+					UnregisterSingleForm(formHandle);
+					if (formHandle == _firstForm && _forms.Count > 0)
+					{
+						RegisterHotkeyExtracted(_forms[0]);
+					}
 				}
 			}
 			catch (Exception ex)

@@ -80,7 +80,7 @@ namespace DorvoLor.Lib
             try
             {
                 this.linkLabelHomepage.LinkVisited = true;
-                Process.Start("http://www.zalvavo.com");
+                Process.Start("http://www.zalvavo.com")?.Dispose();
             }
             catch (Win32Exception)
             {
@@ -97,6 +97,7 @@ namespace DorvoLor.Lib
             try
             {
                 Process process = Process.Start(url);
+                process?.Dispose();
             }
             catch (Exception)
             {

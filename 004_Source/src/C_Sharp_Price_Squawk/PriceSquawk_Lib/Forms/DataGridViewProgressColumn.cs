@@ -66,7 +66,7 @@ namespace DorvoLor.Lib
             }
             set
             {
-                if ((value != null) && !value.GetType().IsAssignableFrom(typeof(DataGridViewProgressCell)))
+                if ((value != null) && !typeof(DataGridViewProgressCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("CellTemplate は DataGridViewCell を派生したクラスのオブジェクトである必要があります。");
                 }

@@ -142,6 +142,7 @@ namespace DorvoLor.Lib
                 UpperQuartile = dataSeries[(int)Math.Ceiling((GetItemCount() * 3.0 / 4))].Value;
 
                 InterquartileRange = UpperQuartile - LowerQuartile;
+                CalculateMean();
             }
             catch (Exception ex)
             {

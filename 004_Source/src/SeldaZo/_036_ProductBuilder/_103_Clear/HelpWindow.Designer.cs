@@ -115,7 +115,7 @@ namespace DorvoLor.Lib
 
                         this.pnlContext.Controls.Add( this.helpLadder );
                         this.helpLadder.Dock = DockStyle.Left;
-                        this.btnConfig.Text = "Ladder Menu";
+                        this.btnConfig.Text = "Configuration";
                         break;
                     
                     case 1:
@@ -146,6 +146,11 @@ namespace DorvoLor.Lib
             if( disposing && ( this.components != null ) )
             {
                 this.components.Dispose();
+            }
+            if( disposing )
+            {
+                this.helpConfig?.Dispose();
+                this.helpLadder?.Dispose();
             }
             base.Dispose( disposing );
         }
