@@ -136,6 +136,37 @@ namespace DorvoLor.UI.Tests
         }
 
         [Fact]
+        public void LookUpDropsExpiriesOfAnUnknownSymbolAndStaysOpenWithoutOne()
+        {
+            ObjectFactory.GetInstance<InstrumentManager>().SetInstruments(new IContract[] { new Future { GenericSymbol = "ES", ExpiryDate = "03/2026" } });
+            using (var lookUp = new InstrumentLookUp())
+            {
+                Handle(lookUp, "Form1_Load");
+                var name = Get<TextBox>(lookUp, "Name_TextBox");
+                name.Text = "es";
+                Handle(lookUp, "NameTextBoxChanged");
+                name.Text = "cl";
+                Handle(lookUp, "NameTextBoxChanged");
+                var expiries = Get<ComboBox>(lookUp, "expiryDate_ComboBox");
+                Assert.Empty(expiries.Items);
+                Assert.Equal("", expiries.Text);
+
+                // OK with no symbol must not close the dialog; the timer's second tick closes it
+                name.Text = "";
+                using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    var ticks = 0;
+                    timer.Tick += (s, e) =>
+                    {
+                        if (ticks++ == 0) Get<Button>(lookUp, "ok_Button").PerformClick(); else lookUp.Close();
+                    };
+                    timer.Start();
+                    Assert.Equal(DialogResult.Cancel, lookUp.ShowDialog());
+                }
+            }
+        }
+
+        [Fact]
         public void LauncherStartsPriceSquawkForTheChosenInstrument()
         {
             UseNewInstrumentFile();

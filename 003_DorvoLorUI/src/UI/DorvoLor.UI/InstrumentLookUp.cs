@@ -108,6 +108,11 @@ namespace DorvoLor.UI
             this.expiryDate_ComboBox.Items.AddRange(enumerable.ToArray());
             this.expiryDate_ComboBox.SelectedIndex = 0;
           }
+          else
+          {
+            this.expiryDate_ComboBox.Items.Clear();
+            this.expiryDate_ComboBox.Text = string.Empty;
+          }
 
           // Update our trigger value
           this.instrumentType = this.Name_TextBox.Text.ToUpper();
@@ -147,6 +152,7 @@ namespace DorvoLor.UI
     {
       if (string.IsNullOrEmpty(this.Name_TextBox.Text))
       {
+        this.DialogResult = DialogResult.None;
         return;
       }
 
