@@ -367,16 +367,16 @@ namespace DorvoLor.UI {
                             MessageBox.Show(string.Format("Symbol '{0}' was added to '{1}'", contract.GenericSymbol.ToUpper(), currentMapping.ToUpper(), contract.ExpiryDate), "Symbol has been added");
                             break;
                         case 2:
-                            MessageBox.Show(string.Format("Expiry date '{0}' was added to '{1}', '{2}'", contract.GenericSymbol.ToUpper(), currentMapping.ToUpper(), contract.ExpiryDate), "Symbol has been added");
+                            MessageBox.Show(string.Format("Expiry date '{0}' was added to '{1}', '{2}'", contract.ExpiryDate, contract.GenericSymbol.ToUpper(), currentMapping.ToUpper()), "Symbol has been added");
                             break;
                         case 3:
-                            MessageBox.Show(string.Format("Symbol '{0}' and expiry date '{1}' has been added to '{2}'", contract.GenericSymbol.ToUpper(), currentMapping.ToUpper(), contract.ExpiryDate), "Symbol has been added");
+                            MessageBox.Show(string.Format("Symbol '{0}' and expiry date '{1}' has been added to '{2}'", contract.GenericSymbol.ToUpper(), contract.ExpiryDate, currentMapping.ToUpper()), "Symbol has been added");
                             break;
                         case 4:
                             MessageBox.Show(string.Format(ResourceLoader.LookupString(1585400448), contract.GenericSymbol.ToUpper(), currentMapping.ToUpper(), contract.ExpiryDate), ResourceLoader.LookupString(1585400114));
                             break;
                         case 5:
-                            MessageBox.Show(string.Format(ResourceLoader.LookupString(1585400093), contract.GenericSymbol.ToUpper(), currentMapping.ToUpper(), contract.ExpiryDate), ResourceLoader.LookupString(1585400240));
+                            MessageBox.Show(string.Format(ResourceLoader.LookupString(1585400093), contract.ExpiryDate, contract.GenericSymbol.ToUpper(), currentMapping.ToUpper()), ResourceLoader.LookupString(1585400240));
                             break;
                     }
                 }
@@ -434,9 +434,9 @@ namespace DorvoLor.UI {
                         MessageBox.Show(string.Format("Removed\n\n{0}\nsymbol: '{1}' expiry: '{2}', expiry code: '{3}' import it!",
                                                       fields, contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode), "Remove Symbol");
                     } else {
-                        MessageBox.Show(string.Format(string.Format("Symbol '{0}' Expiry date '{1}' and code '{2}' could not be removed!",
+                        MessageBox.Show(string.Format("Symbol '{0}' Expiry date '{1}' and code '{2}' could not be removed!",
                                                                  contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode),
-                                                      ResourceLoader.LookupString(1585401395)));
+                                                      ResourceLoader.LookupString(1585401395));
                     }
                 }
             } catch (Exception ex) {

@@ -108,7 +108,7 @@ namespace DorvoLor.UI.Tests
 
                 Assert.Equal(new[] { "Remove Symbol" }, Handle(form, "Button3Click"));
                 Assert.Empty(LoadContracts());
-                Assert.Equal(new[] { "" }, Handle(form, "Button3Click"));
+                Assert.Equal(new[] { "Remove Symbol" }, Handle(form, "Button3Click"));
             }
         }
 
