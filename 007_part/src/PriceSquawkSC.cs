@@ -119,6 +119,10 @@ namespace DorvoLor.UI
                         while (true)
                         {
                             var byteCount = await pipeStream.ReadAsync(buffer, 0, buffer.Length);
+                            if (byteCount == 0)
+                            {
+                                break;
+                            }
                             var message = Encoding.UTF8.GetString(buffer, 0, byteCount);
                             if (message.StartsWith($"{CC.Utils.MESSAGE_TYPE}={CC.Utils.SAVE_SETTINGS}"))
                             {
@@ -149,6 +153,10 @@ namespace DorvoLor.UI
                                 do
                                 {
                                     byteCount = await pipeStream.ReadAsync(buffer, 0, buffer.Length);
+                                    if (byteCount == 0)
+                                    {
+                                        return;
+                                    }
                                     message = Encoding.UTF8.GetString(buffer, 0, byteCount);
                                     settingsMessage += message;
                                 }
