@@ -21,6 +21,7 @@ namespace DorvoLor.Logger.Logging
     public class SimpleLogger : ILogger
     {
         private string _logPath;
+        private DateTime _logDate;
         public SimpleLogger()
         {
             LogLevel = LogEntryType.Debug;
@@ -66,8 +67,9 @@ namespace DorvoLor.Logger.Logging
                 var logEvent = new LogEvent {LogEntryType = logEntryType, LogMessage = message};
                 OnNewLogEvent(logEvent.ToLogEventArgs());
 
-                if (string.IsNullOrEmpty(_logPath))
+                if (string.IsNullOrEmpty(_logPath) || _logDate != DateTime.Today)
                 {
+                    _logDate = DateTime.Today;
                     _logPath = Path.Combine(GetLogPath(), "Log.txt");
                 }
                 using (var sw = new StreamWriter(_logPath, true) { AutoFlush = true })
