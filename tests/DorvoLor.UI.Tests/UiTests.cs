@@ -151,17 +151,20 @@ namespace DorvoLor.UI.Tests
                 Assert.Empty(expiries.Items);
                 Assert.Equal("", expiries.Text);
 
-                // OK with no symbol must not close the dialog; the timer's second tick closes it
+                // OK with no symbol keeps the dialog open; OK once a symbol is typed closes it with OK
                 name.Text = "";
                 using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
                 {
                     var ticks = 0;
                     timer.Tick += (s, e) =>
                     {
-                        if (ticks++ == 0) Get<Button>(lookUp, "ok_Button").PerformClick(); else lookUp.Close();
+                        if (ticks++ == 1) name.Text = "es";
+                        Get<Button>(lookUp, "ok_Button").PerformClick();
                     };
                     timer.Start();
-                    Assert.Equal(DialogResult.Cancel, lookUp.ShowDialog());
+                    Assert.Equal(DialogResult.OK, lookUp.ShowDialog());
+                    Assert.Equal(2, ticks);
+                    Assert.Equal("ES", lookUp.GetSelectedSymbol());
                 }
             }
         }

@@ -152,12 +152,12 @@ namespace DorvoLor.UI
     {
       if (string.IsNullOrEmpty(this.Name_TextBox.Text))
       {
-        this.DialogResult = DialogResult.None;
         return;
       }
 
       this.SetSelectedSymbol(this.Name_TextBox.Text.ToUpper());
       this.SetSelectedExpiry(this.expiryDate_ComboBox.Text);
+      this.DialogResult = DialogResult.OK;
       this.Close();
     }
 
@@ -180,7 +180,7 @@ namespace DorvoLor.UI
       this.Name_TextBox.TabIndex = 0;
       this.Name_TextBox.Text = ResourceLoader.LookupString(1585403751);
 
-      this.ok_Button.DialogResult = DialogResult.OK;
+      this.ok_Button.DialogResult = DialogResult.None;
       this.ok_Button.Location = new Point(16, 132);
       this.ok_Button.Margin = new Padding(4);
       this.ok_Button.Name = ResourceLoader.LookupString(1585403758);
