@@ -108,7 +108,7 @@ namespace DorvoLor.UI.Tests
 
                 Assert.Equal(new[] { "Remove Symbol" }, Handle(form, "Button3Click"));
                 Assert.Empty(LoadContracts());
-                Assert.Equal(new[] { "" }, Handle(form, "Button3Click"));
+                Assert.Equal(new[] { "Remove Symbol" }, Handle(form, "Button3Click"));
             }
         }
 
@@ -132,6 +132,40 @@ namespace DorvoLor.UI.Tests
                 Handle(lookUp, "OkButtonClick");
                 Assert.Equal("ES", lookUp.GetSelectedSymbol());
                 Assert.Equal("06/2026", lookUp.GetSelectedExpiry());
+            }
+        }
+
+        [Fact]
+        public void LookUpDropsExpiriesOfAnUnknownSymbolAndStaysOpenWithoutOne()
+        {
+            ObjectFactory.GetInstance<InstrumentManager>().SetInstruments(new IContract[] { new Future { GenericSymbol = "ES", ExpiryDate = "03/2026" } });
+            using (var lookUp = new InstrumentLookUp())
+            {
+                Handle(lookUp, "Form1_Load");
+                var name = Get<TextBox>(lookUp, "Name_TextBox");
+                name.Text = "es";
+                Handle(lookUp, "NameTextBoxChanged");
+                name.Text = "cl";
+                Handle(lookUp, "NameTextBoxChanged");
+                var expiries = Get<ComboBox>(lookUp, "expiryDate_ComboBox");
+                Assert.Empty(expiries.Items);
+                Assert.Equal("", expiries.Text);
+
+                // OK with no symbol keeps the dialog open; OK once a symbol is typed closes it with OK
+                name.Text = "";
+                using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    var ticks = 0;
+                    timer.Tick += (s, e) =>
+                    {
+                        if (ticks++ == 1) name.Text = "es";
+                        Get<Button>(lookUp, "ok_Button").PerformClick();
+                    };
+                    timer.Start();
+                    Assert.Equal(DialogResult.OK, lookUp.ShowDialog());
+                    Assert.Equal(2, ticks);
+                    Assert.Equal("ES", lookUp.GetSelectedSymbol());
+                }
             }
         }
 

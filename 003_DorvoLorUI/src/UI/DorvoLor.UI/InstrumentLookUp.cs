@@ -108,6 +108,11 @@ namespace DorvoLor.UI
             this.expiryDate_ComboBox.Items.AddRange(enumerable.ToArray());
             this.expiryDate_ComboBox.SelectedIndex = 0;
           }
+          else
+          {
+            this.expiryDate_ComboBox.Items.Clear();
+            this.expiryDate_ComboBox.Text = string.Empty;
+          }
 
           // Update our trigger value
           this.instrumentType = this.Name_TextBox.Text.ToUpper();
@@ -152,6 +157,7 @@ namespace DorvoLor.UI
 
       this.SetSelectedSymbol(this.Name_TextBox.Text.ToUpper());
       this.SetSelectedExpiry(this.expiryDate_ComboBox.Text);
+      this.DialogResult = DialogResult.OK;
       this.Close();
     }
 
@@ -174,7 +180,7 @@ namespace DorvoLor.UI
       this.Name_TextBox.TabIndex = 0;
       this.Name_TextBox.Text = ResourceLoader.LookupString(1585403751);
 
-      this.ok_Button.DialogResult = DialogResult.OK;
+      this.ok_Button.DialogResult = DialogResult.None;
       this.ok_Button.Location = new Point(16, 132);
       this.ok_Button.Margin = new Padding(4);
       this.ok_Button.Name = ResourceLoader.LookupString(1585403758);
