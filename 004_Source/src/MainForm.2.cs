@@ -214,6 +214,7 @@ namespace DorvoLor.Lib
             {
                 if (times.Equals(string.Empty))
                 {
+                    timesList.Clear();
                     nextEvent = DateTime.MaxValue;
                     return;
                 }
@@ -254,7 +255,7 @@ namespace DorvoLor.Lib
 
                     foreach (var t in timesList)
                     {
-                        if (DateTime.Now.TimeOfDay.CompareTo(t.TimeOfDay) < 0)
+                        if (DateTime.Now.CompareTo(t) < 0)
                         {
                             nextEvent = t;
                             return;
@@ -410,7 +411,8 @@ namespace DorvoLor.Lib
         {
             try
             {
-                if (!isBulkToggling)
+                if (!isBulkToggling && priceGrid.Columns[e.ColumnIndex].Name ==
+                    StringResolver.ResolveString(-1267772753))
                 {
                     var priceCell =
                         priceGrid[e.ColumnIndex,
@@ -695,6 +697,7 @@ namespace DorvoLor.Lib
                             }
                             else if (decimalSeparatorKind == 2)
                             {
+                                sb.Replace('.', ',');
                                 if (!sb.ToString().Contains(','))
                                 {
                                     sb.Append(StringResolver.ResolveString(-1267772800));

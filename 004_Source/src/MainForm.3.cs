@@ -260,8 +260,9 @@ namespace DorvoLor.Lib
                 {
                     var temp = setting;
                     var counter = 2;
+                    var name = temp.SettingsName;
                     while (_xmlSettings.SettingsList.Exists(m => m.SettingsName.Equals(temp.SettingsName)))
-                        temp.SettingsName += counter++;
+                        temp.SettingsName = name + counter++;
                     _xmlSettings.SettingsList.Add(temp);
                 }
                 foreach (var key in settings.GlobalHotkeys)
@@ -295,6 +296,7 @@ namespace DorvoLor.Lib
                         System.Windows.Forms.MessageBox.Show(
                             Resources.SettingsHandler_OpenSettingsFromXml_File_Format_Invalid__No_Settings_Loaded,
                             Resources.SettingsHandler_OpenSettingsFromXml_Invalid_File, MessageBoxButtons.OK);
+                        return false;
                     }
                 }
 
@@ -309,7 +311,7 @@ namespace DorvoLor.Lib
 
                 var defaultSettings = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Squawkbox\PriceSquawk\ApplicationSettings.xml";
 
-                if (fullPath.Equals(defaultSettings))
+                if (fullPath.Equals(defaultSettings, StringComparison.OrdinalIgnoreCase))
                 {
                     _xmlSettings.SettingsList.Clear();
                 }

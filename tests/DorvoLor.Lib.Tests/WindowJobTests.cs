@@ -362,5 +362,61 @@ namespace DorvoLor.Lib.Tests
             Assert.Contains(",Info," + entry + Environment.NewLine, Log());
             Assert.DoesNotContain(entry + " file", Log());
         }
+
+        [Fact]
+        public void AlertTimes_NextAlertOnALaterDayAtAnEarlierClockTime()
+        {
+            MainFormTests.OnUiThread(form =>
+            {
+                DateTime later = DateTime.Now.Date.AddDays(2); // midnight: earlier in the day than now
+                form.Options.AlertTimes = later.ToString();
+                typeof(MainForm).GetMethod("UpdateAlertState", Private).Invoke(form, null);
+                Assert.Equal(later, Get<DateTime>(form, "nextAlertTime"));
+            });
+        }
+
+        [Fact]
+        public void PriceAlert_OtherCellOfAnAlertRowAddsNoSecondAlert()
+        {
+            MainFormTests.OnUiThread(form =>
+            {
+                var grid = Get<DataGridView>(form, "priceGrid");
+                int row = Row(form, 2501);
+                grid.CurrentCell = grid["ColumnAlert", row];
+                grid["ColumnAlert", row].Value = true;
+                grid["ColumnPrice", row].Value = 2501.0;
+                Assert.Single(form.AlertsList, 2501.0);
+            });
+        }
+
+        [Fact]
+        public void PriceColumn_CommaSeparatorKeepsTheDecimals()
+        {
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            MainFormTests.OnUiThread(form =>
+            {
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    form.Initialize(0.25, 2500, true, "ESZ5", SettingsHandler.GetSettingsCollection(form), (int)MainForm.Platform.Shrew);
+                    var grid = Get<DataGridView>(form, "priceGrid");
+                    Assert.Equal("2500,25", grid["ColumnPrice", Row(form, 2500.25)].FormattedValue);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
+            });
+        }
+
+        [Fact]
+        public void NamedSettings_OpeningTheSavedFileReplacesTheList()
+        {
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Squawkbox\PriceSquawk\ApplicationSettings.XML";
+            List<string> saved = SettingsHandler.GetPriceSquawkSavedXmlSettings().SettingsList.Select(s => s.SettingsName).ToList();
+            SettingsHandler.InitializeSettingsXml(); // the list as the window holds it
+            Assert.True(SettingsHandler.OpenSettingsFromXml(file));
+            Assert.Equal(saved, SettingsHandler.XmlSettings.SettingsList.Select(s => s.SettingsName));
+        }
     }
 }
