@@ -397,5 +397,40 @@ namespace DorvoLor.Lib.Tests
             Assert.NotEqual(1, dialogStatus);
             Assert.True(hostsLicensedControl);
         }
+
+        [Fact]
+        public void Help_WizardButtonsSwitchOnlyTheirOwnSetting()
+        {
+            OnUiThread(form =>
+            {
+                form.Options.Squawk = SquawkMode.Both;
+                form.Options.AlertTimes = DateTime.Now.AddHours(1).ToString();
+                form.GetType().GetMethod("UpdateAlertState", Private).Invoke(form, null);
+                Call(form, "OpenWizard");
+                Wizard wizard = Application.OpenForms.OfType<Wizard>().Single();
+                Action<string> click = button => Get<Button>(wizard, button).PerformClick();
+                click("_groupBox3_CheckBox2"); // Inside Market squawk: Continue
+                Assert.Equal(SquawkMode.Both, form.Options.Squawk);
+                click("_groupBox4_CheckBox1"); // Price Squawk: Disable
+                Assert.Equal(SquawkMode.InsideMarket, form.Options.Squawk);
+                click("_groupBox3_CheckBox1"); // Inside Market squawk: Disable
+                Assert.Equal(SquawkMode.Off, form.Options.Squawk);
+                click("_groupBox3_CheckBox2");
+                click("_groupBox4_CheckBox2"); // Price Squawk: Continue
+                Assert.Equal(SquawkMode.Both, form.Options.Squawk);
+
+                click("_btnApply"); // Next: Volume
+                click("_groupBox7_CheckBox4"); // Trade Sounds and Alerts: Disable
+                Assert.False(Get<CheckBox>(form, "BidAskPitchCheckBox").Checked);
+                click("_groupBox7_CheckBox3"); // Continue
+                Assert.True(Get<CheckBox>(form, "BidAskPitchCheckBox").Checked);
+
+                click("_btnApply"); // Next: Volume Alerts
+                Assert.True(Get<bool>(form, "checkPriceAlerts"));
+                click("_groupBox10_CheckBox1"); // Time Alerts: Disable
+                Assert.False(Get<bool>(form, "checkPriceAlerts"));
+                click("_btnCancel");
+            });
+        }
     }
 }

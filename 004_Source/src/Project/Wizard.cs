@@ -17,6 +17,7 @@ namespace DorvoLor.Lib
         private readonly MainForm _parent;
 
         private SettingsHandler.SettingsCollection _newSettings;
+        private bool _timeAlertsHooked;
         public SettingsHandler.SettingsCollection NewSettings
         {
             get { return _newSettings; }
@@ -318,7 +319,15 @@ namespace DorvoLor.Lib
             try
             {
                 Wizard_ToggleMouseOverButton(sender, _groupBox4_CheckBox2);
-                NewSettings.Options.Squawk = SquawkMode.Off;
+                switch (NewSettings.Options.Squawk)
+                {
+                    case SquawkMode.Price:
+                        NewSettings.Options.Squawk = SquawkMode.Off;
+                        break;
+                    case SquawkMode.Both:
+                        NewSettings.Options.Squawk = SquawkMode.InsideMarket;
+                        break;
+                }
                 _groupBox6.Text = @"Custom Sounds are disabled.";
                 _parent.ShowTooltip("Each time the inside market changes the price will be squawked", new Point(75, 65));
             }
@@ -388,9 +397,9 @@ namespace DorvoLor.Lib
             try
             {
                 Wizard_ToggleMouseOverButton2(sender, _groupBox7_CheckBox4);
-                _parent.BidAskPitchCheckBox.Checked = false;
-                _groupBox26.Text = "Inside Market is Turned Off";
-                _parent.ShowTooltip("Inside Market is Turned Off", new Point(160, 300));
+                _parent.BidAskPitchCheckBox.Checked = true;
+                _groupBox26.Text = "Inside Market is Turned On";
+                _parent.ShowTooltip("The Inside Market pitch is used for Bid and Ask", new Point(160, 300));
             }
             catch (Exception exception)
             {
@@ -994,7 +1003,7 @@ namespace DorvoLor.Lib
                                                                                            NewSettings.Options.Squawk = SquawkMode.Both;
                                                                                            break;
                                                                                        case SquawkMode.Both:
-                                                                                           NewSettings.Options.Squawk = SquawkMode.InsideMarket;
+                                                                                           NewSettings.Options.Squawk = SquawkMode.Both;
                                                                                            break;
                                                                                    }
                                                                                    _groupBox6.Text = @"Inside Market Squawk is enabled.";
@@ -1026,6 +1035,9 @@ namespace DorvoLor.Lib
                                                                                        case SquawkMode.Off:
                                                                                            _groupBox5.Enabled = false;
                                                                                            _groupBox2.Enabled = false;
+                                                                                           break;
+                                                                                       case SquawkMode.InsideMarket:
+                                                                                           NewSettings.Options.Squawk = SquawkMode.Off;
                                                                                            break;
                                                                                        case SquawkMode.Both:
                                                                                            NewSettings.Options.Squawk = SquawkMode.Price;
@@ -1162,7 +1174,15 @@ namespace DorvoLor.Lib
                                                                                    Wizard_ToggleMouseOverButton2(sender, _groupBox4_CheckBox1);
                                                                                    _groupBox5.Enabled = true;
                                                                                    _groupBox2.Enabled = true;
-                                                                                   NewSettings.Options.Squawk = SquawkMode.Price;
+                                                                                   switch (NewSettings.Options.Squawk)
+                                                                                   {
+                                                                                       case SquawkMode.Off:
+                                                                                           NewSettings.Options.Squawk = SquawkMode.Price;
+                                                                                           break;
+                                                                                       case SquawkMode.InsideMarket:
+                                                                                           NewSettings.Options.Squawk = SquawkMode.Both;
+                                                                                           break;
+                                                                                   }
                                                                                    _groupBox6.Text = @"Price Squawk is enabled.";
                                                                                    _parent.ShowTooltip("Each time the inside market changes the price will be squawked", new Point(75, 65));
                                                                                }
@@ -1411,9 +1431,9 @@ namespace DorvoLor.Lib
                                                                                try
                                                                                {
                                                                                    Wizard_ToggleMouseOverButton(sender, _groupBox7_CheckBox3);
-                                                                                   _parent.BidAskPitchCheckBox.Checked = true;
-                                                                                   _groupBox26.Text = "Inside Market is Turned On";
-                                                                                   _parent.ShowTooltip("The Inside Market pitch is used for Bid and Ask", _parent.BidAskPitchCheckBox);
+                                                                                   _parent.BidAskPitchCheckBox.Checked = false;
+                                                                                   _groupBox26.Text = "Inside Market is Turned Off";
+                                                                                   _parent.ShowTooltip("Inside Market is Turned Off", _parent.BidAskPitchCheckBox);
                                                                                }
                                                                                catch (Exception exception)
                                                                                {
@@ -1572,23 +1592,27 @@ namespace DorvoLor.Lib
                                                                                {
                                                                                    Wizard_ToggleMouseOverButton2(sender, _groupBox10_CheckBox1);
                                                                                    _groupBox10_TextBox2.Enabled = true;
-                                                                                   _groupBox10_TextBox2.KeyDown += new KeyEventHandler((Object keySender, KeyEventArgs keyArgs) =>
-                                                                                                                                           {
-                                                                                                                                               try
+                                                                                   if (!_timeAlertsHooked)
+                                                                                   {
+                                                                                       _groupBox10_TextBox2.KeyDown += new KeyEventHandler((Object keySender, KeyEventArgs keyArgs) =>
                                                                                                                                                {
-                                                                                                                                                   AcceptButton = null;
-                                                                                                                                                   if (keyArgs.KeyCode == Keys.Return)
+                                                                                                                                                   try
                                                                                                                                                    {
-                                                                                                                                                       _parent.Options.AlertTimes = _groupBox10_TextBox2.Text;
-                                                                                                                                                       _parent.UpdateAlertState();
+                                                                                                                                                       AcceptButton = null;
+                                                                                                                                                       if (keyArgs.KeyCode == Keys.Return)
+                                                                                                                                                       {
+                                                                                                                                                           _parent.Options.AlertTimes = _groupBox10_TextBox2.Text;
+                                                                                                                                                           _parent.UpdateAlertState();
+                                                                                                                                                       }
                                                                                                                                                    }
-                                                                                                                                               }
-                                                                                                                                               catch (Exception exception)
-                                                                                                                                               {
-                                                                                                                                                   _logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), exception);
-                                                                                                                                               }
-                                                                                                                                           });
-                                                                                   _groupBox10_TextBox2.LostFocus += new EventHandler(this.Wizard_button5_Click);
+                                                                                                                                                   catch (Exception exception)
+                                                                                                                                                   {
+                                                                                                                                                       _logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), exception);
+                                                                                                                                                   }
+                                                                                                                                               });
+                                                                                       _groupBox10_TextBox2.LostFocus += new EventHandler(this.Wizard_button5_Click);
+                                                                                       _timeAlertsHooked = true;
+                                                                                   }
                                                                                    _groupBox13.Text = "Enter the alert times and press Enter to save them.";
                                                                                }
                                                                                catch (Exception exception)
@@ -1612,6 +1636,7 @@ namespace DorvoLor.Lib
                                                                                {
                                                                                    Wizard_ToggleMouseOverButton(sender, _groupBox10_CheckBox2);
                                                                                    _groupBox10_TextBox2.Text = String.Empty;
+                                                                                   _parent.Options.AlertTimes = _groupBox10_TextBox2.Text;
                                                                                    _parent.UpdateAlertState();
                                                                                    _groupBox10_TextBox2.Enabled = false;
                                                                                    _groupBox13.Text = "Time Alerts are disabled.";
