@@ -37,6 +37,13 @@ namespace DorvoLor.Core.Tests
             return port;
         }
 
+        private static string Next(ZSocket socket, TimeSpan wait)
+        {
+            ZMessage message;
+            ZError error;
+            return socket.PollIn(new ZPollItem { Timeout = wait }, out message, out error) ? message[message.Count - 1].ReadString() : null;
+        }
+
         [Fact]
         public void MessageValuesAndDictionariesRoundTrip()
         {
@@ -84,6 +91,116 @@ namespace DorvoLor.Core.Tests
             Assert.Same(es, manager.GetInstrument("es", "03/2026"));
             Assert.Null(manager.GetInstrument("ES", "06/2026"));
             Assert.Equal("1", es.RequestId);
+        }
+
+        [Fact]
+        public void LoaderAddsContractsToTheFileItWasGiven()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.PsFolderPath, folder);
+            ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.ConnectionSetting, new ConnectionSetting { Mapping = "iqfeed" });
+            var path = Path.Combine(folder, "Symbols.xml");
+            File.WriteAllText(path,
+                "<settings><instruments><instrument genericSymbol=\"ES\" class=\"Future\" increment=\"0.25\" multiplier=\"50\" digits=\"2\">" +
+                "<mapping type=\"iqfeed\" symbol=\"@ES\" pricecorrection=\"1\" /></instrument></instruments>" +
+                "<setups><setup name=\"iqfeed\"><dom genericSymbol=\"ES\" expiryCode=\"H26\" expiryDate=\"03/2026\" defaultTradeSize=\"1\" /></setup></setups></settings>");
+
+            var loader = new InstrumentLoader(path);
+            Assert.True(loader.AddNewContract(new Future { GenericSymbol = "ES", ExpiryCode = "M26", ExpiryDate = "06/2026" }));
+            loader.SaveInstruments();
+
+            var contracts = new InstrumentLoader(path).GetInstruments("iqfeed", "IQFEED");
+            Assert.Equal(new[] { "03/2026", "06/2026" }, contracts.Select(c => c.ExpiryDate));
+        }
+
+        [Fact]
+        public void QueuePublishesEachMessageWithItsOwnVolume()
+        {
+            // this test run sets no QueueMaximumSize, so the queue bunches every trade
+            var queue = new MessageQueueHandler();
+            using (var subscriber = new ZSocket(ObjectFactory.GetInstance<ZContext>(), ZSocketType.SUB))
+            {
+                subscriber.Connect("inproc://psInternalRawMessageQueue");
+                subscriber.SubscribeAll();
+                string received = null;
+                for (int i = 0; i < 100 && received == null; i++)
+                {
+                    queue.Enqueue(new MessageItem('B', "ESH26", '0', "Ticker=ESH26|Side=Bid", 5000));
+                    received = Next(subscriber, TimeSpan.FromMilliseconds(50));
+                }
+                Assert.Equal("Ticker=ESH26|Side=Bid", received);
+
+                foreach (var volume in new[] { 3, 4 })
+                {
+                    queue.Enqueue(new MessageItem('2', "ESH26", '0', "2=ESH26|4=2|7={0}", 5000.25) { Volume = volume });
+                    do received = Next(subscriber, TimeSpan.FromSeconds(5)); while (received != null && received.StartsWith("Ticker="));
+                    Assert.Equal("2=ESH26|4=2|7=" + volume, received);
+                }
+            }
+        }
+
+        [Fact]
+        public void SubscriptionsHostAnswersARequestWithoutGenericSymbol()
+        {
+            var settings = ObjectFactory.GetInstance<SettingsBag>();
+            settings.SetValue(SettingsKeys.InstResponseEndPoint, "tcp://127.0.0.1:" + FreePort());
+            settings.SetValue(SettingsKeys.InstRequestGWEndPoint, "tcp://127.0.0.1:" + FreePort());
+            using (var client = new ZSocket(ObjectFactory.GetInstance<ZContext>(), ZSocketType.REQ))
+            using (var gateway = new ZSocket(ObjectFactory.GetInstance<ZContext>(), ZSocketType.REP))
+            {
+                client.Bind(settings.GetString(SettingsKeys.InstResponseEndPoint));
+                gateway.Bind(settings.GetString(SettingsKeys.InstRequestGWEndPoint));
+                new Thread(() => new SubscriptionsHost()) { IsBackground = true }.Start();
+
+                client.Send(new ZFrame("Ticker=ES|ExpiryDate=202603"));
+                Assert.Equal("Ticker=ES|ExpiryDate=202603", Next(gateway, TimeSpan.FromSeconds(5)));
+                gateway.Send(new ZFrame("OK"));
+                Assert.Equal("Ticker=ES|ExpiryDate=202603", Next(client, TimeSpan.FromSeconds(5)));
+            }
+        }
+
+        [Fact]
+        public void DataRequestBrokerAnswersWhileNoWorkerIsRegistered()
+        {
+            var endpoint = "tcp://127.0.0.1:" + FreePort();
+            ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.InstDataRequestEndPoint, endpoint);
+            new Thread(() => new InstrumentDataRequestBroker()) { IsBackground = true }.Start();
+            using (var client = new ZSocket(ObjectFactory.GetInstance<ZContext>(), ZSocketType.REQ))
+            {
+                client.Connect(endpoint);
+                client.Send(new ZFrame("1=ESH26"));
+                Assert.Equal("OK", Next(client, TimeSpan.FromSeconds(5)));
+            }
+        }
+
+        [Fact]
+        public void BrokersEndQuietlyWhenTheirContextIsTerminated()
+        {
+            var shared = ObjectFactory.GetInstance<ZContext>();
+            var context = new ZContext();
+            ObjectFactory.Configure(x => x.For<ZContext>().Use(context));
+            var ports = Enumerable.Range(0, 4).Select(i => FreePort()).ToArray();
+            var escaped = new List<Exception>();
+            var brokers = new ThreadStart[]
+            {
+                () => new MessageBroker("Test", "tcp://127.0.0.1:" + ports[0], "tcp://127.0.0.1:" + ports[1]),
+                () => new RouterDealer("Test", "tcp://127.0.0.1:" + ports[2], "tcp://127.0.0.1:" + ports[3])
+            }.Select(run => new Thread(() => { try { run(); } catch (Exception e) { lock (escaped) escaped.Add(e); } }) { IsBackground = true }).ToArray();
+            foreach (var broker in brokers) broker.Start();
+            foreach (var port in ports)
+            {
+                for (int i = 0; i < 100; i++)
+                {
+                    try { new TcpClient("127.0.0.1", port).Close(); break; }
+                    catch (SocketException) { Thread.Sleep(50); }
+                }
+            }
+            ObjectFactory.Configure(x => x.For<ZContext>().Use(shared));
+
+            context.Dispose();
+            Assert.All(brokers, broker => Assert.True(broker.Join(5000)));
+            Assert.Empty(escaped);
         }
 
         [Fact]

@@ -12,6 +12,7 @@ namespace DorvoLor.Core
     public class InstrumentLoader
     {
         private string _connection;
+        private string _configFilePath;
         private static ILogger _logger;
 
         public XDocument Config { get; private set; }
@@ -53,6 +54,7 @@ namespace DorvoLor.Core
         public InstrumentLoader(string configFilePath)
         {
             _logger = ObjectFactory.GetInstance<ILogger>();
+            _configFilePath = configFilePath;
             Initialize();
         }
 
@@ -77,7 +79,7 @@ namespace DorvoLor.Core
         {
             try
             {
-                var path = Utils.GetInstrumentFilePath(ObjectFactory.GetInstance<SettingsBag>());
+                var path = _configFilePath ?? Utils.GetInstrumentFilePath(ObjectFactory.GetInstance<SettingsBag>());
                 Config = XDocument.Load(path);
             }
             catch (Exception e)
@@ -132,7 +134,7 @@ namespace DorvoLor.Core
             {
                 int result;
                 var matchedInstruments = Config.Elements("settings").Elements("instruments").Elements("instrument").
-                    Where(instrument => instrument.Attribute("genericSymbol").Value.Equals(future.GenericSymbol.ToUpper()));
+                    Where(instrument => instrument.Attribute("genericSymbol").Value.ToUpper().Equals(future.GenericSymbol.ToUpper()));
 
                 if (matchedInstruments.Count() > 0)
                 {
@@ -165,7 +167,7 @@ namespace DorvoLor.Core
             try
             {
                 var settingsBag = ObjectFactory.GetInstance<SettingsBag>();
-                Config.Save(Utils.GetInstrumentFilePath(settingsBag));
+                Config.Save(_configFilePath ?? Utils.GetInstrumentFilePath(settingsBag));
             }
             catch (Exception e)
             {
@@ -198,7 +200,7 @@ namespace DorvoLor.Core
                         new XAttribute("h", "-1"));
 
                     Config.Elements("settings").Elements("setups").Elements("setup").
-                        First(c => c.Attribute("name").Value.Equals(_connection.ToUpper())).Add(newContract);
+                        First(c => c.Attribute("name").Value.ToUpper().Equals(_connection.ToUpper())).Add(newContract);
 
                     result = true;
                 }
@@ -220,7 +222,7 @@ namespace DorvoLor.Core
                 var result = false;
 
                 var instruments = Config.Elements("settings").Elements("instruments").Elements("instrument").
-                    Where(instrument => instrument.Attribute("genericSymbol").Value.Equals(future.GenericSymbol.ToUpper()));
+                    Where(instrument => instrument.Attribute("genericSymbol").Value.ToUpper().Equals(future.GenericSymbol.ToUpper()));
 
                 foreach (var instrument in instruments)
                 {
@@ -383,7 +385,7 @@ namespace DorvoLor.Core
                 {
                     var newMapping = GetInstrumentMapping(future);
                     Config.Elements("settings").Elements("instruments").Elements("instrument").
-                        First(c => c.Attribute("genericSymbol").Value.Equals(future.GenericSymbol.ToUpper())).Add(newMapping);
+                        First(c => c.Attribute("genericSymbol").Value.ToUpper().Equals(future.GenericSymbol.ToUpper())).Add(newMapping);
                     result = true;
                 }
 

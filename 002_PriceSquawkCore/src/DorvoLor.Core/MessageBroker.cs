@@ -37,8 +37,10 @@ namespace DorvoLor.Core
                 using (_subscriber = new ZSocket(_context, ZSocketType.XSUB))
                 using (_publisher = new ZSocket(_context, ZSocketType.XPUB))
                 {
-                    _publisher.ReceiveHighWatermark = 1000000;
-                    _subscriber.SendHighWatermark = 1000000;
+                    _publisher.SendHighWatermark = 1000000;
+                    _subscriber.ReceiveHighWatermark = 1000000;
+                    _subscriber.Linger = new TimeSpan(0, 0, 0, 0, 5);
+                    _publisher.Linger = new TimeSpan(0, 0, 0, 0, 5);
 
                     _publisher.Bind(_endpointPublisher);
                     _subscriber.Bind(_endpointSubscriber);
@@ -52,11 +54,13 @@ namespace DorvoLor.Core
             {
                 if (zex.ErrName == "ETERM")
                 {
-                    _subscriber.Linger = new TimeSpan(0, 0, 0, 0, 5);
                     _subscriber.Close();
 
-                    _publisher.Linger = new TimeSpan(0, 0, 0, 0, 5);
                     _publisher.Close();
+                }
+                else
+                {
+                    _logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), zex);
                 }
             }
             catch (Exception e)

@@ -36,7 +36,7 @@ namespace DorvoLor.Core
             {
                 ZContext zmqContext = ObjectFactory.GetInstance<ZContext>();
                 _maxSize = ConfigurationManager.AppSettings["QueueMaximumSize"].ToInt();
-                ZSocket backend = new ZSocket(zmqContext, ZSocketType.PUB) { SendHighWatermark = _maxSize*10 };
+                ZSocket backend = new ZSocket(zmqContext, ZSocketType.PUB) { SendHighWatermark = _maxSize*10, Linger = new TimeSpan(0, 0, 0, 0, 5) };
                 backend.Bind("inproc://psInternalRawMessageQueue");
                 Task.Factory.StartNew(() => SendQuotes(backend));
             }
@@ -83,6 +83,7 @@ namespace DorvoLor.Core
                                 {
                                     isBunching = true;
                                     concatenatedItems = 0;
+                                    totalVolume = 0;
                                     concatenatedItem = item;
                                     currentQueueSize = size;
                                 }
@@ -109,6 +110,9 @@ namespace DorvoLor.Core
                                     if (size == 0)
                                     {
                                         isBunching = false;
+                                        message = concatenatedItem.Message.Replace("{0}", totalVolume.ToString());
+                                        backend.Send(new ZFrame(message, Encoding.UTF8));
+                                        concatenatedItems++;
                                         _logger.AddLog(LogEntryType.Debug, string.Format("Max queue reached! Size: {0}  Reduced to {1} msgs Time: {2}", currentQueueSize, concatenatedItems, DateTime.Now.ToString("HH:mm:ss.fff")));
                                     }
                                 }
@@ -118,6 +122,10 @@ namespace DorvoLor.Core
                                     message = item.Message.Replace("{0}", item.Volume.ToString());
                                     backend.Send(new ZFrame(message, Encoding.UTF8));
                                 }
+                            }
+                            else
+                            {
+                                backend.Send(new ZFrame(item.Message, Encoding.UTF8));
                             }
                         }
                     }
@@ -129,9 +137,12 @@ namespace DorvoLor.Core
                 {
                     if (backend != null)
                     {
-                        backend.Linger = new TimeSpan(0, 0, 0, 0, 5);
                         backend.Close();
                     }
+                }
+                else
+                {
+                    _logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
                 }
             }
             catch (Exception e)

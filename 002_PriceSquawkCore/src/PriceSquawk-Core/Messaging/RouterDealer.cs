@@ -40,6 +40,8 @@ namespace DorvoLor.Core
                 using (_frontend = new ZSocket(_context, ZSocketType.ROUTER))
                 using (_backend = new ZSocket(_context, ZSocketType.DEALER))
                 {
+                    _frontend.Linger = new TimeSpan(0, 0, 0, 5);
+                    _backend.Linger = new TimeSpan(0, 0, 0, 5);
                     _frontend.Bind(_endpointRequest);
                     _backend.Bind(_endpointResponse);
                     _logger.AddLog(LogEntryType.Debug, string.Format("Router '" + _name + "' starting. REQ:{0} REP:{1}", _frontend.LastEndpoint, _backend.LastEndpoint));
@@ -50,11 +52,13 @@ namespace DorvoLor.Core
             {
                 if (e.ErrName == "ETERM")
                 {
-                    _frontend.Linger = new TimeSpan(0, 0, 0, 5);
                     _frontend.Close();
 
-                    _backend.Linger = new TimeSpan(0, 0, 0, 5);
                     _backend.Close();
+                }
+                else
+                {
+                    _logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
                 }
             }
             catch (Exception e)

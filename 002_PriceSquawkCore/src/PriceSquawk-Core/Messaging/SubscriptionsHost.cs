@@ -46,8 +46,8 @@ namespace DorvoLor.Core
                             string message = request.ReadString();
 
                             IDictionary<string, string> sendinfo = message.ToLower().ToMessageDictionary();
-                            string symbol = sendinfo["genericsymbol"];
-                            string expiryDate = sendinfo["expirydate"];
+                            string symbol = sendinfo.GetValue("genericsymbol");
+                            string expiryDate = sendinfo.GetValue("expirydate");
 
                             var existingSub = _subscriptions.FirstOrDefault(s => s.Contract.Symbol == symbol.ToUpper() && s.Contract.ExpiryDate == expiryDate);
 
@@ -89,6 +89,10 @@ namespace DorvoLor.Core
                     _socketIn.Close();
                     _socketOut.Linger = new TimeSpan(0, 0, 0, 0, 5);
                     _socketOut.Close();
+                }
+                else
+                {
+                    _logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), e);
                 }
             }
             catch (Exception e)

@@ -106,6 +106,10 @@ namespace DorvoLor.Core
                         _tradeContainer.Close();
                     }
                 }
+                else
+                {
+                    _logger.AddLog(LogEntryType.Error, MethodInfo.GetCurrentMethod(), e);
+                }
             }
             catch (Exception ex)
             {

@@ -74,7 +74,7 @@ namespace DorvoLor.Core
 
                             using (ZMessage message = new ZMessage())
                             {
-                                message.Add(new ZFrame(clientId));
+                                message.Add(zMessage[2]);
                                 message.Add(new ZFrame());
                                 message.Add(new ZFrame(content));
                                 _frontend.Send(message);
@@ -85,7 +85,7 @@ namespace DorvoLor.Core
 
                     if (_frontend.PollIn(pollItem, out zMessage, out zError))
                     {
-                        string clientId = zMessage[0].ReadString();
+                        ZFrame clientId = zMessage[0];
                         string content = zMessage[2].ReadString();
 
                         var request = content.ToMessageDictionary();
@@ -100,7 +100,7 @@ namespace DorvoLor.Core
                             {
                                 message.Add(new ZFrame(worker));
                                 message.Add(new ZFrame());
-                                message.Add(new ZFrame(clientId));
+                                message.Add(clientId);
                                 message.Add(new ZFrame());
                                 message.Add(new ZFrame(content));
 
@@ -111,7 +111,13 @@ namespace DorvoLor.Core
                         else
                         {
 
-                            _frontend.Send(new ZFrame("OK", Encoding.UTF8));
+                            using (ZMessage message = new ZMessage())
+                            {
+                                message.Add(clientId);
+                                message.Add(new ZFrame());
+                                message.Add(new ZFrame("OK", Encoding.UTF8));
+                                _frontend.Send(message);
+                            }
                         }
                     }
                 }
