@@ -24,7 +24,10 @@ namespace DorvoLor.Lib
 
                         AskInstrument = this.ResolveProgram(AskBox);
                         midiOutput.SendNoteOff(secondaryChannel, currentPitch, 0);
-                        midiOutput.SendProgramChange(secondaryChannel, (Midi.Instrument) AskInstrument);
+                        if (AskInstrument <= 127)
+                        {
+                            midiOutput.SendProgramChange(secondaryChannel, (Midi.Instrument) AskInstrument);
+                        }
                         if (sender != null)
                         {
                             TradeAskSound =

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DorvoLor.Lib;
@@ -168,6 +169,106 @@ namespace DorvoLor.Lib.Tests
                 form.UpdateTickData(Price + 1, 7, Price + 1 - Tick, Price + 1, 1);
                 PumpUntil(() => false, 1000);
                 Assert.Empty(Notes(printed().Substring(before.Length), "Channel1"));
+            });
+        }
+
+        [Fact]
+        public void PriceAlert_JumpPastTheLevelAlertsAtTheLevel()
+        {
+            WithMidiPrinted((form, printed) =>
+            {
+                var grid = WindowJobTests.Get<DataGridView>(form, "priceGrid");
+                DataGridViewCell alertCell = grid["ColumnAlert", Ladder(form).ToList().FindIndex(r => Math.Abs(r.Price - (Price + 1)) < 1e-7)];
+                grid.CurrentCell = alertCell;
+                alertCell.Value = true;
+                Func<int> alerts = () => Notes(printed(), "Channel3").Count;
+                Func<int, bool> traded = count => WindowJobTests.Until(() => Notes(printed(), "Channel2").Count >= count);
+                form.UpdateTickData(Price + 0.5, 1, Price + 0.25, Price + 0.5, -1);
+                Assert.True(traded(1), printed());
+                form.UpdateTickData(Price + 1.5, 1, Price + 1.25, Price + 1.5, -1); // two ticks past the alert
+                Assert.True(WindowJobTests.Until(() => alerts() == 1), printed());
+
+                form.AcknowledgeAlerts(); // the level's alert: no more until it times out
+                form.UpdateTickData(Price + 0.75, 1, Price + 0.5, Price + 0.75, -1);
+                form.UpdateTickData(Price + 1, 1, Price + 0.75, Price + 1, -1);
+                Assert.True(traded(4), printed());
+                Thread.Sleep(300);
+                Assert.Equal(1, alerts());
+            });
+        }
+
+        [Fact]
+        public void VolumeInTime_SumsTheTradesOfEachSecondInTheWindow()
+        {
+            WithMidiPrinted((form, printed) =>
+            {
+                form.Options.SoundMode = Soundfont.Default;
+                form.Options.TimeSalesVolumeSettings.VolumeAlertMode = VolumeAlertMode.Off;
+                form.TimeWindow = 60;
+                UserOptions.VolumeSettings inTime = form.Options.VolInTimeVolumeSettings;
+                inTime.VolumeAlertMode = VolumeAlertMode.OneOff;
+                inTime.MinimumThreshold = 5;
+                inTime.MiddleThreshold = 10;
+                inTime.MaximumThreshold = 20;
+                UserOptions.VolumeAlerts alerts = form.Options.VolInTimeVolumeAlerts;
+                alerts.MinimumVolumeIncreasingAlert = alerts.MiddleVolumeIncreasingAlert = alerts.MaximumVolumeIncreasingAlert = true;
+
+                form.UpdateTickData(Price, 6, Price - Tick, Price, -1); // 6 in the window: minimum
+                WindowJobTests.PlayAlerts(form, printed, 1);
+                Thread.Sleep(1100);
+                form.UpdateTickData(Price, 6, Price - Tick, Price, -1); // a second later 12 in the window: middle
+                Assert.Equal(new[] { 40, 60 }, WindowJobTests.PlayAlerts(form, printed, 1));
+            });
+        }
+
+        [Fact]
+        public void SmartVolume_RowsAfterAnOffLadderPriceShowTheirVolume()
+        {
+            WithMidiPrinted((form, printed) =>
+            {
+                form.Options.VolumeProfileEnabled = true;
+                form.Options.DisplaySmartVolume = true;
+                form.Options.SmartVolumeSettings.EnableTradeSounds = true;
+                form.Options.SmartVolumeRange = 10;
+                MainForm.PriceData row = Ladder(form).First(r => Math.Abs(r.Price - (Price + 1)) < 1e-7);
+                form.UpdateTickData(Price, 1, Price - Tick, Price, -1);
+                form.UpdateTickData(Price + 100, 3, Price + 99.75, Price + 100, -1); // no row that far off
+                form.UpdateTickData(Price + 1, 4, Price + 0.75, Price + 1, -1);
+                Assert.True(WindowJobTests.Until(() => Notes(printed(), "Channel2").Count >= 3), printed());
+                typeof(MainForm).GetMethod("RefreshVolumeProfile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                Assert.Equal(4, row.Equalizer.VolumeText);
+            });
+        }
+
+        [Fact]
+        public void InitializeSound_FromAWorkerRebuildsTheSoundListsBeforeGoingOn()
+        {
+            OnUiThread(form =>
+            {
+                var alertBox = WindowJobTests.Get<ComboBox>(form, "AlertBox");
+                alertBox.Items.Clear();
+                int listed = -1;
+                var worker = new Thread(() =>
+                {
+                    typeof(MainForm).GetMethod("InitializeSound", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                    listed = alertBox.Items.Count;
+                });
+                worker.Start();
+                worker.Join(1000); // the window's thread busy: the worker waits for it to rebuild the lists
+                Assert.True(PumpUntil(() => !worker.IsAlive, 10000));
+                Assert.True(listed > 0, "sound lists rebuilt when InitializeSound returned");
+            });
+        }
+
+        [Fact]
+        public void Initialize_SmallTickShowsItsDecimals()
+        {
+            OnUiThread(form =>
+            {
+                form.Initialize(0.00001, 1.1, true, "EURUSD", SettingsHandler.GetSettingsCollection(form), (int)MainForm.Platform.Shrew);
+                var grid = WindowJobTests.Get<DataGridView>(form, "priceGrid");
+                int at = Ladder(form).ToList().FindIndex(r => Math.Abs(r.Price - 1.1) < 1e-9);
+                Assert.Equal("1.10000", grid["ColumnPrice", at].FormattedValue);
             });
         }
     }

@@ -20,7 +20,7 @@ namespace DorvoLor.Lib.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-        private static T Get<T>(MainForm form, string field)
+        internal static T Get<T>(MainForm form, string field)
         {
             return (T)typeof(MainForm).GetField(field, Private).GetValue(form);
         }
@@ -30,7 +30,7 @@ namespace DorvoLor.Lib.Tests
             typeof(MainForm).GetMethod(handler, Private).Invoke(form, new[] { sender, args ?? EventArgs.Empty });
         }
 
-        private static bool Until(Func<bool> done, int milliseconds = 5000)
+        internal static bool Until(Func<bool> done, int milliseconds = 5000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (!done() && DateTime.Now < end)
@@ -166,7 +166,7 @@ namespace DorvoLor.Lib.Tests
         }
 
         // Plays the queued volume alerts as the window's squawk timer does, waiting for each to finish.
-        private static List<int> PlayAlerts(MainForm form, Func<string> midi, int count)
+        internal static List<int> PlayAlerts(MainForm form, Func<string> midi, int count)
         {
             for (int i = 0; i < count; i++)
             {

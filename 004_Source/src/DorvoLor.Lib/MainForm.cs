@@ -19,6 +19,7 @@ namespace DorvoLor.Lib
 		private System.Timers.Timer alertTimer2;
 		private long aggregateVolume;
 		private int alertInstrument;
+		private ToolTip balloonToolTip;
 		private volatile int centerScheduled;
 		private int activeNote;
 		private int askPitch;
@@ -594,7 +595,7 @@ namespace DorvoLor.Lib
 		{
 			try
 			{
-				var toolTip = new ToolTip { IsBalloon = true, ToolTipIcon = ToolTipIcon.None, ShowAlways = true };
+				var toolTip = balloonToolTip ?? (balloonToolTip = new ToolTip { IsBalloon = true, ToolTipIcon = ToolTipIcon.None, ShowAlways = true });
 				Focus();
 				toolTip.Show(string.Empty, this, location);
 				toolTip.Show(text, this, location);

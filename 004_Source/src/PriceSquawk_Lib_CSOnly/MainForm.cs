@@ -232,7 +232,7 @@ namespace DorvoLor.Lib
 				this.ClampNoteRange();
 				if (InvokeRequired) 
 				{
-					this.BeginInvoke((Delegate)new MethodInvoker(() => {
+					this.Invoke((Delegate)new MethodInvoker(() => {
 					this.InitializeSoundEffectOptions(this.midiOutput.GetSoundfontPresets());
 					this.SelectSoundItems();
 					this.OnTradeSoundChanged((object)null, (EventArgs)null);

@@ -60,7 +60,7 @@ namespace DorvoLor.Lib
                         break;
                     case VolumeAlert.MinimumDecreasing:
                         if (volumeSetting.VolumeAlertMode == VolumeAlertMode.FullSpeech)
-                            SpeakNumber(0, RecordingVoice.VolumeFemaleMinDecreasing, volumeSetting.MinimumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
+                            SpeakNumber(0, volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMinDecreasing : RecordingVoice.VolumeFemaleMinDecreasing, volumeSetting.MinimumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
                         else
                             PlaySoundNote(volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMinDecreasing : RecordingVoice.VolumeFemaleMinDecreasing, volumeSetting.MinimumSoundLevel);
 

@@ -85,7 +85,7 @@ namespace DorvoLor.Lib
                 tickSize = priceStepSize;
                 inversePrice = 1d / tickSize;
 
-                var check = tickSize.ToString("G10");
+                var check = tickSize.ToString("0.##########");
                 if (check.Contains('.'))
                 {
                     decimalSeparatorKind = 1;

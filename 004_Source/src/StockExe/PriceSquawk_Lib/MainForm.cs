@@ -216,7 +216,7 @@ namespace DorvoLor.Lib
                         var prd = priceRows.FirstOrDefault(f => f.Price == e.Price);
                         int g = 0;
                         if (prd == null)
-                            break;
+                            continue;
                         g = priceRows.IndexOf(prd);
                         if ((g != bidRowIndex && g != lastMarkedRow) || !options.InsideMarketEnabled)
                         {
@@ -257,7 +257,7 @@ namespace DorvoLor.Lib
                         var prd = priceRows.FirstOrDefault(f => f.Price == e.Price);
                         int g = 0;
                         if (prd == null)
-                            break;
+                            continue;
                         g = priceRows.IndexOf(prd);
                         if ((g != bidRowIndex && g != lastMarkedRow) || !options.InsideMarketEnabled)
                         {

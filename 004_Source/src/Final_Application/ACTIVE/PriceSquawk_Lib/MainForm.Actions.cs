@@ -107,7 +107,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                var eventTimeSeconds = eventDateTime.Ticks / 1000000L;
+                var eventTimeSeconds = eventDateTime.Ticks / TimeSpan.TicksPerSecond;
                 if (eventTimeSeconds == m_LastTradeSeconds)
                 {
                     m_TradeEventVolume = m_TradeEventVolume + eventVolume;
@@ -115,7 +115,7 @@ namespace DorvoLor.Lib
                 }
                 else
                 {
-                    RecordTimeAndSale(eventPrice, m_TradeEventVolume, eventTimeSeconds);
+                    RecordTimeAndSale(centerPrice, m_TradeEventVolume, eventTimeSeconds);
                     m_TradeEventVolume = eventVolume;
                     askVolume2 = askVolume2 + m_TradeEventVolume;
                     m_LastTradeSeconds = eventTimeSeconds;
@@ -132,7 +132,8 @@ namespace DorvoLor.Lib
         }
 
         /// <summary>
-        ///     Records a time and sales entry and removes the entries older than the time window.
+        ///     Records the entry of the time bucket just ended and removes the entries older than the time window
+        /// before timeSeconds, the second of the trade that starts the next bucket.
         /// Trades are added in order (by time) so they will always be in order.
         /// </summary>
         private void RecordTimeAndSale(double price, long volume, long timeSeconds)
@@ -141,12 +142,13 @@ namespace DorvoLor.Lib
             {
                 var AddTimeAndSalesEvent = new TimeAndSales
                 {
-                    Time = new DateTime(timeSeconds * 1000000L),
+                    Time = new DateTime(m_LastTradeSeconds * TimeSpan.TicksPerSecond),
                     Vol = volume,
                     Price = price
                 };
 
-                var CutOff = AddTimeAndSalesEvent.Time.Subtract(TimeSpan.FromSeconds(TimeWindow));
+                var CutOff = new DateTime(timeSeconds * TimeSpan.TicksPerSecond).Subtract(TimeSpan.FromSeconds(TimeWindow));
+                timeAndSalesList.Add(AddTimeAndSalesEvent);
                 if (timeAndSalesList.Count > 0)
                 {
                     var numberOfTradesToRemove = timeAndSalesList.Count - 1;
@@ -160,7 +162,6 @@ namespace DorvoLor.Lib
                     if (numberOfTradesToRemove > -1)
                         timeAndSalesList.RemoveRange(0, numberOfTradesToRemove + 1);
                 }
-                timeAndSalesList.Add(AddTimeAndSalesEvent);
             }
             catch (Exception ex)
             {
@@ -323,6 +324,7 @@ namespace DorvoLor.Lib
         private bool CheckPriceAlerts(double eventPrice)
         {
             bool alert = false;
+            var alertPrice = eventPrice;
             try
             {
                 if (alertSoundsFlag)
@@ -338,6 +340,7 @@ namespace DorvoLor.Lib
                             if(AlertsList.FindIndex(m => Math.Abs(m - StepPrice) < 0.0000001) >= 0)
                             {
                                 alert = true;
+                                alertPrice = StepPrice;
                                 break;
                             }
                         }
@@ -350,12 +353,13 @@ namespace DorvoLor.Lib
                             if(AlertsList.FindIndex(m => Math.Abs(m - StepPrice) < 0.0000001) >= 0)
                             {
                                 alert = true;
+                                alertPrice = StepPrice;
                                 break;
                             }
                         }
                     }
                 }
-                return TriggerAlert(eventPrice, alert);
+                return TriggerAlert(alertPrice, alert);
             }
             catch (Exception ex)
             {
