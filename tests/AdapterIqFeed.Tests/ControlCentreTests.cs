@@ -41,7 +41,8 @@ namespace AdapterIqFeed.Tests
             File.WriteAllText(Path.Combine(folder, "Instruments.xml"),
                 "<settings><instruments><instrument genericSymbol=\"ES\" name=\"E-mini\" class=\"Future\" increment=\"0.25\" multiplier=\"1\" digits=\"2\" open=\"08:30\" close=\"15:15\">" +
                 "<mapping type=\"iqfeed\" symbol=\"@ES\" exchange=\"CME\" pricecorrection=\"1\" /></instrument></instruments>" +
-                "<setups><setup name=\"IQFEED\"><dom genericSymbol=\"ES\" expiryCode=\"H26\" expiryDate=\"202603\" defaultTradeSize=\"1\" /></setup></setups></settings>");
+                "<setups><setup name=\"IQFEED\"><dom genericSymbol=\"ES\" expiryCode=\"H26\" expiryDate=\"202603\" defaultTradeSize=\"1\" />" +
+                "<dom genericSymbol=\"ES\" expiryCode=\"M26\" expiryDate=\"202606\" defaultTradeSize=\"1\" /></setup></setups></settings>");
             var ticks = Path.Combine(folder, "ticks.csv");
             File.WriteAllLines(ticks, new[]
             {
@@ -218,6 +219,32 @@ namespace AdapterIqFeed.Tests
             // the stand-in reports "Not Connected" once its tick file is done
             Assert.True(ControlCentre.WaitUntil(() => _centre.AlertsAtFirstUpdate >= 0 && !connection.IsConnected));
             Assert.True(ControlCentre.WaitUntil(() => _centre.Alerts() == _centre.AlertsAtFirstUpdate + 1));
+        }
+
+        [Fact]
+        public void FeedAnswersALowerCaseTickerWithItsContractOnce()
+        {
+            // SubscriptionsHost's request to the feed for an instrument not yet subscribed
+            var reply = ControlCentre.Ask(ObjectFactory.GetInstance<SettingsBag>().GetString(SettingsKeys.InstRequestGWEndPoint), "Ticker=es|ExpiryDate=202606");
+
+            Assert.Contains("ESM26", reply);
+            Assert.Contains("202606", Assert.Single(reply.Split('|'), p => p.Split('=').Contains("ExpiryDate")));
+        }
+
+        [Fact]
+        public void NewConnectionToAFeedReportingNotConnectedPlaysNoAlertAndDisposes()
+        {
+            _centre.Request();
+            Assert.True(ControlCentre.WaitUntil(() => _centre.AlertsAtFirstUpdate >= 0 && _centre.Alerts() > _centre.AlertsAtFirstUpdate)); // "Not Connected"
+            var alerts = _centre.Alerts();
+            var fieldNames = new ManualResetEventSlim();
+            ObjectFactory.GetInstance<ILogger>().NewLogEvent += e => { if (e.LogMessage.Contains("FIELDNAMES,")) fieldNames.Set(); };
+
+            var connection = new IqFeedConnection(ObjectFactory.GetInstance<InstrumentManager>().GetInstruments());
+
+            Assert.True(fieldNames.Wait(TimeSpan.FromSeconds(20))); // its field selection is answered after its STATS message
+            Assert.Equal(alerts, _centre.Alerts()); // neither "established" nor "lost"
+            connection.Dispose();
         }
     }
 }

@@ -191,9 +191,14 @@ namespace AdapterIqFeed
             }
             catch (ZeroMQ.ZException ex)
             {
-                if (ex.ErrName == "ContextTerminated")
+                if (ex.ErrName == "ETERM")
                 {
                     this.publishSocket.Linger = new TimeSpan(0, 0, 0, 0, 5);
+                    this.publishSocket.Close();
+                }
+                else
+                {
+                    log.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
                     this.publishSocket.Close();
                 }
             }
@@ -214,7 +219,7 @@ namespace AdapterIqFeed
             {
                 var message = string.Empty;
                 message = this.AppendValue(message, subscription.Contract.Local, "Ticker");
-                message = this.AppendValue(message, subscription.Contract.Local, "ExpiryDate");
+                message = this.AppendValue(message, subscription.Contract.Local, "Local");
                 message = this.AppendValue(message, subscription.Contract.ExpiryCode, "ExpiryCode");
                 message = this.AppendValue(message, subscription.Contract.ExpiryDate, "ExpiryDate");
                 message = this.AppendValue(message, subscription.Contract.Increment.ToString(), "Increment");
@@ -460,7 +465,7 @@ namespace AdapterIqFeed
             /// <returns>A true or false statement.</returns>
             internal bool MatchesContract(IContract i)
             {
-                return i.GenericSymbol == this.Fields["Ticker"] && i.ExpiryDate == this.Fields["ExpiryDate"];
+                return i.GenericSymbol == this.Fields["Ticker"].ToUpper() && i.ExpiryDate == this.Fields["ExpiryDate"];
             }
         }
 

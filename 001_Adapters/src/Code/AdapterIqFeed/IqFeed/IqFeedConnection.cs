@@ -56,8 +56,9 @@ namespace AdapterIqFeed
 
         public void Dispose()
         {
-            socket.Disconnect(true);
-            socket.Dispose();
+            socket?.Disconnect(true);
+            socket?.Dispose();
+            socketLevel2?.Dispose();
         }
 
         private void SetUp(IEnumerable<IContract> symbols)
@@ -88,7 +89,6 @@ namespace AdapterIqFeed
                     {
                         logger.AddLog(LogEntryType.Debug, "Starting IQ Feed client");
                         process.Start();
-                        sent = true;
                     }
                     catch (Exception)
                     {
@@ -131,24 +131,22 @@ namespace AdapterIqFeed
             {
                 regK1 = Registry.CurrentUser.OpenSubKey(@"Software\SelreRel\SocketPrefs_eQuotePro_Exe");
 
-                if (regK1 == null) return intPortK;
-
                 switch (readKey)
                 {
                     case "IqFeedLevel1":
-                        value = regK1.GetValue("SocketPrefsPort1", "5300").ToString();
+                        value = (regK1?.GetValue("SocketPrefsPort1") ?? "5300").ToString();
                         break;
                     case "SocketPrefsPort2":
-                        value = regK1.GetValue("SocketPrefsPort2", "9200").ToString();
+                        value = (regK1?.GetValue("SocketPrefsPort2") ?? "9200").ToString();
                         break;
                     case "SocketPrefsPort3":
-                        value = regK1.GetValue("SocketPrefsPort3", "9300").ToString();
+                        value = (regK1?.GetValue("SocketPrefsPort3") ?? "9300").ToString();
                         break;
                     case "IqFeedLevel2":
-                        value = regK1.GetValue("SocketPrefsPort4", "9100").ToString();
+                        value = (regK1?.GetValue("SocketPrefsPort4") ?? "9100").ToString();
                         break;
                     case "SocketPrefsPort5":
-                        value = regK1.GetValue("SocketPrefsPort5", "9400").ToString();
+                        value = (regK1?.GetValue("SocketPrefsPort5") ?? "9400").ToString();
                         break;
                 }
                 intPortK = Convert.ToInt32(value);
@@ -276,7 +274,10 @@ namespace AdapterIqFeed
                         sTmp = string.Empty;
                     }
                 }
-                WaitForData("IqFeedLevel1");
+                if (nBytesRec > 0)
+                {
+                    WaitForData("IqFeedLevel1");
+                }
             }
             catch (Exception ex)
             {
@@ -310,7 +311,10 @@ namespace AdapterIqFeed
                         sTmp = string.Empty;
                     }
                 }
-                WaitForData("IqFeedLevel2");
+                if (nBytesRec > 0)
+                {
+                    WaitForData("IqFeedLevel2");
+                }
             }
             catch (Exception ex)
             {
@@ -357,7 +361,7 @@ namespace AdapterIqFeed
                         sent = true;
                     }
 
-                    if (!IsConnected && l.Contains("Connected"))
+                    if (!IsConnected && l.Contains(",Connected,"))
                     {
                         SetConnectionState(true);
 
