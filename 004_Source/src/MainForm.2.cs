@@ -770,7 +770,10 @@ namespace DorvoLor.Lib
                     midiOutput.SendNoteOff(primaryChannel, currentPitch, 0);
 
                     //Change instrument
-                    midiOutput.SendProgramChange(primaryChannel, (Instrument) BidInstrument);
+                    if (BidInstrument <= 127)
+                    {
+                        midiOutput.SendProgramChange(primaryChannel, (Instrument) BidInstrument);
+                    }
 
                     if (sender != null)
                     {
