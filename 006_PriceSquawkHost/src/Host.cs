@@ -244,15 +244,14 @@ namespace DorvoLor.UI
                           if (_child.InvokeRequired)
                           {
                               lock (_uiLock)
-                                  _child.BeginInvoke((MethodInvoker)(() => _child.Cleanup()));
+                                  _child.BeginInvoke((MethodInvoker)(() => { _child.Cleanup(); _child.Close(); }));
                           }
                           else
                           {
                               lock (_uiLock)
                                   _child.Cleanup();
+                              _child.Close();
                           }
-
-                          _child.Close();
                       }
                   
                   }

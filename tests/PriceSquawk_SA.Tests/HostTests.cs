@@ -193,9 +193,17 @@ namespace PriceSquawk_SA.Tests
             Assert.Contains("<Symbol>ES</Symbol>", details);
 
             var before = _centre.Window;
-            _centre.SendStatus("REMOVEID=42");
-            Assert.True(ControlCentre.Until(() => _centre.Window != null && _centre.Window != before && _centre.Window.IsInitialized,
-                                            () => _centre.SendMarket(5000, 1, 0)), "window rebuilt");
+            Control.CheckForIllegalCrossThreadCalls = true; // calls on the window from another thread fail, as on Windows
+            try
+            {
+                _centre.SendStatus("REMOVEID=42");
+                Assert.True(ControlCentre.Until(() => _centre.Window != null && _centre.Window != before && _centre.Window.IsInitialized,
+                                                () => _centre.SendMarket(5000, 1, 0)), "window rebuilt");
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
         }
         [Fact]
         public void HotkeyAddedInHotkeyForm_IsPublished()
