@@ -47,6 +47,7 @@ static class Program
         }
         catch (Exception e)
         {
+            if (log == null) throw;
             log.AddLog(LogEntryType.Error, MethodInfo.GetCurrentMethod(), e);
         }
     }
