@@ -35,7 +35,7 @@ namespace DorvoLor.UI
         private double _priorPrice;
         private string _friendlyName;
         private bool _frameClosed;
-        private readonly int _processId;
+        private readonly int _processId = Process.GetCurrentProcess().Id;
         private MidiSynth.MidiSynthPlayer _midiSynthPlayer;
         private int _depthLevel;
         private int _volumeCounter;
@@ -187,6 +187,8 @@ namespace DorvoLor.UI
                     var closeMessage = string.Empty;
                     closeMessage = AppendValuePair(closeMessage, _processId.ToString(), "REMOVEID");
                     _messageSocket.SendFrame(new ZFrame(closeMessage, Encoding.UTF8));
+                    // the message is sent in the background: give it time to leave before the process ends
+                    System.Threading.Thread.Sleep(1000);
                     Process.GetCurrentProcess().Kill();
                 }
             }
@@ -797,6 +799,10 @@ namespace DorvoLor.UI
                 {
                     _log.AddLog(LogEntryType.Debug, ResourceStringLoader.GetString(956719515));
                 }
+                if (settings.Dimensions == null)
+                    settings.Dimensions = new Dimensions { Top = _priorPosition.Y, Left = _priorPosition.X, Height = _priorSize.Height, Width = _priorSize.Width };
+                if (settings.DataGridLayout == null)
+                    settings.DataGridLayout = new List<ColumnOrderItem>();
 
                     DorvoLor.Lib.SettingsHandler.SettingsCollection coll =
                         new SettingsHandler.SettingsCollection

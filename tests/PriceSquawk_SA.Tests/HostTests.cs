@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -33,8 +35,14 @@ namespace PriceSquawk_SA.Tests
         public readonly List<string> Requests = new List<string>();
         public readonly List<string> Published = new List<string>();
         public readonly StringWriter Midi = new StringWriter();
+        public readonly Process Program;
 
-        public ControlCentre()
+        public ControlCentre() : this(null)
+        {
+        }
+
+        /// <param name="ownProcess">window settings, in place of the dimensions, for PriceSquawk_SA.exe started in a process of its own; null joins the Host here</param>
+        internal ControlCentre(string ownProcess)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -68,7 +76,13 @@ namespace PriceSquawk_SA.Tests
             Console.SetOut(TextWriter.Synchronized(Midi));
             var settings = "<ApplicationSettingCollection><BaseIp>127.0.0.1</BaseIp><BasePort>" + basePort + "</BasePort><HeartBeat>5000</HeartBeat>" +
                            "<LogPath>" + Path.GetTempPath() + "</LogPath><Symbol>ES</Symbol><ExpiryDate>03/2026</ExpiryDate><Description></Description>" +
-                           "<Dimensions><Top>0</Top><Left>0</Left><Height>740</Height><Width>280</Width></Dimensions></ApplicationSettingCollection>";
+                           (ownProcess ?? "<Dimensions><Top>0</Top><Left>0</Left><Height>740</Height><Width>280</Width></Dimensions>") + "</ApplicationSettingCollection>";
+            if (ownProcess != null)
+            {
+                Program = Process.Start(new ProcessStartInfo("mono", "PriceSquawk_SA.exe " + settings.EncodeMessageValue())
+                    { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
+                return;
+            }
             // as Program.Main joins it, with a message loop that the test run can end
             var program = new Thread(() =>
             {
@@ -135,9 +149,9 @@ namespace PriceSquawk_SA.Tests
             _status.Send(new ZFrame(message));
         }
 
-        public static bool Until(Func<bool> done, Action each = null)
+        public static bool Until(Func<bool> done, Action each = null, int tries = 200)
         {
-            for (int i = 0; i < 200 && !done(); i++)
+            for (int i = 0; i < tries && !done(); i++)
             {
                 if (each != null) each();
                 Thread.Sleep(50);
@@ -147,6 +161,12 @@ namespace PriceSquawk_SA.Tests
 
         public void Dispose()
         {
+            if (Program != null)
+            {
+                if (!Program.HasExited) Program.Kill();
+                _context.Dispose();
+                return;
+            }
             Window.Invoke((MethodInvoker)(() => Application.OpenForms.Cast<Form>().ToList().ForEach(form => form.Dispose())));
             _stopped = true;
             _context.Dispose();
@@ -222,6 +242,50 @@ namespace PriceSquawk_SA.Tests
                 dialog.Close();
             }));
             Assert.True(ControlCentre.Until(() => { lock (_centre.Published) return _centre.Published.Contains("Hotkey=" + dialog.Tag); }), "Hotkey=<action> published");
+        }
+    }
+
+    /// <summary>PriceSquawk_SA.exe in a process of its own, started with saved window settings (without dimensions) and closed as a user closes it.</summary>
+    public class HostProcessTests
+    {
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")] private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [DllImport("libX11")] private static extern int XFetchName(IntPtr display, IntPtr window, out string name);
+        [DllImport("libX11")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] clientMessage);
+        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>Asks the top-level windows whose title starts so to close (WM_DELETE_WINDOW, as a window manager's close button does).</summary>
+        private static void CloseWindows(string title)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero), root, parent, children;
+            int count;
+            XQueryTree(display, XDefaultRootWindow(display), out root, out parent, out children, out count);
+            for (int i = 0; i < count; i++)
+            {
+                var window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
+                string name;
+                if (XFetchName(display, window, out name) != 0 && name.StartsWith(title))
+                    XSendEvent(display, window, false, IntPtr.Zero, new long[24] { 33, 0, 1, (long)display, (long)window, (long)XInternAtom(display, "WM_PROTOCOLS", false), 32,
+                                                                                     (long)XInternAtom(display, "WM_DELETE_WINDOW", false), 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
+            }
+            XCloseDisplay(display);
+        }
+
+        [Fact]
+        public void SavedSettings_AreKeptAndClosingPublishesTheProcessId()
+        {
+            using (var centre = new ControlCentre("<Options /><NoteDuration>321</NoteDuration><TradeBidSound>Sell Female</TradeBidSound><TradeAskSound>Buy Female</TradeAskSound><AlertSound>Alert</AlertSound>"))
+            {
+                int polls = 0;
+                Assert.True(ControlCentre.Until(() => { lock (centre.Published) return centre.Published.Any(m => m.Contains("<NoteDuration>321</NoteDuration>")); },
+                                                () => { centre.SendMarket(5000, 1, 2); if (polls++ % 20 == 0) centre.SendStatus("1=GETDETAILS"); }, 1200), "saved note duration in the details");
+                var removal = "REMOVEID=" + centre.Program.Id + " ";
+                CloseWindows("ES");
+                Assert.True(centre.Program.WaitForExit(10000), "closed");
+                Assert.True(ControlCentre.Until(() => { lock (centre.Published) return centre.Published.Contains(removal); }), "removal of this process published");
+            }
         }
     }
 }
