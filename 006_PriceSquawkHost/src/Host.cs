@@ -188,7 +188,7 @@ namespace DorvoLor.UI
                     closeMessage = AppendValuePair(closeMessage, _processId.ToString(), "REMOVEID");
                     _messageSocket.SendFrame(new ZFrame(closeMessage, Encoding.UTF8));
                     // the message is sent in the background: give it time to leave before the process ends
-                    System.Threading.Thread.Sleep(1000);
+                    System.Threading.Thread.Sleep(3000);
                     Process.GetCurrentProcess().Kill();
                 }
             }
