@@ -59,13 +59,20 @@ namespace DorvoLor.Core.Tests
             Assert.Equal(string.Empty, dictionary.GetValue("3"));
         }
 
-        [Fact]
-        public void LoaderReadsContractsAndManagerFindsThem()
+        /// <summary>A new folder for the instrument file, with the iqfeed mapping as the connection.</summary>
+        private static string NewInstrumentFolder()
         {
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.PsFolderPath, folder);
             ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.ConnectionSetting, new ConnectionSetting { Mapping = "iqfeed" });
+            return folder;
+        }
+
+        [Fact]
+        public void LoaderReadsContractsAndManagerFindsThem()
+        {
+            var folder = NewInstrumentFolder();
             File.WriteAllText(Utils.GetInstrumentFilePath(ObjectFactory.GetInstance<SettingsBag>()),
                 "<settings><instruments>" +
                 "<instrument genericSymbol=\"ES\" name=\"E-mini\" class=\"Future\" increment=\"0.25\" multiplier=\"50\" digits=\"2\" open=\"08:30\" close=\"15:15\">" +
@@ -96,10 +103,7 @@ namespace DorvoLor.Core.Tests
         [Fact]
         public void LoaderAddsContractsToTheFileItWasGiven()
         {
-            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.PsFolderPath, folder);
-            ObjectFactory.GetInstance<SettingsBag>().SetValue(SettingsKeys.ConnectionSetting, new ConnectionSetting { Mapping = "iqfeed" });
+            var folder = NewInstrumentFolder();
             var path = Path.Combine(folder, "Symbols.xml");
             File.WriteAllText(path,
                 "<settings><instruments><instrument genericSymbol=\"ES\" class=\"Future\" increment=\"0.25\" multiplier=\"50\" digits=\"2\">" +
