@@ -79,8 +79,11 @@ namespace PriceSquawk_SA.Tests
                            (ownProcess ?? "<Dimensions><Top>0</Top><Left>0</Left><Height>740</Height><Width>280</Width></Dimensions>") + "</ApplicationSettingCollection>";
             if (ownProcess != null)
             {
-                Program = Process.Start(new ProcessStartInfo("mono", "PriceSquawk_SA.exe " + settings.EncodeMessageValue())
-                    { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
+                var start = new ProcessStartInfo("mono", "PriceSquawk_SA.exe " + settings.EncodeMessageValue())
+                    { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
+                // a home of its own, so the settings it saves (and its registry) are not those the other test runs read
+                start.EnvironmentVariables["HOME"] = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "home")).FullName;
+                Program = Process.Start(start);
                 return;
             }
             // as Program.Main joins it, with a message loop that the test run can end
