@@ -27,7 +27,7 @@ namespace AdapterIqFeed
         private IEnumerable<IContract> contracts;
         private readonly byte[] data = new byte[8096];
         private readonly byte[] dataLevel2 = new byte[8096];
-        private Dictionary<int, string> Indicies;
+        private Dictionary<int, string> fieldNames;
         private ILogger logger;
         private AsyncCallback pfnCallBack;
         private string pszBuffer = string.Empty;
@@ -36,7 +36,7 @@ namespace AdapterIqFeed
         private Socket socketLevel2;
         private bool watchReadLevel1 = true;
         private bool watchReadLevel2 = true;
-        private bool IQFeedContactorIsConnected;
+        private bool isConnected;
         private bool sent;
         private string strBid = "0";
         private string strAsk = "0";
@@ -47,11 +47,11 @@ namespace AdapterIqFeed
             SetUp(symbols);
         }
 
-        public bool IsConnected => IQFeedContactorIsConnected;
+        public bool IsConnected => isConnected;
 
         private void SetConnectionState(bool connected)
         {
-            IQFeedContactorIsConnected = connected;
+            isConnected = connected;
         }
 
         public void Dispose()
@@ -386,10 +386,10 @@ namespace AdapterIqFeed
                 {
                     var colTest = l.Split(',').ToList();
 
-                    Indicies = new Dictionary<int, string>();
+                    fieldNames = new Dictionary<int, string>();
                     for (int i = 2; i < colTest.Count; i++)
                     {
-                        Indicies.Add(i - 1, colTest[i]);
+                        fieldNames.Add(i - 1, colTest[i]);
                     }
                 }
 
@@ -415,7 +415,7 @@ namespace AdapterIqFeed
                 var ipEndPoint = new IPEndPoint(ip, level1Port);
                 socket.Connect(ipEndPoint);
                 WaitForData("IqFeedLevel1");
-                SendRequestToIQFeed("IqFeedLevel1", StringLookup.ba(-653284159));
+                SendRequestToIQFeed("IqFeedLevel1", StringLookup.GetString(-653284159));
 
                 if (QueueHandler == null)
                 {
@@ -446,16 +446,16 @@ namespace AdapterIqFeed
                     }
                 }
 
-                var name = sTmp[Indicies.First(a => a.Value == "Symbol").Key];
-                var price = double.Parse(sTmp[Indicies.First(a => a.Value == StringLookup.ba(-653285279)).Key], CultureInfo.InvariantCulture);
-                var open = sTmp[Indicies.First(a => a.Value == "Open").Key];
-                var volume = sTmp[Indicies.First(a => a.Value == "Most Recent Trade Size").Key].ToInt();
-                var bid = sTmp[Indicies.First(a => a.Value == StringLookup.ba(-653285355)).Key];
-                var ask = sTmp[Indicies.First(a => a.Value == StringLookup.ba(-653285345)).Key];
-                var operations = sTmp[Indicies.First(a => a.Value == "Change").Key];
-                var tradeTime = sTmp[Indicies.First(a => a.Value == "Most Recent Trade Time").Key].ToInt();
-                var bidSize = sTmp[Indicies.First(a => a.Value == "Bid Size").Key].ToInt();
-                var askSize = sTmp[Indicies.First(a => a.Value == "Ask Size").Key].ToInt();
+                var name = sTmp[fieldNames.First(a => a.Value == "Symbol").Key];
+                var price = double.Parse(sTmp[fieldNames.First(a => a.Value == StringLookup.GetString(-653285279)).Key], CultureInfo.InvariantCulture);
+                var open = sTmp[fieldNames.First(a => a.Value == "Open").Key];
+                var volume = sTmp[fieldNames.First(a => a.Value == "Most Recent Trade Size").Key].ToInt();
+                var bid = sTmp[fieldNames.First(a => a.Value == StringLookup.GetString(-653285355)).Key];
+                var ask = sTmp[fieldNames.First(a => a.Value == StringLookup.GetString(-653285345)).Key];
+                var operations = sTmp[fieldNames.First(a => a.Value == "Change").Key];
+                var tradeTime = sTmp[fieldNames.First(a => a.Value == "Most Recent Trade Time").Key].ToInt();
+                var bidSize = sTmp[fieldNames.First(a => a.Value == "Bid Size").Key].ToInt();
+                var askSize = sTmp[fieldNames.First(a => a.Value == "Ask Size").Key].ToInt();
 
                 IContract contract;
                 try
@@ -497,29 +497,29 @@ namespace AdapterIqFeed
                 {
                     if (c == 'C')
                     {
-                        var operationName = AppendHeader(header, "2", "4");
-                        operationName = AppendHeader(operationName, price.ToString(CultureInfo.InvariantCulture), "6");
-                        operationName = AppendHeader(operationName, bid, "87");
-                        operationName = AppendHeader(operationName, ask, "88");
-                        FeedLevel1Queue(price, volume, eventSymbol, operationName);
+                        var message = AppendHeader(header, "2", "4");
+                        message = AppendHeader(message, price.ToString(CultureInfo.InvariantCulture), "6");
+                        message = AppendHeader(message, bid, "87");
+                        message = AppendHeader(message, ask, "88");
+                        FeedLevel1Queue(price, volume, eventSymbol, message);
                     }
                     if (c == 'b')
                     {
-                        var operationName = AppendHeader(header, "0", "4");
-                        operationName = AppendHeader(operationName, bid, "6");
-                        operationName = AppendHeader(operationName, bid, "87");
-                        operationName = AppendHeader(operationName, ask, "88");
+                        var message = AppendHeader(header, "0", "4");
+                        message = AppendHeader(message, bid, "6");
+                        message = AppendHeader(message, bid, "87");
+                        message = AppendHeader(message, ask, "88");
                         strBid = bid;
-                        FeedLevel1Queue(price, bidSize, eventSymbol, operationName);
+                        FeedLevel1Queue(price, bidSize, eventSymbol, message);
                     }
                     if (c == 'a')
                     {
-                        var operationName = AppendHeader(header, "1", "4");
-                        operationName = AppendHeader(operationName, ask, "6");
-                        operationName = AppendHeader(operationName, bid, "87");
-                        operationName = AppendHeader(operationName, ask, "88");
+                        var message = AppendHeader(header, "1", "4");
+                        message = AppendHeader(message, ask, "6");
+                        message = AppendHeader(message, bid, "87");
+                        message = AppendHeader(message, ask, "88");
                         strAsk = ask;
-                        FeedLevel1Queue(price, askSize, eventSymbol, operationName);
+                        FeedLevel1Queue(price, askSize, eventSymbol, message);
                     }
                 }
             }
@@ -529,11 +529,11 @@ namespace AdapterIqFeed
             }
         }
 
-        private void FeedLevel1Queue(double price, int volume, string eventSymbol, string operationName)
+        private void FeedLevel1Queue(double price, int volume, string eventSymbol, string message)
         {
             try
             {
-                var op = operationName.Trim().Replace(' ', '|');
+                var op = message.Trim().Replace(' ', '|');
                 var messageItem = new MessageItem('2', eventSymbol, '0', op, price)
                 {
                    Volume = volume

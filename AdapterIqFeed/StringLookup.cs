@@ -5,7 +5,7 @@ namespace AdapterIqFeed
     /// </summary>
     internal static class StringLookup
     {
-        internal static string ba(int id)
+        internal static string GetString(int id)
         {
             switch (id)
             {
