@@ -6,9 +6,7 @@ namespace DorvoLor.Logger.Logging
     {
         public LogEvent()
         {
-            var time = DateTime.UtcNow;
-            time = time.ToLocalTime();
-            Time = time.ToLocalTime();
+            Time = DateTime.UtcNow.ToLocalTime();
         }
 
         public DateTime Time { get; private set; }

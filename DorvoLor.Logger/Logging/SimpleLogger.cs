@@ -40,9 +40,8 @@ namespace DorvoLor.Logger.Logging
                 {
                     if (method.DeclaringType != null)
                     {
-                        var ex = exception;
                         var fullName = method.DeclaringType.FullName + "." + method.Name;
-                        if (ex != null) AddLog(logEntryType, fullName + ":" + ex.Message);
+                        if (exception != null) AddLog(logEntryType, fullName + ":" + exception.Message);
                     }
                 }
                 else
