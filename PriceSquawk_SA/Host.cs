@@ -28,7 +28,7 @@ namespace DorvoLor.UI
         private readonly ZSocket _messageSocket;
         private IContract _instrument;
         private string _instrumentSearchCriteria;
-        private bool _sharedTrade;
+        private bool _rebuildOnClose;
         private MainForm _child;
         private readonly SettingsHandler.SettingsCollection _prefs;
         private double _currentPrice;
@@ -42,7 +42,7 @@ namespace DorvoLor.UI
         private double _increment;
         private double _itemIncrement;
         private readonly object _uiLock = new object();
-        private List<string> _pendingSynthRequest = new List<string>();
+        private List<string> _removedProcessIds = new List<string>();
         private Size _priorSize = new Size(280, 740);
         private Point _priorPosition = new Point(0, 0);
         private MainForm.Platform _platform = MainForm.Platform.Shrew;
@@ -173,14 +173,14 @@ namespace DorvoLor.UI
         {
             try
             {
-                if (_sharedTrade)
+                if (_rebuildOnClose)
                 {
                     _log.AddLog(LogEntryType.Status, "Disposing of previous instance of user interface prior to creation of new instance.");
                     _child = new MainForm();
                     _child.Text = _friendlyName;
                     _child.FormClosed += ChildFormClosed;
                     InitialiseForm(_currentPrice);
-                    _sharedTrade = false;
+                    _rebuildOnClose = false;
                 }
                 else
                 {
@@ -237,11 +237,11 @@ namespace DorvoLor.UI
                   {
                       var processId = message.ToMessageDictionary()["REMOVEID"];
                       
-                      _pendingSynthRequest = processId.Split(',').ToList();
+                      _removedProcessIds = processId.Split(',').ToList();
                       
-                      if (_pendingSynthRequest.Count > 0)
+                      if (_removedProcessIds.Count > 0)
                       {
-                          _sharedTrade = true;
+                          _rebuildOnClose = true;
 
                           if (_child.InvokeRequired)
                           {
@@ -379,8 +379,8 @@ namespace DorvoLor.UI
                 var bag = ObjectFactory.GetInstance<SettingsBag>();
 
                 // Read in required subset of settings from xml settings
-                var baseIp = settingsValue.GetElementValue(ResourceStringLoader.GetString(956720436));
-                var basePort = settingsValue.GetElementValue(ResourceStringLoader.GetString(956720391));
+                var symbol = settingsValue.GetElementValue(ResourceStringLoader.GetString(956720436));
+                var expiryDate = settingsValue.GetElementValue(ResourceStringLoader.GetString(956720391));
 
                 _ip = ResourceStringLoader.GetString(956721006) + settingsValue.GetElementValue(ResourceStringLoader.GetString(956720993));
 
@@ -397,7 +397,7 @@ namespace DorvoLor.UI
 
                 SetPortSettings(bag);
 
-                _instrumentSearchCriteria = GetInstrumentMarketDataSource(baseIp, basePort);
+                _instrumentSearchCriteria = GetInstrumentMarketDataSource(symbol, expiryDate);
                 return _instrumentSearchCriteria;
             }
             catch (Exception ex)
@@ -436,9 +436,9 @@ namespace DorvoLor.UI
         /// <summary>
         /// Requests the instrument metadata and registers the instrument with the instrument manager
         /// </summary>
-        /// <param name="baseIp"></param>
-        /// <param name="basePort"></param>
-        private string GetInstrumentMarketDataSource(string baseIp, string basePort)
+        /// <param name="symbol"></param>
+        /// <param name="expiryDate"></param>
+        private string GetInstrumentMarketDataSource(string symbol, string expiryDate)
         {
             try
             {
@@ -448,10 +448,10 @@ namespace DorvoLor.UI
                     IContract instrument;
                     var searchContract =
                         new Future();
-                    searchContract.Symbol = baseIp;
-                    searchContract.ExpiryDate = basePort;
+                    searchContract.Symbol = symbol;
+                    searchContract.ExpiryDate = expiryDate;
 
-                    var searchString = string.Format(ResourceStringLoader.GetString(956720944), baseIp, basePort);
+                    var searchString = string.Format(ResourceStringLoader.GetString(956720944), symbol, expiryDate);
                     // Connect to instrument registry port and send along the request to load instrument metadata
                     contractSocket.Connect(ObjectFactory.GetInstance<SettingsBag>().GetString(SettingsKeys.RequestSubscription));
                     contractSocket.SendFrame(new ZFrame(searchString, Encoding.UTF8));
@@ -461,7 +461,7 @@ namespace DorvoLor.UI
                     _log.AddLog(LogEntryType.Status, contractSettings);
                     IDictionary<string, string> metadataProperties = contractSettings.ToMessageDictionary();
 
-                    string exchange = metadataProperties[ResourceStringLoader.GetString(956720543)];
+                    string requestId = metadataProperties[ResourceStringLoader.GetString(956720543)];
 
                     instrument = searchContract;
                     instrument.Exchange = (metadataProperties.ContainsKey("Exchange")) ? metadataProperties["Exchange"] : "MelsaFen";
@@ -482,13 +482,13 @@ namespace DorvoLor.UI
                     {
                         if (!(string.IsNullOrEmpty(instrument.Local)))
                         {
-                            _log.AddLog(LogEntryType.Debug, "Updating instrument manager with instrument: " + exchange);
+                            _log.AddLog(LogEntryType.Debug, "Updating instrument manager with instrument: " + requestId);
                             instrumentManager.Add(instrument);
                             _instrument = instrument;
                         }
                     }
 
-                    return exchange;
+                    return requestId;
                 }
                 finally 
                 {
@@ -515,10 +515,10 @@ namespace DorvoLor.UI
                 var volume = Double.Parse(marketMessage[ResourceStringLoader.GetString(956719384)], System.Globalization.CultureInfo.InvariantCulture);
                 var askPrice = Double.Parse(marketMessage[ResourceStringLoader.GetString(956719376)], System.Globalization.CultureInfo.InvariantCulture);
                 var bidPrice = Double.Parse(marketMessage[ResourceStringLoader.GetString(956719591)], System.Globalization.CultureInfo.InvariantCulture);
-                int MoveOffset = marketMessage["MoveOffset"].ToInt();
+                int moveOffset = marketMessage["MoveOffset"].ToInt();
                 var side = marketMessage[ResourceStringLoader.GetString(956719606)].ToInt();
 
-                switch (MoveOffset)
+                switch (moveOffset)
                 {
                     case 10:  //Reset
                         _vpStopwatch.Reset();
@@ -542,7 +542,7 @@ namespace DorvoLor.UI
 
                         lock (_uiLock)
                         {
-                            if (MoveOffset == 2) //Tick
+                            if (moveOffset == 2) //Tick
                             {
                                 if (_child.InvokeRequired)
                                     _child.BeginInvoke((MethodInvoker)(() => _child.UpdateTickData(price, volume, bidPrice, askPrice, side)));
@@ -551,7 +551,7 @@ namespace DorvoLor.UI
                             }
                             else //Depth
                             {
-                                int depthIndex = GetMoveOffset(price, MoveOffset);
+                                int depthIndex = GetMoveOffset(price, moveOffset);
 
                                 if (_child.InvokeRequired)
                                     _child.BeginInvoke((MethodInvoker)(() => _child.UpdateDepthData(depthIndex, price, (int)volume)));
@@ -880,12 +880,12 @@ namespace DorvoLor.UI
         {
            return
                 settings.DataGridLayout.Select(
-                    job => new MainForm.ColumnOrderItem
+                    column => new MainForm.ColumnOrderItem
                     {
-                        ColumnIndex = job.ColumnIndex,
-                                DisplayIndex = job.DisplayIndex,
-                                Visible = job.Visible,
-                                Width = job.Width
+                        ColumnIndex = column.ColumnIndex,
+                                DisplayIndex = column.DisplayIndex,
+                                Visible = column.Visible,
+                                Width = column.Width
                             }).ToList();
                         
         }
