@@ -38,14 +38,14 @@ internal sealed class LocalizedResources {
     /// <summary>
     ///   Looks up a localized string.
     /// </summary>
-    internal static string GetText() {
+    internal static string GetAppName() {
         return GetResourceManager().GetString("app_name", resourceCulture);
     }
     
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetPrimaryBitmap() {
+    internal static System.Drawing.Bitmap GetRefreshBitmap() {
         object obj = GetResourceManager().GetObject("refresh", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -53,7 +53,7 @@ internal sealed class LocalizedResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetSecondaryBitmap() {
+    internal static System.Drawing.Bitmap GetSettingsBitmap() {
         object obj = GetResourceManager().GetObject("settings", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
