@@ -20,7 +20,7 @@ using System.Xml.Linq;
 using ZeroMQ;
 using DorvoLor.Core;
 using CC = DorvoLor.Core;
-using DorvoLor.Core.Logging;
+using DorvoLor.Logger.Logging;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -30,7 +30,7 @@ namespace DorvoLor.UI
     {
         private static string _baseIp;
         private readonly object _padLock = new object();
-        private static CC.Logging.ILogger _logger;
+        private static ILogger _logger;
         private ZSocket _socketAppMsgOut;
         private CC.IContract _contract;
 
@@ -66,7 +66,7 @@ namespace DorvoLor.UI
             {
                 var cfg = ObjectFactory.GetInstance<CC.SettingsBag>();
 
-                _logger = ObjectFactory.GetInstance<CC.Logging.ILogger>();
+                _logger = ObjectFactory.GetInstance<ILogger>();
               
 
                 var content = XElement.Parse(settings.Replace('\'', '\"'));
