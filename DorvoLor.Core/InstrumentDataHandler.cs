@@ -181,7 +181,7 @@ namespace DorvoLor.Core
                 {
                     var size = content["7"].ToDouble();
 
-                    int abbTime = -1; //if there is no source/abbtime, use the time from instrument datacenter
+                    int direction = -1; //if there is no source/abbtime, use the time from instrument datacenter
                     if (content.ContainsKey("87"))
                     {
                         _bestBid = content["87"].ToDecimal(); 
@@ -198,9 +198,9 @@ namespace DorvoLor.Core
                     var msgType = 0;
                     msgType = content["4"].ToInt();
                     if (content.ContainsKey("86"))
-                        abbTime = content["86"].ToInt();
+                        direction = content["86"].ToInt();
 
-                    _tradeContainer.AddTradeInfo(price, size, _bestBid, _bestAsk, msgType, abbTime);
+                    _tradeContainer.AddTradeInfo(price, size, _bestBid, _bestAsk, msgType, direction);
                 }
             }
             catch (Exception)
