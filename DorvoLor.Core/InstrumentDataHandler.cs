@@ -195,8 +195,7 @@ namespace DorvoLor.Core
                             _bestAsk *= _instrument.Multiplier;
                     }
 
-                    var msgType = 0;
-                    msgType = content["4"].ToInt();
+                    var msgType = content["4"].ToInt();
                     if (content.ContainsKey("86"))
                         direction = content["86"].ToInt();
 
