@@ -292,9 +292,9 @@ namespace DorvoLor.UI {
 
         private bool IsDuplicateMap() {
             try {
-                var found = instruments.FirstOrDefault(x => x.GenericSymbol == bContract.GenericSymbol &&
-                                                     x.ExpiryDate == bContract.ExpiryDate &&
-                                                     x.ExpiryCode == bContract.ExpiryCode);
+                var found = instruments.FirstOrDefault(x => x.GenericSymbol == ContractFromForm.GenericSymbol &&
+                                                     x.ExpiryDate == ContractFromForm.ExpiryDate &&
+                                                     x.ExpiryCode == ContractFromForm.ExpiryCode);
                 return found != null;
             } catch (Exception ex) {
                 logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
@@ -302,7 +302,7 @@ namespace DorvoLor.UI {
             return false;
         }
 
-        private IContract bContract {
+        private IContract ContractFromForm {
             get {
                 IContract reval = null;
                 try {
@@ -348,7 +348,7 @@ namespace DorvoLor.UI {
         private void Button1Click(object sender, EventArgs e) {
             try {
                 if (ToggleForm() >= 2) {
-                    var contract = bContract;
+                    var contract = ContractFromForm;
                     var contractAdded = loader.AddNewContract(contract);
                     var instrumentSaveStatus = loader.AddNewInstrument(contract);
                     loader.SaveInstruments();
@@ -388,7 +388,7 @@ namespace DorvoLor.UI {
         private void Button2Click(object sender, EventArgs e) {
             try {
                 if (ToggleForm() >= 2) {
-                    var contract = bContract;
+                    var contract = ContractFromForm;
                     var instrumentUpdated = loader.UpdateInstrument(contract);
                     var contractUpdated = loader.UpdateContract(contract);
                     loader.SaveInstruments();
@@ -418,7 +418,7 @@ namespace DorvoLor.UI {
         private void Button3Click(object sender, EventArgs e) {
             try {
                 if (ToggleForm() >= 1) {
-                    var contract = bContract;
+                    var contract = ContractFromForm;
                     var matching = loader.Config.Descendants("dom")
                                         .Where(x => (x.Attribute("genericSymbol").Value.ToUpper().Equals(contract.GenericSymbol.ToUpper()) ||
                                                      contract.GenericSymbol.Equals("*")) &&
