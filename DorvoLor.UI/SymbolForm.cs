@@ -256,7 +256,7 @@ namespace DorvoLor.UI {
             }
         }
 
-        private int ToggleForm() {
+        private int CountFilledSections() {
             try {
                 var counter = 0;
                 var requiresExpiry = classComboBox.SelectedItem.Equals(ResourceLoader.LookupString(1585403109));
@@ -347,7 +347,7 @@ namespace DorvoLor.UI {
 
         private void Button1Click(object sender, EventArgs e) {
             try {
-                if (ToggleForm() >= 2) {
+                if (CountFilledSections() >= 2) {
                     var contract = ContractFromForm;
                     var contractAdded = loader.AddNewContract(contract);
                     var instrumentSaveStatus = loader.AddNewInstrument(contract);
@@ -387,7 +387,7 @@ namespace DorvoLor.UI {
 
         private void Button2Click(object sender, EventArgs e) {
             try {
-                if (ToggleForm() >= 2) {
+                if (CountFilledSections() >= 2) {
                     var contract = ContractFromForm;
                     var instrumentUpdated = loader.UpdateInstrument(contract);
                     var contractUpdated = loader.UpdateContract(contract);
@@ -417,7 +417,7 @@ namespace DorvoLor.UI {
 
         private void Button3Click(object sender, EventArgs e) {
             try {
-                if (ToggleForm() >= 1) {
+                if (CountFilledSections() >= 1) {
                     var contract = ContractFromForm;
                     var matching = loader.Config.Descendants("dom")
                                         .Where(x => (x.Attribute("genericSymbol").Value.ToUpper().Equals(contract.GenericSymbol.ToUpper()) ||
@@ -517,7 +517,7 @@ namespace DorvoLor.UI {
             nameTextBox.TabIndex = 0;
             nameTextBox.Validated += (sender, e) => {
                 try {
-                    ToggleForm();
+                    CountFilledSections();
                 } catch (Exception ex) {
                     logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
                 }
