@@ -15,7 +15,7 @@ namespace DorvoLor.UI {
         private static ILogger logger;
         private List<IContract> instruments;
         private readonly InstrumentLoader loader;
-        private bool showingSymbol;
+        private bool fieldsCleared;
         private System.ComponentModel.IContainer components;
         private TextBox nameTextBox;
         private Label nameLabel;
@@ -190,11 +190,11 @@ namespace DorvoLor.UI {
             try {
                 if (currentIdx > -1) {
                     GetDetails(currentIdx);
-                    showingSymbol = false;
+                    fieldsCleared = false;
                 } else {
-                    if (!showingSymbol) {
+                    if (!fieldsCleared) {
                         ClearFields();
-                        showingSymbol = true;
+                        fieldsCleared = true;
                     }    
                 }
             } catch (Exception ex) {
