@@ -107,7 +107,7 @@ namespace DorvoLor.UI {
 
                 LoadAutoCompleteDataSource();
 
-                var symbols = new[] {
+                var increments = new[] {
                     ResourceLoader.LookupString(1585403542), ResourceLoader.LookupString(1585403526), ResourceLoader.LookupString(1585403255),
                     ResourceLoader.LookupString(1585403257), ResourceLoader.LookupString(1585403242), ResourceLoader.LookupString(1585403228),
                     ResourceLoader.LookupString(1585403215), ResourceLoader.LookupString(1585403185), ResourceLoader.LookupString(1585403172),
@@ -137,9 +137,9 @@ namespace DorvoLor.UI {
                 classComboBox.Items.Add(ResourceLoader.LookupString(1585400669));
                 classComboBox.Items.Add(ResourceLoader.LookupString(1585400655));
                 classComboBox.SelectedIndex = 0;
-                for (int i = 0; i < symbols.Length; i++) {
-                    var symbol = symbols[i];
-                    incrementComboBox.Items.Add(symbol);
+                for (int i = 0; i < increments.Length; i++) {
+                    var increment = increments[i];
+                    incrementComboBox.Items.Add(increment);
                 }
 
                 nameTextBox.Validated += (sender, e) => {
