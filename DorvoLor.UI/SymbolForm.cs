@@ -425,14 +425,14 @@ namespace DorvoLor.UI {
                                                     (x.Attribute("expiryCode").Value.Equals(contract.ExpiryCode) || contract.ExpiryCode.Equals("*")) &&
                                                     (x.Attribute("expiryDate").Value.Equals(contract.ExpiryDate) || contract.ExpiryDate.Equals("*")) &&
                                                     x.Parent.Attribute("name").Value.ToUpper().Equals(currentMapping.ToUpper()));
-                    var fields = matching.Count();
+                    var removedCount = matching.Count();
                     matching.ToList().ForEach(x => x.Remove());
                     loader.SaveInstruments();
                     var settingsBag = StructureMap.ObjectFactory.GetInstance<SettingsBag>();
                     LoadData(settingsBag);
-                    if (fields > 0) {
+                    if (removedCount > 0) {
                         MessageBox.Show(string.Format("Removed\n\n{0}\nsymbol: '{1}' expiry: '{2}', expiry code: '{3}' import it!",
-                                                      fields, contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode), "Remove Symbol");
+                                                      removedCount, contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode), "Remove Symbol");
                     } else {
                         MessageBox.Show(string.Format("Symbol '{0}' Expiry date '{1}' and code '{2}' could not be removed!",
                                                                  contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode),
