@@ -49,8 +49,8 @@ namespace DorvoLor.UI {
         private DataGridViewTextBoxColumn exchangeColumn;
         private DataGridViewTextBoxColumn multiplierColumn;
         private ComboBox dateComboBox;
-        private readonly AutoCompleteStringCollection autoCompleteTextCollection = new AutoCompleteStringCollection();
-        private readonly AutoCompleteStringCollection mapCompleteTextCollection = new AutoCompleteStringCollection();
+        private readonly AutoCompleteStringCollection nameCompleteTextCollection = new AutoCompleteStringCollection();
+        private readonly AutoCompleteStringCollection symbolCompleteTextCollection = new AutoCompleteStringCollection();
         private string currentMapping = string.Empty;
 
         public SymbolForm() {
@@ -71,17 +71,17 @@ namespace DorvoLor.UI {
         private void LoadAutoCompleteDataSource() {
             try {
                 foreach (IContract contract in instruments) {
-                    if (!mapCompleteTextCollection.Contains(contract.GenericSymbol)) {
-                        mapCompleteTextCollection.Add(contract.GenericSymbol);
+                    if (!symbolCompleteTextCollection.Contains(contract.GenericSymbol)) {
+                        symbolCompleteTextCollection.Add(contract.GenericSymbol);
                     }
                 }
                 foreach (IContract contract in instruments) {
-                    if (!autoCompleteTextCollection.Contains(contract.Name)) {
-                        autoCompleteTextCollection.Add(contract.Name);
+                    if (!nameCompleteTextCollection.Contains(contract.Name)) {
+                        nameCompleteTextCollection.Add(contract.Name);
                     }
                 }
-                mapTextBox.AutoCompleteCustomSource = autoCompleteTextCollection;
-                nameTextBox.AutoCompleteCustomSource = mapCompleteTextCollection;
+                mapTextBox.AutoCompleteCustomSource = nameCompleteTextCollection;
+                nameTextBox.AutoCompleteCustomSource = symbolCompleteTextCollection;
             } catch (Exception ex) {
                 logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
             }
