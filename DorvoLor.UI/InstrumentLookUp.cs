@@ -44,7 +44,7 @@ namespace DorvoLor.UI
 
     private ComboBox expiryDate_ComboBox;
 
-    private string instrumentType = string.Empty;
+    private string listedSymbol = string.Empty;
 
     private AutoCompleteStringCollection source = new AutoCompleteStringCollection();
     #endregion
@@ -92,7 +92,7 @@ namespace DorvoLor.UI
       try
       {
         // Only change our expiry dates if the value has changed
-        if (!instrumentType.Equals(this.Name_TextBox.Text.ToUpper()))
+        if (!listedSymbol.Equals(this.Name_TextBox.Text.ToUpper()))
         {
           var instrument =
             this.instruments.Where(x => x.GenericSymbol.ToUpper().Equals(this.Name_TextBox.Text.ToUpper()));
@@ -115,7 +115,7 @@ namespace DorvoLor.UI
           }
 
           // Update our trigger value
-          this.instrumentType = this.Name_TextBox.Text.ToUpper();
+          this.listedSymbol = this.Name_TextBox.Text.ToUpper();
         }
       }
       catch (Exception exception)
