@@ -94,9 +94,9 @@ namespace DorvoLor.UI
         // Only change our expiry dates if the value has changed
         if (!listedSymbol.Equals(this.Name_TextBox.Text.ToUpper()))
         {
-          var instrument =
+          var contracts =
             this.instruments.Where(x => x.GenericSymbol.ToUpper().Equals(this.Name_TextBox.Text.ToUpper()));
-          var sorted = instrument.OrderBy(a => a.ExpiryDate).Select(x => x.ExpiryDate);
+          var sorted = contracts.OrderBy(a => a.ExpiryDate).Select(x => x.ExpiryDate);
           IList<string> enumerable = sorted as IList<string> ?? sorted.ToList();
           if (enumerable.Any())
           {
