@@ -306,7 +306,7 @@ namespace DorvoLor.UI {
             get {
                 IContract reval = null;
                 try {
-                    var l = new Future {
+                    reval = new Future {
                         GenericSymbol = nameTextBox.Text,
                         Name = mapTextBox.Text,
                         ExpiryDate = dateComboBox.Text,
@@ -321,8 +321,6 @@ namespace DorvoLor.UI {
                         Exchange = detailsGridView.Rows[0].Cells[2].Value.ToString(),
                         PriceCorrection = 1
                     };
-
-                    reval = l;
 
                 } catch (Exception ex) {
                     logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
