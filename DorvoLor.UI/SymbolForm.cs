@@ -15,7 +15,7 @@ namespace DorvoLor.UI {
         private static ILogger logger;
         private List<IContract> instruments;
         private readonly InstrumentLoader loader;
-        private bool showingSymbol;
+        private bool fieldsCleared;
         private System.ComponentModel.IContainer components;
         private TextBox nameTextBox;
         private Label nameLabel;
@@ -49,8 +49,8 @@ namespace DorvoLor.UI {
         private DataGridViewTextBoxColumn exchangeColumn;
         private DataGridViewTextBoxColumn multiplierColumn;
         private ComboBox dateComboBox;
-        private readonly AutoCompleteStringCollection autoCompleteTextCollection = new AutoCompleteStringCollection();
-        private readonly AutoCompleteStringCollection mapCompleteTextCollection = new AutoCompleteStringCollection();
+        private readonly AutoCompleteStringCollection nameCompleteTextCollection = new AutoCompleteStringCollection();
+        private readonly AutoCompleteStringCollection symbolCompleteTextCollection = new AutoCompleteStringCollection();
         private string currentMapping = string.Empty;
 
         public SymbolForm() {
@@ -71,17 +71,17 @@ namespace DorvoLor.UI {
         private void LoadAutoCompleteDataSource() {
             try {
                 foreach (IContract contract in instruments) {
-                    if (!mapCompleteTextCollection.Contains(contract.GenericSymbol)) {
-                        mapCompleteTextCollection.Add(contract.GenericSymbol);
+                    if (!symbolCompleteTextCollection.Contains(contract.GenericSymbol)) {
+                        symbolCompleteTextCollection.Add(contract.GenericSymbol);
                     }
                 }
                 foreach (IContract contract in instruments) {
-                    if (!autoCompleteTextCollection.Contains(contract.Name)) {
-                        autoCompleteTextCollection.Add(contract.Name);
+                    if (!nameCompleteTextCollection.Contains(contract.Name)) {
+                        nameCompleteTextCollection.Add(contract.Name);
                     }
                 }
-                mapTextBox.AutoCompleteCustomSource = autoCompleteTextCollection;
-                nameTextBox.AutoCompleteCustomSource = mapCompleteTextCollection;
+                mapTextBox.AutoCompleteCustomSource = nameCompleteTextCollection;
+                nameTextBox.AutoCompleteCustomSource = symbolCompleteTextCollection;
             } catch (Exception ex) {
                 logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
             }
@@ -107,7 +107,7 @@ namespace DorvoLor.UI {
 
                 LoadAutoCompleteDataSource();
 
-                var symbols = new[] {
+                var increments = new[] {
                     ResourceLoader.LookupString(1585403542), ResourceLoader.LookupString(1585403526), ResourceLoader.LookupString(1585403255),
                     ResourceLoader.LookupString(1585403257), ResourceLoader.LookupString(1585403242), ResourceLoader.LookupString(1585403228),
                     ResourceLoader.LookupString(1585403215), ResourceLoader.LookupString(1585403185), ResourceLoader.LookupString(1585403172),
@@ -137,9 +137,9 @@ namespace DorvoLor.UI {
                 classComboBox.Items.Add(ResourceLoader.LookupString(1585400669));
                 classComboBox.Items.Add(ResourceLoader.LookupString(1585400655));
                 classComboBox.SelectedIndex = 0;
-                for (int i = 0; i < symbols.Length; i++) {
-                    var symbol = symbols[i];
-                    incrementComboBox.Items.Add(symbol);
+                for (int i = 0; i < increments.Length; i++) {
+                    var increment = increments[i];
+                    incrementComboBox.Items.Add(increment);
                 }
 
                 nameTextBox.Validated += (sender, e) => {
@@ -190,11 +190,11 @@ namespace DorvoLor.UI {
             try {
                 if (currentIdx > -1) {
                     GetDetails(currentIdx);
-                    showingSymbol = false;
+                    fieldsCleared = false;
                 } else {
-                    if (!showingSymbol) {
+                    if (!fieldsCleared) {
                         ClearFields();
-                        showingSymbol = true;
+                        fieldsCleared = true;
                     }    
                 }
             } catch (Exception ex) {
@@ -256,7 +256,7 @@ namespace DorvoLor.UI {
             }
         }
 
-        private int ToggleForm() {
+        private int CountFilledSections() {
             try {
                 var counter = 0;
                 var requiresExpiry = classComboBox.SelectedItem.Equals(ResourceLoader.LookupString(1585403109));
@@ -292,9 +292,9 @@ namespace DorvoLor.UI {
 
         private bool IsDuplicateMap() {
             try {
-                var found = instruments.FirstOrDefault(x => x.GenericSymbol == bContract.GenericSymbol &&
-                                                     x.ExpiryDate == bContract.ExpiryDate &&
-                                                     x.ExpiryCode == bContract.ExpiryCode);
+                var found = instruments.FirstOrDefault(x => x.GenericSymbol == ContractFromForm.GenericSymbol &&
+                                                     x.ExpiryDate == ContractFromForm.ExpiryDate &&
+                                                     x.ExpiryCode == ContractFromForm.ExpiryCode);
                 return found != null;
             } catch (Exception ex) {
                 logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
@@ -302,11 +302,11 @@ namespace DorvoLor.UI {
             return false;
         }
 
-        private IContract bContract {
+        private IContract ContractFromForm {
             get {
                 IContract reval = null;
                 try {
-                    var l = new Future {
+                    reval = new Future {
                         GenericSymbol = nameTextBox.Text,
                         Name = mapTextBox.Text,
                         ExpiryDate = dateComboBox.Text,
@@ -321,8 +321,6 @@ namespace DorvoLor.UI {
                         Exchange = detailsGridView.Rows[0].Cells[2].Value.ToString(),
                         PriceCorrection = 1
                     };
-
-                    reval = l;
 
                 } catch (Exception ex) {
                     logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
@@ -347,8 +345,8 @@ namespace DorvoLor.UI {
 
         private void Button1Click(object sender, EventArgs e) {
             try {
-                if (ToggleForm() >= 2) {
-                    var contract = bContract;
+                if (CountFilledSections() >= 2) {
+                    var contract = ContractFromForm;
                     var contractAdded = loader.AddNewContract(contract);
                     var instrumentSaveStatus = loader.AddNewInstrument(contract);
                     loader.SaveInstruments();
@@ -387,8 +385,8 @@ namespace DorvoLor.UI {
 
         private void Button2Click(object sender, EventArgs e) {
             try {
-                if (ToggleForm() >= 2) {
-                    var contract = bContract;
+                if (CountFilledSections() >= 2) {
+                    var contract = ContractFromForm;
                     var instrumentUpdated = loader.UpdateInstrument(contract);
                     var contractUpdated = loader.UpdateContract(contract);
                     loader.SaveInstruments();
@@ -417,22 +415,22 @@ namespace DorvoLor.UI {
 
         private void Button3Click(object sender, EventArgs e) {
             try {
-                if (ToggleForm() >= 1) {
-                    var contract = bContract;
+                if (CountFilledSections() >= 1) {
+                    var contract = ContractFromForm;
                     var matching = loader.Config.Descendants("dom")
                                         .Where(x => (x.Attribute("genericSymbol").Value.ToUpper().Equals(contract.GenericSymbol.ToUpper()) ||
                                                      contract.GenericSymbol.Equals("*")) &&
                                                     (x.Attribute("expiryCode").Value.Equals(contract.ExpiryCode) || contract.ExpiryCode.Equals("*")) &&
                                                     (x.Attribute("expiryDate").Value.Equals(contract.ExpiryDate) || contract.ExpiryDate.Equals("*")) &&
                                                     x.Parent.Attribute("name").Value.ToUpper().Equals(currentMapping.ToUpper()));
-                    var fields = matching.Count();
+                    var removedCount = matching.Count();
                     matching.ToList().ForEach(x => x.Remove());
                     loader.SaveInstruments();
                     var settingsBag = StructureMap.ObjectFactory.GetInstance<SettingsBag>();
                     LoadData(settingsBag);
-                    if (fields > 0) {
+                    if (removedCount > 0) {
                         MessageBox.Show(string.Format("Removed\n\n{0}\nsymbol: '{1}' expiry: '{2}', expiry code: '{3}' import it!",
-                                                      fields, contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode), "Remove Symbol");
+                                                      removedCount, contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode), "Remove Symbol");
                     } else {
                         MessageBox.Show(string.Format("Symbol '{0}' Expiry date '{1}' and code '{2}' could not be removed!",
                                                                  contract.GenericSymbol.ToUpper(), contract.ExpiryDate, contract.ExpiryCode),
@@ -517,7 +515,7 @@ namespace DorvoLor.UI {
             nameTextBox.TabIndex = 0;
             nameTextBox.Validated += (sender, e) => {
                 try {
-                    ToggleForm();
+                    CountFilledSections();
                 } catch (Exception ex) {
                     logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex);
                 }
