@@ -110,7 +110,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                if (!SoundOutputDevice.Instance.MidiOutputDevice.IsOpen || centerLocked) return;
+                if (!SoundOutputDevice.Instance.MidiOutputDevice.IsOpen || soundMuted) return;
                 lock (alertLock)
                 {
                     if (mode == VolumeControlMode.BidOfferVolume)

@@ -23,7 +23,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                if (this.centerLocked || !this.options.PitBackGround || this.options.AutoVolumeSettings.VolumeAlertMode != VolumeAlertMode.OneOff)
+                if (this.soundMuted || !this.options.PitBackGround || this.options.AutoVolumeSettings.VolumeAlertMode != VolumeAlertMode.OneOff)
                 {
                     this.increasingAlert = VolumeAlert.None;
                     this.dropAlert = VolumeAlert.None;
@@ -411,7 +411,7 @@ namespace DorvoLor.Lib
                     return;
                 }
 
-                if (this.animationCells != null && this.animationCells.Count > 0 && !this.centerLocked)
+                if (this.animationCells != null && this.animationCells.Count > 0 && !this.soundMuted)
                 {
                     List<AnimationCell> cells = this.animationCells
                         .GroupBy(cell => cell.AnimationPrice)

@@ -345,17 +345,17 @@ namespace DorvoLor.Lib
         {
             try
             {
-                if (centerLocked)
+                if (soundMuted)
                 {
                     toolbarPlayButton.Image = Resources2.GetThirdBitmap();
                     actionButton.Image = Resources2.GetThirdBitmap();
-                    this.centerLocked = false;
+                    this.soundMuted = false;
                 }
                 else
                 {
                     toolbarPlayButton.Image = Resources2.GetSecondBitmap();
                     actionButton.Image = Resources2.GetSecondBitmap();
-                    this.centerLocked = true;
+                    this.soundMuted = true;
                 }
 
                 this.OnSettingsChanged(new SettingsChangedEventArgs(string.Empty));

@@ -391,7 +391,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                if (!centerLocked)
+                if (!soundMuted)
                     if (!NewPriceOnlyEnabled || Math.Abs(price - centerPrice) > 0.0000001)
                         PlayNote(lastTrade ? primaryChannel : secondaryChannel, key, velocity, loopBack,
                             InstrumentNum);
@@ -644,7 +644,7 @@ namespace DorvoLor.Lib
                         break;
                 }
 
-                if ((int) options.Squawk != 0 && !centerLocked && insideEvent > 0 && insideEvent < 30)
+                if ((int) options.Squawk != 0 && !soundMuted && insideEvent > 0 && insideEvent < 30)
                 {
                     var padLock = updateLock;
                     Monitor.Enter(padLock);

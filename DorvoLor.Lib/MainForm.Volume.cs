@@ -358,7 +358,7 @@ namespace DorvoLor.Lib
                 currentPitch = g ? GetBidPitch(e) : GetOfferPitch(e);
                 if (Math.Abs(y) >= Multiplier)
                 {
-                    if (AutoCenterEnabled && !centerLocked)
+                    if (AutoCenterEnabled && !soundMuted)
                     {
                         if (centerScheduled == 0)
                         {

@@ -62,7 +62,7 @@ namespace DorvoLor.Lib
 		private double smoothedVolume;
 		private bool bidPending;
 		private bool askPending;
-		private bool centerLocked;
+		private bool soundMuted;
 		private long maxVolume;
 		private int decimalSeparatorKind;
 		private int priceDecimals;
@@ -423,17 +423,17 @@ namespace DorvoLor.Lib
 		{
 			try
 			{
-				if (centerLocked)
+				if (soundMuted)
 				{
 					toolbarPlayButton.Image = Resources2.GetThirdBitmap();
 					actionButton.Image = Resources2.GetThirdBitmap();
-					centerLocked = false;
+					soundMuted = false;
 				}
 				else
 				{
 					toolbarPlayButton.Image = Resources2.GetSecondBitmap();
 					actionButton.Image = Resources2.GetSecondBitmap();
-					centerLocked = true;
+					soundMuted = true;
 					foreach (PriceData data in priceRows.Where(PredicateCache.Instance.IsPricedWithVolume))
 					{
 						data.Volume = 0;
@@ -456,14 +456,14 @@ namespace DorvoLor.Lib
 				{
 					toolbarPlayButton.Image = Resources2.GetThirdBitmap();
 					actionButton.Image = Resources2.GetThirdBitmap();
-					centerLocked = false;
+					soundMuted = false;
 					isGloballyMuted = false;
 				}
 				else
 				{
 					toolbarPlayButton.Image = Resources2.GetSecondBitmap();
 					actionButton.Image = Resources2.GetSecondBitmap();
-					centerLocked = true;
+					soundMuted = true;
 					isGloballyMuted = true;
 					foreach (PriceData data in priceRows.Where(PredicateCache.Instance.IsVolumeBearing))
 					{

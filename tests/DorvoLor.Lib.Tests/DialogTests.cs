@@ -164,12 +164,12 @@ namespace DorvoLor.Lib.Tests
             {
                 AddHotkey(form, "Mute", "Ctrl+Alt+M");
                 int id = HotkeyForm.HotkeyRegister.Keys.Single();
-                bool before = Get<bool>(form, "centerLocked");
+                bool before = Get<bool>(form, "soundMuted");
 
                 var message = Message.Create(form.Handle, 0x0312, (IntPtr)id, IntPtr.Zero);
                 typeof(Form).GetMethod("WndProc", Private).Invoke(form, new object[] { message });
 
-                Assert.NotEqual(before, Get<bool>(form, "centerLocked"));
+                Assert.NotEqual(before, Get<bool>(form, "soundMuted"));
             });
         }
 
