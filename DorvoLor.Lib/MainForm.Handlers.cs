@@ -190,7 +190,7 @@ namespace DorvoLor . Lib
     private void ResetVolumeStats ( )
     {
       try
-      { bidCount = 0 ; askVolume2 = 0 ; askCount = 0 ; autoVolume = 0 ; lastTradeVolume = 0 ; bidVolume2 = 0 ; lastBidIndex = 0 ; act = 0 ; lastVolumeTotal = 0 ; }
+      { bidCount = 0 ; volumeInTime = 0 ; askCount = 0 ; autoVolume = 0 ; lastTradeVolume = 0 ; volumeAtPrice = 0 ; lastBidIndex = 0 ; act = 0 ; lastVolumeTotal = 0 ; }
       catch ( Exception ex )
       { logger . AddLog ( L . LogEntryType . Error , MethodInfo . GetCurrentMethod ( ) , ex ) ; }
     }

@@ -509,7 +509,7 @@ namespace DorvoLor.Lib
                 if (options.VolAtPriceVolumeSettings.EnableTradeSounds || options.VolAtPriceVolumeSettings.VolumeAlertMode > 0)
                 {
                     int alertLevel;
-                    int level = GetSoundLevel(bidVolume2, options.VolAtPriceVolumeSettings, out alertLevel);
+                    int level = GetSoundLevel(volumeAtPrice, options.VolAtPriceVolumeSettings, out alertLevel);
                     if (level >= 0)
                     {
                         volume = level;
@@ -527,7 +527,7 @@ namespace DorvoLor.Lib
                 if (options.VolInTimeVolumeSettings.EnableTradeSounds || options.VolInTimeVolumeSettings.VolumeAlertMode > 0)
                 {
                     int alertLevel;
-                    int level = GetSoundLevel(askVolume2, options.VolInTimeVolumeSettings, out alertLevel);
+                    int level = GetSoundLevel(volumeInTime, options.VolInTimeVolumeSettings, out alertLevel);
                     if (level >= 0)
                     {
                         volume = useMinimum ? Math.Min(level, volume) : Math.Max(level, volume);

@@ -27,7 +27,7 @@ namespace DorvoLor.Lib
                     AddVolumeAtPrice(eventPrice, eventVolume);
                 }
                 else
-                    lastTradeVolume = bidVolume2;
+                    lastTradeVolume = volumeAtPrice;
 
                 UpdateVolumeMaximum(eventPrice, eventVolume);
             }
@@ -88,12 +88,12 @@ namespace DorvoLor.Lib
             {
                 if (Math.Abs(eventPrice - centerPrice) > 0.0000001)
                 {
-                    bidVolume2 = 0;
+                    volumeAtPrice = 0;
                     bidCount = 0;
                     lastAlertLevel = 0;
                 }
 
-                bidVolume2 = bidVolume2 + eventVolume;
+                volumeAtPrice = volumeAtPrice + eventVolume;
             }
             catch (Exception ex)
             {
@@ -111,16 +111,16 @@ namespace DorvoLor.Lib
                 if (eventTimeSeconds == m_LastTradeSeconds)
                 {
                     m_TradeEventVolume = m_TradeEventVolume + eventVolume;
-                    askVolume2 = askVolume2 + eventVolume;
+                    volumeInTime = volumeInTime + eventVolume;
                 }
                 else
                 {
                     RecordTimeAndSale(centerPrice, m_TradeEventVolume, eventTimeSeconds);
                     m_TradeEventVolume = eventVolume;
-                    askVolume2 = askVolume2 + m_TradeEventVolume;
+                    volumeInTime = volumeInTime + m_TradeEventVolume;
                     m_LastTradeSeconds = eventTimeSeconds;
                     if (options.AutoVolumeSettings.EnableTradeSounds || (int) options.AutoVolumeSettings.VolumeAlertMode > 0)
-                        UpdateSmoothedVolume(askVolume2);
+                        UpdateSmoothedVolume(volumeInTime);
                 }
             }
             catch (Exception ex)
@@ -152,11 +152,11 @@ namespace DorvoLor.Lib
                 if (timeAndSalesList.Count > 0)
                 {
                     var numberOfTradesToRemove = timeAndSalesList.Count - 1;
-                    askVolume2 = 0;
+                    volumeInTime = 0;
                     while ((numberOfTradesToRemove >= 0) &&
                            (timeAndSalesList[numberOfTradesToRemove].Time.CompareTo(CutOff) > 0))
                     {
-                        askVolume2 = askVolume2 + timeAndSalesList[numberOfTradesToRemove].Vol;
+                        volumeInTime = volumeInTime + timeAndSalesList[numberOfTradesToRemove].Vol;
                         numberOfTradesToRemove--;
                     }
                     if (numberOfTradesToRemove > -1)

@@ -172,13 +172,13 @@ namespace DorvoLor.Lib
                 switch (options.VolumeMode)
                 {
                     case VolumeControlMode.TimeAndSales: e = timeAndSalesVolume; break;
-                    case VolumeControlMode.VolumeAtPrice: e = bidVolume2; break;
-                    case VolumeControlMode.VolumeInTime: e = askVolume2; break;
+                    case VolumeControlMode.VolumeAtPrice: e = volumeAtPrice; break;
+                    case VolumeControlMode.VolumeInTime: e = volumeInTime; break;
                     case VolumeControlMode.SmartVolume: e = lastTradeVolume; break;
                     case VolumeControlMode.VolumeProfileFixed: e = lastVolumeTotal; break;
                     case VolumeControlMode.VolumeProfileRelative: e = lastVolumeTotal; break;
                     case VolumeControlMode.Auto: e = autoVolume; break;
-                    default: e = bidVolume2; break;
+                    default: e = volumeAtPrice; break;
                 }
                 return e == 0 ? timeAndSalesVolume : e;
             }

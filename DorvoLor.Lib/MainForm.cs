@@ -76,8 +76,8 @@ namespace DorvoLor.Lib
 		private bool PlayPending;
 		private bool isPlaying;
 		private long timeAndSalesVolume;
-		private long bidVolume2;
-		private long askVolume2;
+		private long volumeAtPrice;
+		private long volumeInTime;
 		private long lastTradeVolume;
 		private long lastVolumeTotal;
 		private long autoVolume;
