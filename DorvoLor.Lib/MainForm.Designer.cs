@@ -661,7 +661,7 @@ namespace DorvoLor.Lib
             // 
             // actionButton
             // 
-            this.actionButton.Image = Resources2.GetThirdBitmap();
+            this.actionButton.Image = MainFormResources.GetSoundOnBitmap();
             this.actionButton.Location = new System.Drawing.Point(257, 704);
             this.actionButton.Margin = new System.Windows.Forms.Padding(4);
             this.actionButton.Name = "btnForwardExecutionTest";
@@ -1204,7 +1204,7 @@ namespace DorvoLor.Lib
             this.sortButton.FlatAppearance.BorderSize = 0;
             this.sortButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Silver;
             this.sortButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.sortButton.Image = Resources2.GetFirstBitmap();
+            this.sortButton.Image = MainFormResources.GetToolButtonBitmap();
             this.sortButton.Location = new System.Drawing.Point(72, 148);
             this.sortButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.sortButton.Name = "button5";
@@ -1256,7 +1256,7 @@ namespace DorvoLor.Lib
             this.resetVolumeButton.FlatAppearance.BorderSize = 0;
             this.resetVolumeButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Silver;
             this.resetVolumeButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.resetVolumeButton.Image = Resources2.GetFirstBitmap();
+            this.resetVolumeButton.Image = MainFormResources.GetToolButtonBitmap();
             this.resetVolumeButton.Location = new System.Drawing.Point(72, 116);
             this.resetVolumeButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.resetVolumeButton.Name = "button4";
@@ -1270,7 +1270,7 @@ namespace DorvoLor.Lib
             this.clearVolumeButton.FlatAppearance.BorderSize = 0;
             this.clearVolumeButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Silver;
             this.clearVolumeButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.clearVolumeButton.Image = Resources2.GetFirstBitmap();
+            this.clearVolumeButton.Image = MainFormResources.GetToolButtonBitmap();
             this.clearVolumeButton.Location = new System.Drawing.Point(72, 84);
             this.clearVolumeButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.clearVolumeButton.Name = "button2";
@@ -1478,7 +1478,7 @@ namespace DorvoLor.Lib
             // toolbarPlayButton
             // 
             this.toolbarPlayButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolbarPlayButton.Image = Resources2.GetThirdBitmap();
+            this.toolbarPlayButton.Image = MainFormResources.GetSoundOnBitmap();
             this.toolbarPlayButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolbarPlayButton.Name = "tsbinfo";
             this.toolbarPlayButton.Size = new System.Drawing.Size(23, 29);

@@ -347,14 +347,14 @@ namespace DorvoLor.Lib
             {
                 if (soundMuted)
                 {
-                    toolbarPlayButton.Image = Resources2.GetThirdBitmap();
-                    actionButton.Image = Resources2.GetThirdBitmap();
+                    toolbarPlayButton.Image = MainFormResources.GetSoundOnBitmap();
+                    actionButton.Image = MainFormResources.GetSoundOnBitmap();
                     this.soundMuted = false;
                 }
                 else
                 {
-                    toolbarPlayButton.Image = Resources2.GetSecondBitmap();
-                    actionButton.Image = Resources2.GetSecondBitmap();
+                    toolbarPlayButton.Image = MainFormResources.GetMutedBitmap();
+                    actionButton.Image = MainFormResources.GetMutedBitmap();
                     this.soundMuted = true;
                 }
 

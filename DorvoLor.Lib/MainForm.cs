@@ -425,14 +425,14 @@ namespace DorvoLor.Lib
 			{
 				if (soundMuted)
 				{
-					toolbarPlayButton.Image = Resources2.GetThirdBitmap();
-					actionButton.Image = Resources2.GetThirdBitmap();
+					toolbarPlayButton.Image = MainFormResources.GetSoundOnBitmap();
+					actionButton.Image = MainFormResources.GetSoundOnBitmap();
 					soundMuted = false;
 				}
 				else
 				{
-					toolbarPlayButton.Image = Resources2.GetSecondBitmap();
-					actionButton.Image = Resources2.GetSecondBitmap();
+					toolbarPlayButton.Image = MainFormResources.GetMutedBitmap();
+					actionButton.Image = MainFormResources.GetMutedBitmap();
 					soundMuted = true;
 					foreach (PriceData data in priceRows.Where(PredicateCache.Instance.IsPricedWithVolume))
 					{
@@ -454,15 +454,15 @@ namespace DorvoLor.Lib
 			{
 				if (isGloballyMuted)
 				{
-					toolbarPlayButton.Image = Resources2.GetThirdBitmap();
-					actionButton.Image = Resources2.GetThirdBitmap();
+					toolbarPlayButton.Image = MainFormResources.GetSoundOnBitmap();
+					actionButton.Image = MainFormResources.GetSoundOnBitmap();
 					soundMuted = false;
 					isGloballyMuted = false;
 				}
 				else
 				{
-					toolbarPlayButton.Image = Resources2.GetSecondBitmap();
-					actionButton.Image = Resources2.GetSecondBitmap();
+					toolbarPlayButton.Image = MainFormResources.GetMutedBitmap();
+					actionButton.Image = MainFormResources.GetMutedBitmap();
 					soundMuted = true;
 					isGloballyMuted = true;
 					foreach (PriceData data in priceRows.Where(PredicateCache.Instance.IsVolumeBearing))

@@ -55,7 +55,7 @@ namespace DorvoLor.Lib
                         Directory.CreateDirectory(folderPath);
 
                     if (!File.Exists(fullPath))
-                        File.WriteAllText(fullPath, Resources2.GetSecondString());
+                        File.WriteAllText(fullPath, MainFormResources.GetDefaultSettingsXml());
 
                     using (Stream reader = File.OpenRead(folderPath + @"ApplicationSettings.XML"))
                         xmlSettings = (PriceSquawkSettingsClass)serializer.Deserialize(reader);
@@ -93,7 +93,7 @@ namespace DorvoLor.Lib
         {
             try
             {
-                using (StringReader textReader = new StringReader(Resources2.GetSecondString()))
+                using (StringReader textReader = new StringReader(MainFormResources.GetDefaultSettingsXml()))
                 {
                     var templateSettings = (PriceSquawkSettingsClass)serializer.Deserialize(textReader);
 

@@ -13,8 +13,8 @@ namespace DorvoLor.Lib.Tests
         [Fact]
         public void DefaultSettingsXmlLoadsAsCurrentVersion()
         {
-            var xml = (string)typeof(SettingsHandler).Assembly.GetType("DorvoLor.Lib.Resources2")
-                .GetMethod("GetSecondString", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            var xml = (string)typeof(SettingsHandler).Assembly.GetType("DorvoLor.Lib.MainFormResources")
+                .GetMethod("GetDefaultSettingsXml", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 
             var settings = (SettingsHandler.PriceSquawkSettingsClass)new XmlSerializer(typeof(SettingsHandler.PriceSquawkSettingsClass))
                 .Deserialize(new StringReader(xml));
