@@ -14,132 +14,132 @@ namespace DorvoLor.Lib
     {
         #region Methods
 
-        private bool IsVolumeAlertEnabled(VolumeAlert e, UserOptions.VolumeAlerts g)
+        private bool IsVolumeAlertEnabled(VolumeAlert alert, UserOptions.VolumeAlerts alerts)
         {
             try
             {
-                switch (e)
+                switch (alert)
                 {
-                    case VolumeAlert.BelowMinimumVolAtBid: return g.MinimumVolumeDecreasingAlert;
-                    case VolumeAlert.MinimumVolAtBid: return g.MinimumVolumeIncreasingAlert || g.MiddleVolumeDecreasingAlert;
-                    case VolumeAlert.MediumVolAtBid: return g.MiddleVolumeIncreasingAlert || g.MaximumVolumeDecreasingAlert;
-                    case VolumeAlert.MaximumVolAtBid: return g.MaximumVolumeIncreasingAlert;
-                    case VolumeAlert.BelowMinimumVolAtOffer: return g.MinimumVolumeDecreasingAlert;
-                    case VolumeAlert.MinimumVolAtOffer: return g.MinimumVolumeIncreasingAlert || g.MiddleVolumeDecreasingAlert;
-                    case VolumeAlert.MediumVolAtOffer: return g.MiddleVolumeIncreasingAlert || g.MaximumVolumeDecreasingAlert;
-                    case VolumeAlert.MaximumVolAtOffer: return g.MaximumVolumeIncreasingAlert;
-                    case VolumeAlert.MinimumIncreasing: return g.MinimumVolumeIncreasingAlert;
-                    case VolumeAlert.MiddleIncreasing: return g.MiddleVolumeIncreasingAlert;
-                    case VolumeAlert.MaximumIncreasing: return g.MaximumVolumeIncreasingAlert;
-                    case VolumeAlert.MinimumDecreasing: return g.MinimumVolumeDecreasingAlert;
-                    case VolumeAlert.MiddleDecreasing: return g.MiddleVolumeDecreasingAlert;
-                    case VolumeAlert.MaximumDecreasing: return g.MaximumVolumeDecreasingAlert;
+                    case VolumeAlert.BelowMinimumVolAtBid: return alerts.MinimumVolumeDecreasingAlert;
+                    case VolumeAlert.MinimumVolAtBid: return alerts.MinimumVolumeIncreasingAlert || alerts.MiddleVolumeDecreasingAlert;
+                    case VolumeAlert.MediumVolAtBid: return alerts.MiddleVolumeIncreasingAlert || alerts.MaximumVolumeDecreasingAlert;
+                    case VolumeAlert.MaximumVolAtBid: return alerts.MaximumVolumeIncreasingAlert;
+                    case VolumeAlert.BelowMinimumVolAtOffer: return alerts.MinimumVolumeDecreasingAlert;
+                    case VolumeAlert.MinimumVolAtOffer: return alerts.MinimumVolumeIncreasingAlert || alerts.MiddleVolumeDecreasingAlert;
+                    case VolumeAlert.MediumVolAtOffer: return alerts.MiddleVolumeIncreasingAlert || alerts.MaximumVolumeDecreasingAlert;
+                    case VolumeAlert.MaximumVolAtOffer: return alerts.MaximumVolumeIncreasingAlert;
+                    case VolumeAlert.MinimumIncreasing: return alerts.MinimumVolumeIncreasingAlert;
+                    case VolumeAlert.MiddleIncreasing: return alerts.MiddleVolumeIncreasingAlert;
+                    case VolumeAlert.MaximumIncreasing: return alerts.MaximumVolumeIncreasingAlert;
+                    case VolumeAlert.MinimumDecreasing: return alerts.MinimumVolumeDecreasingAlert;
+                    case VolumeAlert.MiddleDecreasing: return alerts.MiddleVolumeDecreasingAlert;
+                    case VolumeAlert.MaximumDecreasing: return alerts.MaximumVolumeDecreasingAlert;
                     default: return false;
                 }
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); return false; }
         }
 
-        private void EvaluateVolumeAlert(int e, int g)
+        private void EvaluateVolumeAlert(int level, int tradeSide)
         {
             try
             {
                 if (!options.EnableVolumeAlerts)
                     return;
-                if (options.OnSizeChange && e == lastAlertLevel)
+                if (options.OnSizeChange && level == lastAlertLevel)
                     return;
-                bool al = false;
-                VolumeAlert f = VolumeAlert.None;
-                if (g < 2)
+                bool isAtPrice = false;
+                VolumeAlert alert = VolumeAlert.None;
+                if (tradeSide < 2)
                 {
-                    al = (g == 1);
-                    switch (e)
+                    isAtPrice = (tradeSide == 1);
+                    switch (level)
                     {
                         case 0:
-                            f = al ? VolumeAlert.BelowMinimumSizeAtBid : VolumeAlert.BelowMinimumSizeBelowBid;
+                            alert = isAtPrice ? VolumeAlert.BelowMinimumSizeAtBid : VolumeAlert.BelowMinimumSizeBelowBid;
                             break;
                         case 1:
-                            f = al ? VolumeAlert.MinimumSizeAtBid : VolumeAlert.MinimumSizeBelowBid;
+                            alert = isAtPrice ? VolumeAlert.MinimumSizeAtBid : VolumeAlert.MinimumSizeBelowBid;
                             break;
                         case 2:
-                            f = al ? VolumeAlert.MediumSizeAtBid : VolumeAlert.MediumSizeBelowBid;
+                            alert = isAtPrice ? VolumeAlert.MediumSizeAtBid : VolumeAlert.MediumSizeBelowBid;
                             break;
                         case 3:
-                            f = al ? VolumeAlert.MaximumSizeAtBid : VolumeAlert.MaximumSizeBelowBid;
+                            alert = isAtPrice ? VolumeAlert.MaximumSizeAtBid : VolumeAlert.MaximumSizeBelowBid;
                             break;
                     }
                 }
                 else
                 {
-                    al = (g == 4);
-                    switch (e)
+                    isAtPrice = (tradeSide == 4);
+                    switch (level)
                     {
                         case 0:
-                            f = al ? VolumeAlert.BelowMinimumSizeAtOffer : VolumeAlert.BelowMinimumSizeAboveOffer;
+                            alert = isAtPrice ? VolumeAlert.BelowMinimumSizeAtOffer : VolumeAlert.BelowMinimumSizeAboveOffer;
                             break;
                         case 1:
-                            f = al ? VolumeAlert.MinimumSizeAtOffer : VolumeAlert.MinimumSizeAboveOffer;
+                            alert = isAtPrice ? VolumeAlert.MinimumSizeAtOffer : VolumeAlert.MinimumSizeAboveOffer;
                             break;
                         case 2:
-                            f = al ? VolumeAlert.MediumSizeAtOffer : VolumeAlert.MediumSizeAboveOffer;
+                            alert = isAtPrice ? VolumeAlert.MediumSizeAtOffer : VolumeAlert.MediumSizeAboveOffer;
                             break;
                         case 3:
-                            f = al ? VolumeAlert.MaximumSizeAtOffer : VolumeAlert.MaximumSizeAboveOffer;
+                            alert = isAtPrice ? VolumeAlert.MaximumSizeAtOffer : VolumeAlert.MaximumSizeAboveOffer;
                             break;
                     }
                 }
-                lastAlertLevel = e;
-                if (f != VolumeAlert.None)
-                    TriggerSizeAlert(f);
+                lastAlertLevel = level;
+                if (alert != VolumeAlert.None)
+                    TriggerSizeAlert(alert);
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private void TriggerSizeAlert(VolumeAlert e)
+        private void TriggerSizeAlert(VolumeAlert alert)
         {
             try
             {
-                switch (e)
+                switch (alert)
                 {
                     case VolumeAlert.BelowMinimumSizeAtBid:
                     case VolumeAlert.BelowMinimumSizeBelowBid:
                         if (options.BelowMinimumSizeAlertAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.MinimumSizeAtBid:
                     case VolumeAlert.MinimumSizeBelowBid:
                         if (options.MinimumSizeAlertAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.MediumSizeAtBid:
                     case VolumeAlert.MediumSizeBelowBid:
                         if (options.MiddleSizeAlertAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.MaximumSizeAtBid:
                     case VolumeAlert.MaximumSizeBelowBid:
                         if (options.MaximumSizeAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.BelowMinimumSizeAtOffer:
                     case VolumeAlert.BelowMinimumSizeAboveOffer:
                         if (options.BelowMinimumSizeAlertAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.MinimumSizeAtOffer:
                     case VolumeAlert.MinimumSizeAboveOffer:
                         if (options.MinimumSizeAlertAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.MediumSizeAtOffer:
                     case VolumeAlert.MediumSizeAboveOffer:
                         if (options.MiddleSizeAlertAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     case VolumeAlert.MaximumSizeAtOffer:
                     case VolumeAlert.MaximumSizeAboveOffer:
                         if (options.MaximumSizeAlert)
-                            SetCurrentAndNextVolumeAlert(e, VolumeControlMode.TimeAndSales, VolumeAlert.None);
+                            SetCurrentAndNextVolumeAlert(alert, VolumeControlMode.TimeAndSales, VolumeAlert.None);
                         break;
                     default:
                         break;
@@ -148,17 +148,17 @@ namespace DorvoLor.Lib
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private void UpdateStatusLabel(int e, long g, long m, SoundCompleteEventArgs x)
+        private void UpdateStatusLabel(int row, long volume, long tradesVolume, SoundCompleteEventArgs latest)
         {
             try
             {
-                string y = "";
+                string text = "";
                 if (AggregateVolumeEnabled)
-                    g = x.GetIsMuted() ? x.GetPosition() : aggregateVolume;
-                if (priceGrid.Rows.Count > e)
+                    volume = latest.GetIsMuted() ? latest.GetPosition() : aggregateVolume;
+                if (priceGrid.Rows.Count > row)
                 {
-                    y = string.Format("Bid/Ask: {0}, {1}  Time&Trades: {2} (C)", lastPriceText, g, m);
-                    statusLabel.Text = y;
+                    text = string.Format("Bid/Ask: {0}, {1}  Time&Trades: {2} (C)", lastPriceText, volume, tradesVolume);
+                    statusLabel.Text = text;
                 }
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
@@ -168,19 +168,19 @@ namespace DorvoLor.Lib
         {
             try
             {
-                long e;
+                long volume;
                 switch (options.VolumeMode)
                 {
-                    case VolumeControlMode.TimeAndSales: e = timeAndSalesVolume; break;
-                    case VolumeControlMode.VolumeAtPrice: e = volumeAtPrice; break;
-                    case VolumeControlMode.VolumeInTime: e = volumeInTime; break;
-                    case VolumeControlMode.SmartVolume: e = lastTradeVolume; break;
-                    case VolumeControlMode.VolumeProfileFixed: e = lastVolumeTotal; break;
-                    case VolumeControlMode.VolumeProfileRelative: e = lastVolumeTotal; break;
-                    case VolumeControlMode.Auto: e = autoVolume; break;
-                    default: e = volumeAtPrice; break;
+                    case VolumeControlMode.TimeAndSales: volume = timeAndSalesVolume; break;
+                    case VolumeControlMode.VolumeAtPrice: volume = volumeAtPrice; break;
+                    case VolumeControlMode.VolumeInTime: volume = volumeInTime; break;
+                    case VolumeControlMode.SmartVolume: volume = lastTradeVolume; break;
+                    case VolumeControlMode.VolumeProfileFixed: volume = lastVolumeTotal; break;
+                    case VolumeControlMode.VolumeProfileRelative: volume = lastVolumeTotal; break;
+                    case VolumeControlMode.Auto: volume = autoVolume; break;
+                    default: volume = volumeAtPrice; break;
                 }
-                return e == 0 ? timeAndSalesVolume : e;
+                return volume == 0 ? timeAndSalesVolume : volume;
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
             return 0;
@@ -211,31 +211,31 @@ namespace DorvoLor.Lib
                     return;
                 try
                 {
-                    foreach (VolumeProfile e in volumeProfiles)
+                    foreach (VolumeProfile profile in volumeProfiles)
                     {
-                        var prd = priceRows.FirstOrDefault(f => f.Price == e.Price);
-                        int g = 0;
+                        var prd = priceRows.FirstOrDefault(f => f.Price == profile.Price);
+                        int row = 0;
                         if (prd == null)
                             continue;
-                        g = priceRows.IndexOf(prd);
-                        if ((g != bidRowIndex && g != lastMarkedRow) || !options.InsideMarketEnabled)
+                        row = priceRows.IndexOf(prd);
+                        if ((row != bidRowIndex && row != lastMarkedRow) || !options.InsideMarketEnabled)
                         {
-                            AnimationCell m = priceRows[g].Equalizer;
+                            AnimationCell cell = priceRows[row].Equalizer;
                             float multiplier;
                             if (options.VPIncrements <= 0)
-                                multiplier = maxVolume > 0 ? (float)e.Vol / (float)maxVolume : 0f;
+                                multiplier = maxVolume > 0 ? (float)profile.Vol / (float)maxVolume : 0f;
                             else
                             {
-                                multiplier = (float)((double)e.Vol / (double)options.VPIncrements);
+                                multiplier = (float)((double)profile.Vol / (double)options.VPIncrements);
                                 if (multiplier < 1)
                                     multiplier = 0f;
                             }
-                            m.VpMultiplier = multiplier;
-                            m.VolumeText = e.Vol;
-                            m.Mode = equalizerMode;
-                            m.VpBarColor = options.VPBarColor;
-                            m.VpTextColor = options.VPTextColor;
-                            priceRows[g].Equalizer = m;
+                            cell.VpMultiplier = multiplier;
+                            cell.VolumeText = profile.Vol;
+                            cell.Mode = equalizerMode;
+                            cell.VpBarColor = options.VPBarColor;
+                            cell.VpTextColor = options.VPTextColor;
+                            priceRows[row].Equalizer = cell;
                         }
                     }
                 }
@@ -252,31 +252,31 @@ namespace DorvoLor.Lib
                     return;
                 try
                 {
-                    foreach (VolumeProfile e in volumeProfileList.VP)
+                    foreach (VolumeProfile profile in volumeProfileList.VP)
                     {
-                        var prd = priceRows.FirstOrDefault(f => f.Price == e.Price);
-                        int g = 0;
+                        var prd = priceRows.FirstOrDefault(f => f.Price == profile.Price);
+                        int row = 0;
                         if (prd == null)
                             continue;
-                        g = priceRows.IndexOf(prd);
-                        if ((g != bidRowIndex && g != lastMarkedRow) || !options.InsideMarketEnabled)
+                        row = priceRows.IndexOf(prd);
+                        if ((row != bidRowIndex && row != lastMarkedRow) || !options.InsideMarketEnabled)
                         {
-                            AnimationCell m = priceRows[g].Equalizer;
+                            AnimationCell cell = priceRows[row].Equalizer;
                             float multiplier;
                             if (options.VPIncrements <= 0)
-                                multiplier = volumeProfileList.Max > 0 ? (float)e.Vol / (float)volumeProfileList.Max : 0f;
+                                multiplier = volumeProfileList.Max > 0 ? (float)profile.Vol / (float)volumeProfileList.Max : 0f;
                             else
                             {
-                                multiplier = (float)((double)e.Vol / (double)options.VPIncrements);
+                                multiplier = (float)((double)profile.Vol / (double)options.VPIncrements);
                                 if (multiplier < 1)
                                     multiplier = 0f;
                             }
-                            m.VpMultiplier = multiplier;
-                            m.VolumeText = e.Vol;
-                            m.Mode = equalizerMode;
-                            m.VpBarColor = options.VPBarColor;
-                            m.VpTextColor = options.VPTextColor;
-                            priceRows[g].Equalizer = m;
+                            cell.VpMultiplier = multiplier;
+                            cell.VolumeText = profile.Vol;
+                            cell.Mode = equalizerMode;
+                            cell.VpBarColor = options.VPBarColor;
+                            cell.VpTextColor = options.VPTextColor;
+                            priceRows[row].Equalizer = cell;
                         }
                     }
                 }
@@ -285,40 +285,40 @@ namespace DorvoLor.Lib
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private void AddAnimationCell(SoundCompleteEventArgs e, double g)
+        private void AddAnimationCell(SoundCompleteEventArgs args, double price)
         {
             try
             {
-                Color m;
-                int x = e.GetRepeat();
-                m = x == 0 ? options.AskBarColor : ((x == 1) ? options.BidBarColor : options.DefaultBarColor);
-                m = Color.FromArgb(255 * e.GetLoops() / options.GlobalVolume, m);
+                Color color;
+                int side = args.GetRepeat();
+                color = side == 0 ? options.AskBarColor : ((side == 1) ? options.BidBarColor : options.DefaultBarColor);
+                color = Color.FromArgb(255 * args.GetLoops() / options.GlobalVolume, color);
                 animationCells.Add(new AnimationCell
                     {
-                        AnimationPrice = g,
-                        AnimationBarColor = m,
-                        AnimationVolume = e.GetLoops()
+                        AnimationPrice = price,
+                        AnimationBarColor = color,
+                        AnimationVolume = args.GetLoops()
                     });
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private void AddPriceRows(double e)
+        private void AddPriceRows(double newPrice)
         {
             try
             {
-                if (!(priceRows != null && priceRows.Count > 0 && priceRows.FirstOrDefault(f => f.Price == e) == null))
+                if (!(priceRows != null && priceRows.Count > 0 && priceRows.FirstOrDefault(f => f.Price == newPrice) == null))
                     return;
-                double m;
-                int x, y;
-                if (e < priceRows[priceRows.Count - 1].Price)
+                double edgePrice;
+                int rowCount, step;
+                if (newPrice < priceRows[priceRows.Count - 1].Price)
                 {
-                    m = priceRows[priceRows.Count - 1].Price;
-                    x = (int)((m - e) * inversePrice * 10);
-                    y = 1;
-                    for (; y <= x; y++)
+                    edgePrice = priceRows[priceRows.Count - 1].Price;
+                    rowCount = (int)((edgePrice - newPrice) * inversePrice * 10);
+                    step = 1;
+                    for (; step <= rowCount; step++)
                     {
-                        double price = Math.Round(m - tickSize * y, 8);
+                        double price = Math.Round(edgePrice - tickSize * step, 8);
                         bool isAlert = AlertsList.FindIndex(delegate(double alert)
                         {
                             return alert == price;
@@ -328,11 +328,11 @@ namespace DorvoLor.Lib
                 }
                 else
                 {
-                    m = priceRows[0].Price;
-                    x = (int)((e - m) * inversePrice * 10);
-                    for (int i = 1; i <= x; i++)
+                    edgePrice = priceRows[0].Price;
+                    rowCount = (int)((newPrice - edgePrice) * inversePrice * 10);
+                    for (int i = 1; i <= rowCount; i++)
                     {
-                        double price = Math.Round(m + tickSize * i, 8);
+                        double price = Math.Round(edgePrice + tickSize * i, 8);
                         bool isAlert = AlertsList.FindIndex(delegate(double alert)
                         {
                             return alert == price;
@@ -343,20 +343,20 @@ namespace DorvoLor.Lib
                         bidRowIndex++;
                     }
                 }
-                ScrollToPrice(e);
+                ScrollToPrice(newPrice);
                 LastRowCount = priceGrid.RowCount;
                 priceGrid.Refresh();
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private Pitch ResolvePitch(double e, bool g)
+        private Pitch ResolvePitch(double price, bool useBidPitch)
         {
             try
             {
-                int y = ToPitchSteps(e);
-                currentPitch = g ? GetBidPitch(e) : GetOfferPitch(e);
-                if (Math.Abs(y) >= Multiplier)
+                int steps = ToPitchSteps(price);
+                currentPitch = useBidPitch ? GetBidPitch(price) : GetOfferPitch(price);
+                if (Math.Abs(steps) >= Multiplier)
                 {
                     if (AutoCenterEnabled && !soundMuted)
                     {
@@ -374,50 +374,50 @@ namespace DorvoLor.Lib
             catch(Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); return Pitch.C0; } 
         }
 
-        private int ToPitchSteps(double e)
+        private int ToPitchSteps(double price)
         {
             try
             {
-                int g = Convert.ToInt32((e - basePrice) * inversePrice);
+                int steps = Convert.ToInt32((price - basePrice) * inversePrice);
                 if (options.InversePitch)
                 {
-                    g *= -1;
+                    steps *= -1;
                 }
-                return g;
+                return steps;
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); return 0; }
         }
 
-        private Pitch GetOfferPitch(double e)
+        private Pitch GetOfferPitch(double price)
         {
             try
             {
-                int g = ToPitchSteps(e);
+                int steps = ToPitchSteps(price);
                 switch (offerPitchMode)
                 {
-                    case BidAskMode.Fractional: return (Pitch)(int)(58 + 4 * (e - Math.Truncate(e)));
-                    case BidAskMode.Chromatic: return (Pitch)(60 + g + pitchOffset);
+                    case BidAskMode.Fractional: return (Pitch)(int)(58 + 4 * (price - Math.Truncate(price)));
+                    case BidAskMode.Chromatic: return (Pitch)(60 + steps + pitchOffset);
                     case BidAskMode.Journalist: return (Pitch)askPitch;
                     case BidAskMode.MajorKey: return Pitch.C4;
-                    default: return ToPitch(60 + g * (int)SelectedInterval);
+                    default: return ToPitch(60 + steps * (int)SelectedInterval);
                 }
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
             return Pitch.C4;
         }
 
-        private Pitch GetBidPitch(double e)
+        private Pitch GetBidPitch(double price)
         {
             try
             {
-                int g = ToPitchSteps(e);
+                int steps = ToPitchSteps(price);
                 switch (alertBidAskMode)
                 {
-                    case BidAskMode.Fractional: return (Pitch)(int)(58 + 4 * (e - Math.Truncate(e)));
-                    case BidAskMode.Chromatic: return (Pitch)(60 + g + pitchOffset);
+                    case BidAskMode.Fractional: return (Pitch)(int)(58 + 4 * (price - Math.Truncate(price)));
+                    case BidAskMode.Chromatic: return (Pitch)(60 + steps + pitchOffset);
                     case BidAskMode.Journalist: return (Pitch)activeNote;
                     case BidAskMode.MajorKey: return Pitch.C4;
-                    default: return ToPitch(60 + g * (int)SelectedInterval);
+                    default: return ToPitch(60 + steps * (int)SelectedInterval);
                 }
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
@@ -438,76 +438,76 @@ namespace DorvoLor.Lib
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private static int GetSoundLevel(long e, UserOptions.VolumeSettings g, out int m)
+        private static int GetSoundLevel(long volume, UserOptions.VolumeSettings settings, out int alertLevel)
         {
-            int x = 0;
+            int level = 0;
             try
             {
-                m = 0;
-                if (e >= g.MinimumThreshold)
+                alertLevel = 0;
+                if (volume >= settings.MinimumThreshold)
                 {
-                    x = g.MinimumSoundLevel;
-                    m = 1;
+                    level = settings.MinimumSoundLevel;
+                    alertLevel = 1;
                 }
-                if (e >= g.MiddleThreshold)
+                if (volume >= settings.MiddleThreshold)
                 {
-                    x = g.MiddleSoundLevel;
-                    m = 2;
+                    level = settings.MiddleSoundLevel;
+                    alertLevel = 2;
                 }
-                if (e >= g.MaximumThreshold)
+                if (volume >= settings.MaximumThreshold)
                 {
-                    x = g.MaximumSoundLevel;
-                    m = 3;
+                    level = settings.MaximumSoundLevel;
+                    alertLevel = 3;
                 }
-                if (!g.EnableTradeSounds)
-                    x = -1;
-                if (g.VolumeAlertMode == VolumeAlertMode.Off)
-                    m = -1;
-                return x;
+                if (!settings.EnableTradeSounds)
+                    level = -1;
+                if (settings.VolumeAlertMode == VolumeAlertMode.Off)
+                    alertLevel = -1;
+                return level;
             }
-            catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); m = 0; return 0; }
+            catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); alertLevel = 0; return 0; }
         }
 
-        private bool ShouldPlaySound(bool e, bool g, out int m)
+        private bool ShouldPlaySound(bool isPriceAlert, bool isBid, out int volume)
         {
             try
             {
-                if (e || !alertTrackingEnabled)
+                if (isPriceAlert || !alertTrackingEnabled)
                 {
-                    m = options.GlobalVolume;
+                    volume = options.GlobalVolume;
                     return true;
                 }
                 if (soundEnabled)
                 {
-                    if (g && bidLockCount == 0)
+                    if (isBid && bidLockCount == 0)
                     {
-                        m = 0;
+                        volume = 0;
                         return true;
                     }
-                    if (!g && offerLockCount == 0)
+                    if (!isBid && offerLockCount == 0)
                     {
-                        m = 0;
+                        volume = 0;
                         return true;
                     }
                 }
-                m = 0;
+                volume = 0;
                 return false;
             }
-            catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); m = 0; return false; }
+            catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); volume = 0; return false; }
         }
 
-        private void UpdateSmoothedVolume(double e)
+        private void UpdateSmoothedVolume(double volume)
         {
             try
             {
-                double m = (options.Smoothing * smoothedVolume + (1 - options.Smoothing) * e);
-                smoothedVolume = m;
+                double smoothed = (options.Smoothing * smoothedVolume + (1 - options.Smoothing) * volume);
+                smoothedVolume = smoothed;
                 double volume2 = volumeAnalysis.UpperQuartile + options.Sensitivity * volumeAnalysis.InterquartileRange;
-                autoVolume = (long)m;
+                autoVolume = (long)smoothed;
                 options.AutoVolumeSettings.MinimumThreshold = (long)volumeAnalysis.LowerQuartile;
                 options.AutoVolumeSettings.MiddleThreshold = (long)volumeAnalysis.UpperQuartile;
                 options.AutoVolumeSettings.MaximumThreshold = (long)volume2;
-                volumeAnalysis.AddValue(m);
+                volumeAnalysis.AddValue(smoothed);
                 if(alertIntervalBox.IsHandleCreated)
                     if (options.VolumeMode == VolumeControlMode.Auto)
                     {
@@ -523,13 +523,13 @@ namespace DorvoLor.Lib
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
 
-        private void ShowVolumeTotals(long e, long g, long m)
+        private void ShowVolumeTotals(long interval, long count, long volume)
         {
             try
             {
-                alertIntervalBox.Text = e.ToString();
-                alertCountBox.Text = g.ToString();
-                alertVolumeBox.Text = m.ToString();
+                alertIntervalBox.Text = interval.ToString();
+                alertCountBox.Text = count.ToString();
+                alertVolumeBox.Text = volume.ToString();
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
         }
