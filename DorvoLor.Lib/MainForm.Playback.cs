@@ -23,7 +23,7 @@ namespace DorvoLor.Lib
     {
         #region Volume Threshold
 
-        private void PlayVolumeAlert(PendingAlert e, UserOptions.VolumeSettings volumeSetting)
+        private void PlayVolumeAlert(PendingAlert alert, UserOptions.VolumeSettings volumeSetting)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace DorvoLor.Lib
 
                 var selectedSound = alertSound;
 
-                var volThresholdAlert = e.GetAskAlert();
+                var volThresholdAlert = alert.GetAskAlert();
 
                 switch (volThresholdAlert)
                 {
@@ -94,12 +94,12 @@ namespace DorvoLor.Lib
 
         #region Inside Market event
 
-        private void PlayBidOfferAlert(PendingAlert e, UserOptions.VolumeSettings volumeSetting)
+        private void PlayBidOfferAlert(PendingAlert alert, UserOptions.VolumeSettings volumeSetting)
         {
             try
             {
                 var isituBid = false;
-                var volThresholdAlert = e.GetAskAlert();
+                var volThresholdAlert = alert.GetAskAlert();
 
                 switch (volThresholdAlert)
                 {
@@ -122,7 +122,7 @@ namespace DorvoLor.Lib
                 else
                     waverFile = string.IsNullOrEmpty(volumeSetting.VolumeAlertSound) ? volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleOrder : RecordingVoice.VolumeFemaleOrder : volumeSetting.VolumeAlertSound;
 
-                switch (e.GetAskAlert())
+                switch (alert.GetAskAlert())
                 {
                     case VolumeAlert.MinimumVolAtBid:
                     case VolumeAlert.MinimumVolAtOffer:
@@ -169,12 +169,12 @@ namespace DorvoLor.Lib
             }
         }
 
-        private void PlayTimeSalesAlert(PendingAlert e, bool isAtbidPrice)
+        private void PlayTimeSalesAlert(PendingAlert alert, bool isAtbidPrice)
         {
             try
             {
-                var waverFile = (int)e.GetAskAlert() >= 40 ? options.BelowBidTradeSound : options.HitAlertSound;
-                var offerWaverFile = (int)e.GetAskAlert() >= 40 ? options.AboveOfferTradeSound : options.TimeSalesVolumeSettings.VolumeAlertSound;
+                var waverFile = (int)alert.GetAskAlert() >= 40 ? options.BelowBidTradeSound : options.HitAlertSound;
+                var offerWaverFile = (int)alert.GetAskAlert() >= 40 ? options.AboveOfferTradeSound : options.TimeSalesVolumeSettings.VolumeAlertSound;
 
                 waverFile = string.IsNullOrEmpty(waverFile) ?
                                 options.TimeSalesVolumeSettings.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleTradedBelowBid : RecordingVoice.VolumeFemaleTradedBelowBid : waverFile;
@@ -182,7 +182,7 @@ namespace DorvoLor.Lib
                 offerWaverFile = string.IsNullOrEmpty(offerWaverFile) ?
                                 options.TimeSalesVolumeSettings.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleTradedAboveOffer : RecordingVoice.VolumeFemaleTradedAboveOffer : offerWaverFile;
 
-                switch (e.GetAskAlert())
+                switch (alert.GetAskAlert())
                 {
                     case VolumeAlert.BelowMinimumSizeBelowBid:
                     case VolumeAlert.BelowMinimumSizeAtBid:
