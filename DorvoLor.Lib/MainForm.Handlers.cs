@@ -35,16 +35,16 @@ namespace DorvoLor . Lib
             if ( bidRowIndex != rowIndex )
             ResetAnimationCell ( bidRowIndex ) ;
             ShowCellAnimation ( matcher . State , rowIndex , true , tradeVolume , tradeRow ) ;
-            ShowCellAnimation ( lastOfferLevel2 , lastMarkedRow , false , tradeVolume , tradeRow ) ;
-            lastBidLevel2 = matcher . State ; bidRowIndex = rowIndex ; break ;
+            ShowCellAnimation ( lastOfferUpdate , lastMarkedRow , false , tradeVolume , tradeRow ) ;
+            lastBidUpdate = matcher . State ; bidRowIndex = rowIndex ; break ;
           case InsideMarketEvent . NewHigherOffer :
           case InsideMarketEvent . NewLowerOffer :
           case InsideMarketEvent . OfferUpdate :
             if ( lastMarkedRow != rowIndex )
             ResetAnimationCell ( lastMarkedRow ) ;
             ShowCellAnimation ( matcher . State , rowIndex , false , tradeVolume , tradeRow ) ;
-            ShowCellAnimation ( lastBidLevel2 , bidRowIndex , true , tradeVolume , tradeRow ) ;
-            lastOfferLevel2 = matcher . State ; lastMarkedRow = rowIndex ; break ;
+            ShowCellAnimation ( lastBidUpdate , bidRowIndex , true , tradeVolume , tradeRow ) ;
+            lastOfferUpdate = matcher . State ; lastMarkedRow = rowIndex ; break ;
         }
       }
       catch ( Exception ex )
@@ -190,7 +190,7 @@ namespace DorvoLor . Lib
     private void ResetVolumeStats ( )
     {
       try
-      { bidCount = 0 ; volumeInTime = 0 ; askCount = 0 ; autoVolume = 0 ; lastTradeVolume = 0 ; volumeAtPrice = 0 ; lastBidIndex = 0 ; act = 0 ; lastVolumeTotal = 0 ; }
+      { bidCount = 0 ; volumeInTime = 0 ; askCount = 0 ; autoVolume = 0 ; lastTradeVolume = 0 ; volumeAtPrice = 0 ; lastBidIndex = 0 ; autoVolumeLevel = 0 ; lastVolumeTotal = 0 ; }
       catch ( Exception ex )
       { logger . AddLog ( L . LogEntryType . Error , MethodInfo . GetCurrentMethod ( ) , ex ) ; }
     }

@@ -336,7 +336,7 @@ namespace DorvoLor.Lib
                 else
                 {
                     result = InsideMarketEvent.Unknown;
-                    announcement = (InsideMarketEvent)((int)this.insideMarketEvent2 >= 15 ? 33 : 32);
+                    announcement = (InsideMarketEvent)((int)this.lastInsideMarketEvent >= 15 ? 33 : 32);
                 }
 
                 if ((int)this.options.Squawk > 1 && result != InsideMarketEvent.Unknown)
@@ -344,7 +344,7 @@ namespace DorvoLor.Lib
                     this.insideMarketEvent = announcement;
                 }
 
-                this.insideMarketEvent2 = result;
+                this.lastInsideMarketEvent = result;
                 return result;
             }
             catch (Exception ex)

@@ -100,32 +100,32 @@ namespace DorvoLor.Lib
                     }
                 }
 
-                if (alertHandler != null)
+                if (splashPanel != null)
                 {
-                    alertHandler.SetMsg(string.Format(@"DorvoLor: HandleNewPrice:"));
+                    splashPanel.SetMsg(string.Format(@"DorvoLor: HandleNewPrice:"));
                 }
 
                 RefreshHotkeys();
                 ValidateChildren();
 
-                if (alertHandler != null)
+                if (splashPanel != null)
                 {
-                    alertHandler.SetMsg(string.Format(@"DorvoLor: HandleVolumeUpdate:"));
+                    splashPanel.SetMsg(string.Format(@"DorvoLor: HandleVolumeUpdate:"));
                 }
 
                 ShowPrices(basePrice, priceStepSize);
 
-                if (alertHandler != null)
+                if (splashPanel != null)
                 {
-                    alertHandler.SetMsg(string.Format(@"DorvoLor: ConnectToSQ4:"));
+                    splashPanel.SetMsg(string.Format(@"DorvoLor: ConnectToSQ4:"));
                 }
 
                 ApplySettings();
                 UpdateControlsFromOptions();
 
-                if (alertHandler != null)
+                if (splashPanel != null)
                 {
-                    alertHandler.SetMsg(string.Format(@"DorvoLor: ResumeUpload:"));
+                    splashPanel.SetMsg(string.Format(@"DorvoLor: ResumeUpload:"));
                 }
 
                 InitializeSound();

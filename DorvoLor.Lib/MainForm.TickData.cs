@@ -615,10 +615,10 @@ namespace DorvoLor.Lib
 
                         if (alertLevel >= 0)
                         {
-                            RaiseVolumeAlert(alertLevel, act, VolumeControlMode.Auto);
+                            RaiseVolumeAlert(alertLevel, autoVolumeLevel, VolumeControlMode.Auto);
                         }
 
-                        act = alertLevel;
+                        autoVolumeLevel = alertLevel;
                     }
                 }
 

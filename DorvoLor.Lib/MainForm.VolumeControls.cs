@@ -489,10 +489,10 @@ namespace DorvoLor.Lib
                     this.blinkTimer.Dispose();
                     this.blinkTimer = null;
                 }
-                if (this.alertHandler != null)
+                if (this.splashPanel != null)
                 {
-                    this.alertHandler.CloseForm();
-                    this.alertHandler = null;
+                    this.splashPanel.CloseForm();
+                    this.splashPanel = null;
                 }
                 if (this.setupWizard != null)
                 {

@@ -40,7 +40,7 @@ namespace DorvoLor.Lib
 		private int _panSpeed;
 		private SquawkMode squawkMode;
 		private double basePrice;
-		private InsideMarketEvent insideMarketEvent2;
+		private InsideMarketEvent lastInsideMarketEvent;
 		private int insertedRowCount;
 		private string LastDeviceName;
 		private double askPrice;
@@ -101,7 +101,7 @@ namespace DorvoLor.Lib
 		private bool checkPriceAlerts;
 		private bool IsRebuilding;
 		private Wizard setupWizard;
-		private Splash alertHandler;
+		private Splash splashPanel;
 		private int bidRowIndex;
 		private int lastMarkedRow;
 		private EventHandler<SettingsChangedEventArgs> settingsChangedHandler;
@@ -117,8 +117,8 @@ namespace DorvoLor.Lib
 		private bool smartVolumeFlag;
 		private bool autoCenterFlag;
 		private bool alwaysOnTopFlag;
-		private int act;
-		private int currentVolumeLevel { get { return act; } }
+		private int autoVolumeLevel;
+		private int currentVolumeLevel { get { return autoVolumeLevel; } }
 		private int decimalDigits;
 		private long TotalVolume;
 		private long m_TradeEventVolume;
@@ -294,8 +294,8 @@ namespace DorvoLor.Lib
 		private bool alertTrackingEnabled = true;
 		private readonly VolumeProfileList volumeProfileList = new VolumeProfileList();
 		private readonly object alertLock = new object();
-		private BidOfferUpdate lastBidLevel2 = new BidOfferUpdate();
-		private BidOfferUpdate lastOfferLevel2 = new BidOfferUpdate();
+		private BidOfferUpdate lastBidUpdate = new BidOfferUpdate();
+		private BidOfferUpdate lastOfferUpdate = new BidOfferUpdate();
 		private string lastPriceText = string.Empty;
 		private object bidOfferLock = new object();
 		private readonly Queue<PendingAlert> callbackQueue = new Queue<PendingAlert>();
@@ -583,8 +583,8 @@ namespace DorvoLor.Lib
 		{
 			try
 			{
-				alertHandler = new Splash();
-				alertHandler.ShowSplashScreen(x, y, size, text, msg);
+				splashPanel = new Splash();
+				splashPanel.ShowSplashScreen(x, y, size, text, msg);
 			}
 			catch (Exception e)
 			{
@@ -657,9 +657,9 @@ namespace DorvoLor.Lib
 				LoadSettingsCollections();
 				InitializeSession(tickSize, initialPrice, name, platform);
 
-				if (alertHandler != null)
+				if (splashPanel != null)
 				{
-					alertHandler.CloseForm();
+					splashPanel.CloseForm();
 				}
 
 			}
