@@ -12,8 +12,8 @@ namespace DorvoLor.Lib {
         Midi.OutputDevice outputDevice = Midi.OutputDevice.InstalledDevices[0];
 
         static readonly SoundOutputDevice _instance = new SoundOutputDevice();
-        readonly object lockObj = new object();
-        readonly object objLock = new object();
+        readonly object channelLock = new object();
+        readonly object deviceLock = new object();
         readonly DorvoLor.Logger.Logging.SimpleLogger maintenanceLogger = new DorvoLor.Logger.Logging.SimpleLogger();
 
         SoundOutputDevice() { }
@@ -24,7 +24,7 @@ namespace DorvoLor.Lib {
 
         public void Initialize(Soundfont option, string deviceName, string sfontPath) {
             try {
-                lock(this.objLock) {
+                lock(this.deviceLock) {
                     if(this.outputDevice.IsOpen) {
                         this.outputDevice.SilenceAllNotes();
                     }
@@ -86,7 +86,7 @@ namespace DorvoLor.Lib {
 
         public int GetChannel(string deviceName) {
             try {
-                lock(this.lockObj) {
+                lock(this.channelLock) {
                     var outDev = Midi.OutputDevice.InstalledDevices.FirstOrDefault(e => e.Name.ToLower().Equals(deviceName.ToLower()));
 
                     if(outDev == null) {
@@ -129,7 +129,7 @@ namespace DorvoLor.Lib {
 
         public void CloseDeviceChannel(int iCh, string deviceName) {
             try {
-                lock(this.lockObj) {
+                lock(this.channelLock) {
                     var outDev = Midi.OutputDevice.InstalledDevices.FirstOrDefault(e => e.Name.ToLower().Equals(deviceName.ToLower()));
 
                     if(outDev == null) {
@@ -163,7 +163,7 @@ namespace DorvoLor.Lib {
     }
 
     public class SplashForm : Form {
-        int aTimer;
+        int tickCount;
         public Label labelLoading;
         public static bool CloseRequest = false;
         bool canClose;
@@ -177,13 +177,13 @@ namespace DorvoLor.Lib {
 
         void timer1_Tick(object sender, EventArgs e) {
             try {
-                this.aTimer++;
-                if(this.aTimer == 1) {
+                this.tickCount++;
+                if(this.tickCount == 1) {
                     this.labelLoading.Text = this.Msg;
                     return;
                 }
-                if(this.aTimer >= 8) {
-                    this.aTimer = 0;
+                if(this.tickCount >= 8) {
+                    this.tickCount = 0;
                     this.timerClosing = true;
                     if(this.canClose) { this.Close(); }
                 } else // show some dots
