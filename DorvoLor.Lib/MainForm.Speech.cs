@@ -7,10 +7,10 @@ using DorvoLor.Logger.Logging;
 
 namespace DorvoLor.Lib {
     public partial class MainForm : Form {
-        private static bool TryGetVelocity(int p, out int vol) {
+        private static bool TryGetVelocity(int lockCount, out int vol) {
             vol = 0;
             try {
-                switch (p) {
+                switch (lockCount) {
                     case 0:
                         return true;
                     case 1:
