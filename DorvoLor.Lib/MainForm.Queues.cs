@@ -336,7 +336,7 @@ namespace DorvoLor.Lib
                 else
                 {
                     result = InsideMarketEvent.Unknown;
-                    announcement = (InsideMarketEvent)((int)this.lastInsideMarketEvent >= 15 ? 33 : 32);
+                    announcement = this.lastInsideMarketEvent >= InsideMarketEvent.NewOffer ? InsideMarketEvent.AskPriceAnnounce : InsideMarketEvent.BidPriceAnnounce;
                 }
 
                 if ((int)this.options.Squawk > 1 && result != InsideMarketEvent.Unknown)
