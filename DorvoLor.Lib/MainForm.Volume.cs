@@ -152,13 +152,11 @@ namespace DorvoLor.Lib
         {
             try
             {
-                string text = "";
                 if (AggregateVolumeEnabled)
                     volume = latest.GetIsMuted() ? latest.GetPosition() : aggregateVolume;
                 if (priceGrid.Rows.Count > row)
                 {
-                    text = string.Format("Bid/Ask: {0}, {1}  Time&Trades: {2} (C)", lastPriceText, volume, tradesVolume);
-                    statusLabel.Text = text;
+                    statusLabel.Text = string.Format("Bid/Ask: {0}, {1}  Time&Trades: {2} (C)", lastPriceText, volume, tradesVolume);
                 }
             }
             catch (Exception ex) { logger.AddLog(LogEntryType.Error, MethodBase.GetCurrentMethod(), ex); }
