@@ -30,15 +30,13 @@ namespace DorvoLor.Lib
                 var alertSound = !string.IsNullOrEmpty(volumeSetting.VolumeAlertSound) ? volumeSetting.VolumeAlertSound :
                                  volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleAlert : RecordingVoice.VolumeFemaleAlert;
 
-                var selectedSound = alertSound;
-
                 var volThresholdAlert = alert.GetAskAlert();
 
                 switch (volThresholdAlert)
                 {
                     case VolumeAlert.MinimumIncreasing:
                         if (volumeSetting.VolumeAlertMode == VolumeAlertMode.FullSpeech)
-                            SpeakNumber(volumeSetting.MinimumThreshold, selectedSound, volumeSetting.MinimumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
+                            SpeakNumber(volumeSetting.MinimumThreshold, alertSound, volumeSetting.MinimumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
                         else
                             PlaySoundNote(volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMin : RecordingVoice.VolumeFemaleMin, volumeSetting.MinimumSoundLevel);
 
@@ -46,14 +44,14 @@ namespace DorvoLor.Lib
 
                     case VolumeAlert.MiddleIncreasing:
                         if (volumeSetting.VolumeAlertMode == VolumeAlertMode.FullSpeech)
-                            SpeakNumber(volumeSetting.MiddleThreshold, selectedSound, volumeSetting.MiddleSoundLevel, volumeSetting.EnableVolumeMaleVoice);
+                            SpeakNumber(volumeSetting.MiddleThreshold, alertSound, volumeSetting.MiddleSoundLevel, volumeSetting.EnableVolumeMaleVoice);
                         else
                             PlaySoundNote(volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMed : RecordingVoice.VolumeFemaleMed, volumeSetting.MiddleSoundLevel);
                         break;
 
                     case VolumeAlert.MaximumIncreasing:
                         if (volumeSetting.VolumeAlertMode == VolumeAlertMode.FullSpeech)
-                            SpeakNumber(volumeSetting.MaximumThreshold, selectedSound, volumeSetting.MaximumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
+                            SpeakNumber(volumeSetting.MaximumThreshold, alertSound, volumeSetting.MaximumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
                         else
                             PlaySoundNote(volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMax : RecordingVoice.VolumeFemaleMax, volumeSetting.MaximumSoundLevel);
 
@@ -68,7 +66,7 @@ namespace DorvoLor.Lib
 
                     case VolumeAlert.MiddleDecreasing:
                         if (volumeSetting.VolumeAlertMode == VolumeAlertMode.FullSpeech)
-                            SpeakNumber(volumeSetting.MinimumThreshold, selectedSound, volumeSetting.MinimumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
+                            SpeakNumber(volumeSetting.MinimumThreshold, alertSound, volumeSetting.MinimumSoundLevel, volumeSetting.EnableVolumeMaleVoice);
                         else
                             PlaySoundNote(volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMin : RecordingVoice.VolumeFemaleMin, volumeSetting.MinimumSoundLevel);
 
@@ -76,7 +74,7 @@ namespace DorvoLor.Lib
 
                     case VolumeAlert.MaximumDecreasing:
                         if (volumeSetting.VolumeAlertMode == VolumeAlertMode.FullSpeech)
-                            SpeakNumber(volumeSetting.MiddleThreshold, selectedSound, volumeSetting.MiddleSoundLevel, volumeSetting.EnableVolumeMaleVoice);
+                            SpeakNumber(volumeSetting.MiddleThreshold, alertSound, volumeSetting.MiddleSoundLevel, volumeSetting.EnableVolumeMaleVoice);
                         else
                             PlaySoundNote(volumeSetting.EnableVolumeMaleVoice ? RecordingVoice.VolumeMaleMed : RecordingVoice.VolumeFemaleMed, volumeSetting.MiddleSoundLevel);
 
